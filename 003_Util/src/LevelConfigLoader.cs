@@ -1,0 +1,188 @@
+using System;
+using System.Collections.Generic;
+using DBDataView;
+
+public class ModelLevelShowMessage//city界面显示的数据结构，typeId 1 就是模式  2 就是难度等级 番外篇
+{
+    public Int32 id;
+    public String[] starTargets;
+    public Int32 starNumber;
+    public String target;
+    public String levelName;
+    public List<String> probablyRewardSpriteName;
+    public List<Item>[] Star_Reward;
+    public Int32[] levelTargetId;
+    public List<Item> vipReward;
+    public String showVIPLevel;
+    public Int32 physicalPoint;
+    public LevelType levelType;
+    public String iconSprite;
+    //full 
+    public ModelLevelMessage Full_Message;
+
+    public ModelLevelShowMessage(ModelLevelMessage message,Int32 starNum,Int32 vipLevel)
+    {
+        id = message.levelID;
+        starTargets = message.getTargetsDescription();
+        starNumber = starNum;
+        target = message.getTargetDescription(0);
+        levelName = message.description;
+        levelType = (LevelType)message.levelType;
+        probablyRewardSpriteName = message.getLevelRewardSpriteNames();
+        Star_Reward = message.getStarReward();
+        iconSprite = message.iconSpriteName;
+        levelTargetId = message.GetTargetIdArry();
+        // The VIP reward shown is always for the level above the current one, even when no higher
+        // VIP level exists.
+        vipReward = message.getVIPRewardByVIPLevel(vipLevel + 1);
+       
+        if(VipManager.instance.hasNextLevel())
+            showVIPLevel = VipManager.instance.getVIPNameByLevel(vipLevel + 1);
+        else
+            showVIPLevel = VipManager.instance.getVIPNameByLevel(vipLevel);
+        physicalPoint = message.physicalConsumption;
+        Full_Message = message;
+    }
+}
+
+public class ModelLevelSimpleMessage
+{
+    public Int32 id;
+    public String iconSpriteName;
+    public Int32 starNumber;
+    public String target;
+    public Int32 physicalConsumption;
+    public List<Item> Gift_Package_Reward;
+
+    public Boolean isOpen;
+
+    public ModelLevelMessage Full_Message;
+
+    public ModelLevelSimpleMessage(ModelLevelMessage message,Int32 starNum)
+    {
+        id = message.levelID;
+        iconSpriteName = message.iconSpriteName;
+        starNumber = starNum;
+        // Unlike the show message, the target text here depends on the stars already earned.
+        target = message.getTargetDescription(starNum);
+        physicalConsumption = message.physicalConsumption;
+        this.Gift_Package_Reward = message.getGiftPackageReward();
+        Full_Message = message;
+        // A level counts as open when its id is not past the next level the player may challenge.
+        isOpen = (ModelLevelCompleteManager.instance.NextChallengeLevel() >= id) ? true : false;
+    }
+}
+public class ModelLevelUtil
+{
+    /// <summary>
+    /// 转换为item示例
+    /// </summary>
+    /// <param name="str"></param>
+    /// <returns></returns>
+    public static List<Item> ChangeStringToItems(String str)
+    {
+        List<Item> itemList = new List<Item>();
+        // Null input throws, and an empty string gives one empty entry that then fails to parse.
+        String[] gifScaneString = str.Split(',');
+        foreach (String s in gifScaneString)
+        {
+            String[] gifString = s.Split('_');
+            // Each entry must be "id_count"; a missing part throws IndexOutOfRangeException and a
+            // non-number throws FormatException.
+            Item item = ItemManager.instance.CloneItem(int.Parse(gifString[0]), int.Parse(gifString[1]));
+            itemList.Add(item);
+        }
+
+        return itemList;
+
+    }
+    /// <summary>
+    /// 转换字符串转换为多个item列表
+    /// </summary>
+    /// <param name="str"></param>
+    /// <returns></returns>
+    public static List<Item>[] ChangeStringToItemListArray(String str)
+    {
+        // Groups split on '#' and items within a group on ','; e.g. "1_2,3_4#5_6" gives two lists
+        // holding two items and one item.
+        String[] formatStr = str.Split('#');
+
+        List<Item>[] itemList = new List<Item>[formatStr.Length];
+
+        for (int i = 0; i < formatStr.Length; i++)
+        {
+            itemList[i] = ChangeStringToItems(formatStr[i]);
+        }
+        return itemList;
+    }
+
+    
+    /// <summary>
+    /// //转换字符
+    /// </summary>
+    /// <param name="str"></param>
+    /// <returns></returns>
+    public static List<int> ChangeStringToIntList(String str)
+    {
+        var display_Sort = str.Split(',');
+        var display_list = new List<int>();
+
+        foreach (var element in display_Sort)
+        {
+            display_list.Add(Int32.Parse(element));
+        }
+        return display_list;
+    }
+
+    /// <summary>
+    /// 静态类方法，用来处理随机概率触发
+    /// </summary>
+    /// <param name="i"></param>
+    /// <returns></returns>
+    public static Boolean Probability(Int32 i)
+    {
+        // Next(0,100) yields 0..99, so i of 0 still succeeds 1 time in 100, i of 99 or more always
+        // succeeds and negative i never does.
+        return (i >= new Random().Next(0,100)?true:false);
+    }
+
+    #region TimeZone
+    /// <summary>
+    /// 得到的确切的时间
+    /// </summary>
+    /// <returns></returns>
+    public static DateTime GetNowTime()
+    {
+        DateTime t1 = DateTime.Now; 
+        // Rebuilding from the parts drops sub-second ticks, so two calls within the same second
+        // compare equal.
+        return new DateTime(t1.Year, t1.Month, t1.Day, t1.Hour, t1.Minute, t1.Second);
+    }
+
+    public static Int32 countStringLength(String s, Int32 size)   
+    {   
+ 		float length=0;
+		char c;
+		for(int i = 0 ; i < s.Length ; ++i ){	
+			c = s[i];
+			// ASCII letters count 0.7, digits 0.5 and every other character, including CJK, counts
+			// a full 1.
+			if(isLetter(c))
+				length += 0.7f;
+			else if(Char.IsDigit(c)){
+				length += 0.5f;
+			}else
+				length ++;
+		}
+		// Width is the weighted character count times size, truncated toward zero; e.g. "Ab1" at
+		// size 20 is (0.7+0.7+0.5)*20 = 38.
+		return (int)(length*size);
+    } 
+
+	static private Boolean isLetter(char c) 
+	{ 
+		if((c>='A'&&c<='Z')||(c>='a'&&c<='z'))return true; 
+		else return false; 
+	} 
+	#endregion
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Creates BrokenLineAnimEventData records for the serializer while level data is loading.
+/// </summary>
+public class BrokenLineAnimEventFactory : DefaultDataSerializableFactory<BrokenLineAnimEventData>
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Creates CameraParameterRecorderData records for the serializer while level data is loading.
+/// </summary>
+public class CameraParameterRecorderFactory : DefaultDataSerializableFactory<CameraParameterRecorderData>
+{
+}

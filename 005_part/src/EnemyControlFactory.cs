@@ -1,0 +1,6 @@
+/// <summary>
+/// Creates EnemyControlData records for the serializer while level data is loading.
+/// </summary>
+public class EnemyControlFactory : DefaultDataSerializableFactory<EnemyControlData>
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Creates MonsterGeneratorInfoData records for the serializer while level data is loading.
+/// </summary>
+public class MonsterGeneratorInfoFactory : DefaultDataSerializableFactory<MonsterGeneratorInfoData>
+{
+}

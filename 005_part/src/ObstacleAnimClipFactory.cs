@@ -1,0 +1,6 @@
+/// <summary>
+/// Creates ObstacleAnimClipData records for the serializer while level data is loading.
+/// </summary>
+public class ObstacleAnimClipFactory : DefaultDataSerializableFactory<ObstacleAnimClipData>
+{
+}

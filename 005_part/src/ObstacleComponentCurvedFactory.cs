@@ -1,0 +1,6 @@
+/// <summary>
+/// Creates ObstacleComponentCurvedVO records for the serializer while level data is loading.
+/// </summary>
+public class ObstacleComponentCurvedFactory : DefaultDataSerializableFactory<ObstacleComponentCurvedVO>
+{
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Values are implicit: None is 0; inserting members shifts CaveLighting.
+/// </summary>
+public enum WaypointModifierType
+{
+    None,
+    CaveLighting,
+}

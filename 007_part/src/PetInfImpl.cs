@@ -1,0 +1,6 @@
+using PetSystem;
+
+public class PetInfImpl : PetInf
+{
+    private CallBack_Void callback = null;
+}
