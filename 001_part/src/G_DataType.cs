@@ -146,6 +146,19 @@ public enum G_DataType
 
 	Shop_Item_Newed,
 
+	/// <summary>
+	/// The slots up to Count (116) are taken by the entries above, so these count on from there.
+	/// </summary>
+	ModelLevel = Count + 1,			// 关卡模式当前关卡Id
+	CurrentModelLvStar,				// 关卡模式本关星数
+	BackPack,						// 当前背包: itemId + 1 - 500, 0 for none
+
+	/// <summary>
+	/// StoryItem reads slot 101 as the current role's item id, so Role is 101, shared with
+	/// Last_Consume_Prop and Shop_Item_Id (writing it also fires G_ConsumeEvent).
+	/// </summary>
+	Role = 101,						// 当前角色Id
+
 	#endregion
  
 

@@ -1,7 +1,4 @@
 using System;
-using GameClient;
-using Games.GlobeDefine;
-using CommonUtility;
 
 
 /// <summary>

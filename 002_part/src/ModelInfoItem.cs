@@ -1,5 +1,4 @@
 using UnityEngine;
-using UILib;
 
 /// <summary>
 /// Both slots start null until a placeholder or loaded model is assigned.

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using DBDataView;
 
 public class ModelLevelShowMessage//city界面显示的数据结构，typeId 1 就是模式  2 就是难度等级 番外篇
 {

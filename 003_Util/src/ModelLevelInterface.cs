@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Data;
 
 /// <summary>
 /// Contract for the trial-level feature. Callers reach the feature only through these members, so

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Engine.Utility;
 
 /// <summary>
 /// Stamina is the count of the Physical_Point item. One point regenerates every Recover_Interval

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using GameUtil;
 
 /// <summary>
 /// 挑战关中的特殊关，远古遗迹和欧克瑟的宝藏，限时出现

@@ -1,10 +1,4 @@
-using briretor.config;
-using briretor.manager;
 using UnityEngine;
-using Config;
-using GameAssets;
-using briretor;
-using MIROZA.JsonDataResource;
 public class UI_ModelLevelShowPanel : MonoBehaviour
 {
     public const string Name = "ModelLevelShowPanel";

@@ -1,8 +1,5 @@
-using briretor.config;
-using briretor.manager;
 using UnityEngine;
 using System.Collections;
-using briretor;
 
 public class UI_Physical : MonoBehaviour
 {

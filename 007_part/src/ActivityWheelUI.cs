@@ -1,5 +1,4 @@
 using UnityEngine;
-using SGDK2;
 using UnityEngine.UI;
 using DG.Tweening;
 using UnityEngine.EventSystems;

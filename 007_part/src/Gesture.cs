@@ -1,5 +1,4 @@
 using UnityEngine;
-using SGDK2;
 
 public enum Gesture
 {

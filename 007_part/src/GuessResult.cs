@@ -1,8 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Common.ResMgr;
-using UI;
-using ECV1;
 
 public enum GuessResult
 {

@@ -1,4 +1,3 @@
-using CommData;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,5 +1,3 @@
-using CommData;
-using HuntingHelper;
 
 /// <summary>
 /// None is 0, the default of an unset field, leaving no mission chosen until one is assigned.

@@ -1,5 +1,3 @@
-using CommData;
-using ServerConfig;
 using UnityEngine;
 using UnityEngine.UI;
 

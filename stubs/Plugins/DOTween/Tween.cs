@@ -1,0 +1,96 @@
+// Stand-in for DOTween's Tween base class (DG.Tweening): delay, easing, completion callback, time-driven playback.
+using PluginsStandIn;
+
+namespace DG.Tweening
+{
+    /// <summary>
+    /// A tween plays from its creation: the runner (or the sequence that owns it) moves it to a time
+    /// and it renders that time. Start values are read when the delay has passed, not at creation,
+    /// so tweens chained in a sequence start from where the previous one left the target.
+    /// </summary>
+    public abstract class Tween
+    {
+        internal object target;
+        internal float delay;
+        internal float duration;
+        internal Ease easeType = Ease.Unset;
+        internal TweenCallback onComplete;
+        /// <summary>False once the tween has finished or was killed.</summary>
+        internal bool active = true;
+        /// <summary>The sequence that plays this tween, or null when the runner plays it.</summary>
+        internal Sequence owner;
+        /// <summary>Seconds since the runner started playing it (root tweens only).</summary>
+        internal float elapsed;
+        bool started;
+
+        /// <summary>Delay plus duration: the time this tween takes inside a sequence.</summary>
+        internal float FullDuration { get { return delay + duration; } }
+
+        /// <summary>
+        /// Moves the tween to <paramref name="time"/> seconds after its start (delay included) and
+        /// returns true when it has finished. A tween whose target object was destroyed is killed
+        /// without its callback (as DOTween's safe mode does).
+        /// </summary>
+        internal bool GotoTime(float time)
+        {
+            if (!active) return true;
+            if (target is UnityEngine.Object unityTarget && unityTarget == null)
+            {
+                active = false;
+                return true;
+            }
+            if (time < delay) return false;
+            if (!started)
+            {
+                started = true;
+                Startup();
+            }
+            float position = time - delay;
+            bool finished = position >= duration;
+            Render(finished ? duration : position, finished);
+            if (finished)
+            {
+                active = false;
+                if (onComplete != null) onComplete();
+            }
+            return finished;
+        }
+
+        /// <summary>Eased 0..1 for a position in seconds.</summary>
+        internal float EasedRatio(float position)
+        {
+            if (duration <= 0f) return 1f;
+            return Easing.Evaluate(ToCurve(easeType), position / duration);
+        }
+
+        /// <summary>Called once when the delay has passed: read the start values.</summary>
+        protected abstract void Startup();
+
+        /// <summary>Show the state at <paramref name="position"/> seconds (0..duration).</summary>
+        protected abstract void Render(float position, bool finished);
+
+        static Curve ToCurve(Ease ease)
+        {
+            switch (ease)
+            {
+                case Ease.Linear: return Curve.Linear;
+                case Ease.InQuad: return Curve.InQuad;
+                case Ease.OutQuad: return Curve.OutQuad;
+                case Ease.InOutQuad: return Curve.InOutQuad;
+                case Ease.InCubic: return Curve.InCubic;
+                case Ease.OutCubic: return Curve.OutCubic;
+                case Ease.InOutCubic: return Curve.InOutCubic;
+                case Ease.InExpo: return Curve.InExpo;
+                case Ease.OutExpo: return Curve.OutExpo;
+                case Ease.InOutExpo: return Curve.InOutExpo;
+                case Ease.InBack: return Curve.InBack;
+                case Ease.OutBack: return Curve.OutBack;
+                case Ease.InOutBack: return Curve.InOutBack;
+                case Ease.InBounce: return Curve.InBounce;
+                case Ease.OutBounce: return Curve.OutBounce;
+                case Ease.InOutBounce: return Curve.InOutBounce;
+            }
+            return Curve.OutQuad;
+        }
+    }
+}
