@@ -1,93 +1,92 @@
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
-/// <summary>
-/// The pieces of the guess big-or-small screen that UIGuessMainPanel links in its view.
-/// </summary>
+// The parts of the guess big-or-small screen that UIGuessMainPanel links: each sits on the
+// object it describes and holds the links the panel reads.
+
 public enum FivestarsDir
 {
     Horizontally,
     Vertically,
 }
 
-[System.Serializable]
-public class BigOrSmallButton
+/// <summary>
+/// The big or the small button. Placed before the Button on its object, so a tap records the
+/// button as the panel's curbtn before the Button's onClick runs OnBigOrSmallClick.
+/// </summary>
+public class BigOrSmallButton : MonoBehaviour, IPointerClickHandler
 {
     public GameObject ButtonObj;
     public Image EdgeSprite;//闪烁的边框
     public Image MainSprite;
+
+    public void OnPointerClick(PointerEventData eventData)
+    {
+        UIGuessMainPanel.instance.curbtn = ButtonObj.GetComponent<Button>();
+    }
 }
 
-[System.Serializable]
-public class GuessRewardInfo
+public class GuessRewardInfo : MonoBehaviour
 {
     public Text NumLabel;
     public Text RewardName;
     public Image RewardItem;
 }
 
-[System.Serializable]
-public class GuessCostInfo
+public class GuessCostInfo : MonoBehaviour
 {
     public Image daibi_sprite;
     public Text daibi_num;
 }
 
-[System.Serializable]
-public class GuessTopInfo
+public class GuessTopInfo : MonoBehaviour
 {
     public GuessCostInfo daibiInfo_1;//钻石
     public GuessCostInfo daibiInfo_2;//代币
 }
 
-[System.Serializable]
-public class GuessAlertPanel
+public class GuessAlertPanel : MonoBehaviour
 {
-    [System.Serializable]
-    public class AlertFirstLine
-    {
-        public Text NeedStarNum;
-        public Text RewardItemName;
-    }
-
-    [System.Serializable]
-    public class AlertLoseLine
-    {
-        public GameObject SecondLine_LoseObj;
-        public Text ContinueNum;
-        public Image daibi_Sprite;
-    }
-
-    [System.Serializable]
-    public class AlertHintLine
-    {
-        public Text SaveLabel;
-        public Text NotSaveLabel;
-    }
-
     public GameObject AlertPanelObj;
-    public AlertFirstLine FirstLine;
+    public GuessAlertFirstLine FirstLine;
     public GameObject SecondLine_Exit;
-    public AlertLoseLine SecondLine_Lose;
-    public AlertHintLine HintLine;
+    public GuessAlertLoseLine SecondLine_Lose;
+    public GuessAlertHintLine HintLine;
 }
 
-[System.Serializable]
-public class GuessWinPanel
+public class GuessAlertFirstLine : MonoBehaviour
+{
+    public Text NeedStarNum;
+    public Text RewardItemName;
+}
+
+public class GuessAlertLoseLine : MonoBehaviour
+{
+    public GameObject SecondLine_LoseObj;
+    public Text ContinueNum;
+    public Image daibi_Sprite;
+}
+
+public class GuessAlertHintLine : MonoBehaviour
+{
+    public Text SaveLabel;
+    public Text NotSaveLabel;
+}
+
+public class GuessWinPanel : MonoBehaviour
 {
     public GameObject BigWinPanelObj;
     public Image RewardItem_sprite;
     public Text RewardItemName;
 }
 
-[System.Serializable]
-public class GuessRefreshLine
+public class GuessRefreshLine : MonoBehaviour
 {
     public Text daibi_num;
 }
 
-[System.Serializable]
-public class GuessBroadCastPanel
+public class GuessBroadCastPanel : MonoBehaviour
 {
     public GameObject BroadCastPanelObj;
     public Text showInfo;

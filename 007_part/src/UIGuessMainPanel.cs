@@ -245,6 +245,8 @@ public class UIGuessMainPanel : MonoBehaviour
         {
             Destroy(tr.gameObject);
         }
+        // Destroy takes effect at the end of the frame: detached now, so RefreshFiveStars finds only the new stars.
+        fivestarObj.transform.DetachChildren();
 
         float width = 40f;//五星的宽度
 
@@ -752,6 +754,7 @@ public class UIGuessMainPanel : MonoBehaviour
                 return;
             }
             ItemManager.instance.UseItem((ItemID)cid, cit);
+            PlayerUtils.Save("GuessManager." + guessConfigId + "." + curlevel, "");//已付费继续，清除失败记录
             RefreshTopInfo();
         }
         gamePause = false;

@@ -1,10 +1,11 @@
-// Stands in for NGUI's UIPanel: groups widgets; alpha and the clip region (a rectangle
+// Stands in for NGUI's UIPanel: groups widgets; alpha, depth and the clip region (a rectangle
 // centred on baseClipRegion's x/y plus clipOffset, in the panel's space).
 using UnityEngine;
 
 public class UIPanel : UIRect
 {
     [SerializeField] float mAlpha = 1f;
+    [SerializeField] int mDepth = 0;
     [SerializeField] UIDrawCall.Clipping mClipping = UIDrawCall.Clipping.None;
     [SerializeField] Vector4 mClipRange = new Vector4(0f, 0f, 300f, 200f);
     [SerializeField] Vector2 mClipOffset = Vector2.zero;
@@ -13,6 +14,13 @@ public class UIPanel : UIRect
     {
         get { return mAlpha; }
         set { mAlpha = Mathf.Clamp01(value); }
+    }
+
+    /// Draw order among panels (higher on top).
+    public int depth
+    {
+        get { return mDepth; }
+        set { mDepth = value; }
     }
 
     public UIDrawCall.Clipping clipping

@@ -1,0 +1,7 @@
+/// <summary>
+/// Which form of a pet's model is asked for.
+/// </summary>
+public enum ModelType
+{
+    Role_Model = 0,
+}
