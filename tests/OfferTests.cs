@@ -168,6 +168,7 @@ public class OfferTests : IDisposable
     public void PropertyOffer_UpgradeCostsCoinsAndRaisesTheNextPrice()
     {
         SetCount(ItemID.Coin, 1000);
+        new GameObject("ModelLevelManager").AddComponent<ModelLevelManager>();
         UI_CommonPushPanel panel = NewPushPanel(PushType.roleProperty, 0);
 
         // Property 0 (attack): 500 coins, then 100 more per upgrade made; each upgrade adds 10.
@@ -179,6 +180,7 @@ public class OfferTests : IDisposable
         Assert.Equal(500, Count(ItemID.Coin));
         Assert.Equal("600", panel.priceNum.text);
         Assert.Equal(10f, RolePropertyManager.instance.GetRoleProperty(100).GetPropertyAdd(0));
+        Assert.NotNull(panel.rolePos.Find("RolePropertyEffect(Clone)"));
 
         // 500 coins left, 600 needed: refused, nothing spent.
         panel.OnPushBuyClick();
