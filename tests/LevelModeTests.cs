@@ -203,6 +203,22 @@ public class LevelModeTests : IDisposable
     }
 
     [Fact]
+    public void Rewards_RoleExperienceItemAlsoRaisesTheRolesExperience()
+    {
+        ModelLevelManager manager = StartLevelMode();
+        GameDataManager.setVal(G_DataType.Role, 100);
+        int experience = RolePropertyManager.instance.GetRoleProperty(100).Experience;
+        int items = ItemManager.instance.GetItem(2001).Count;
+
+        // Level 3's gift package holds 50 of item 2001.
+        manager.CurLevelID = 3;
+        manager.gameOverAndGetReward(120);
+
+        Assert.Equal(experience + 50, RolePropertyManager.instance.GetRoleProperty(100).Experience);
+        Assert.Equal(items + 50, ItemManager.instance.GetItem(2001).Count);
+    }
+
+    [Fact]
     public void Stars_TimeLimitLevelsCountLessAsBetter()
     {
         ModelLevelManager manager = StartLevelMode();
