@@ -3,6 +3,7 @@ using System.Globalization;
 using System.Reflection;
 using System.Text;
 using UnityEngine;
+using UnityEngine.EventSystems;
 
 /// <summary>
 /// The host example: it does the engine's part. It makes the first scene with the game's start object,
@@ -39,8 +40,7 @@ public static class Program
                     Console.WriteLine("no active object at " + path);
                     continue;
                 }
-                // What NGUI's camera does on a touch: the OnClick message, which UIButton turns into its onClick delegates.
-                UICamera.Notify(target, "OnClick", null);
+                Touch(target);
                 FrameDriver.RunFrames(1);
             }
             else if (line.StartsWith("wait "))
@@ -61,6 +61,20 @@ public static class Program
             PrintUI();
         }
         PlayerPrefs.Save();
+    }
+
+    /// <summary>
+    /// A touch on the object: the pointer goes down for a frame, NGUI's camera sends the OnClick message
+    /// (which UIButton turns into its onClick delegates) and uGUI's event system calls its click handlers.
+    /// </summary>
+    public static void Touch(GameObject target)
+    {
+        Input.Click();
+        UICamera.Notify(target, "OnClick", null);
+        foreach (IPointerClickHandler handler in target.GetComponents<IPointerClickHandler>())
+        {
+            handler.OnPointerClick(new PointerEventData(EventSystem.current));
+        }
     }
 
     /// <summary>
