@@ -60,6 +60,8 @@ public static class Program
             }
             PrintUI();
         }
+        // The game closes: its objects get OnDisable/OnDestroy, as when Unity quits, and save what they keep.
+        FrameDriver.Reset();
         PlayerPrefs.Save();
     }
 

@@ -14,6 +14,8 @@ public class GameStart : MonoBehaviour
         new GameObject("UIBossActionManager").AddComponent<UIBossActionManager>();
         new GameObject("StoryManager").AddComponent<StoryManager>();
         new GameObject("ModelLevelManager").AddComponent<ModelLevelManager>();
+        // The plain singletons: the stamina system fills a new player's stamina before the map reads it.
+        PhysicalSystem.instance.getPhysicalPoint();
         StoryManager.instance.Initialize();
         ModelLevelManager.instance.Initialize();
         ModelLevelUIController.ModelLevelImpl = new ModelLevelImplementation();

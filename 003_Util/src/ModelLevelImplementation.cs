@@ -65,6 +65,8 @@ public class ModelLevelImplementation : ModelLevelInterface
         UIManager.instance.HidePanel(UI_ModelLevelChanllegeFailedPanel.Name);
         if (ModelLevelManager.instance.enterGame() == EnterGameResult.Success)
         {
+            // The overlay of the failed run is still up: hidden first, it opens fresh for the new run.
+            UIManager.instance.HidePanel(UI_ModelLevelGamePanel.Name);
             EnterModelLevel();
         }
         else
@@ -79,9 +81,15 @@ public class ModelLevelImplementation : ModelLevelInterface
         ModelLevelManager.instance.GameTimeOver(0);
     }
 
+    /// <summary>
+    /// Buys num of the currency id with money (the shortfall of a stamina price); the caller charges the price again on success.
+    /// </summary>
     public void BuyPermanentPhysical(ItemID id, int num, CallBack_Void_B buyResult)
     {
-        buyResult(ItemManager.instance.UseItem(id, num));
+        PaymentManager.instance.StartBuyItem(-1, (int)id, num, delegate(bool result, int count, int itemId)
+        {
+            buyResult(result);
+        });
     }
 
     public bool shouldShowHelp()
@@ -141,14 +149,18 @@ public class ModelLevelImplementation : ModelLevelInterface
         ModelLevelManager.instance.GameFinish(point);
     }
 
+    /// <summary>
+    /// Pauses the level's play, which the runner (not in this fragment) does; the game's time keeps running, as the
+    /// story shown over the paused level types its lines on it.
+    /// </summary>
     public void PauseGame()
     {
-        Time.timeScale = 0;
+        Debug.Log("Game: paused");
     }
 
     public void ResumeGame()
     {
-        Time.timeScale = 1;
+        Debug.Log("Game: resumed");
     }
 
     public void PlayStorySound(int soundId)
@@ -156,9 +168,35 @@ public class ModelLevelImplementation : ModelLevelInterface
         Debug.Log("Sound: story " + soundId);
     }
 
+    /// <summary>
+    /// The page of a special station: the screen the code names for that kind of page, else the page's own name.
+    /// </summary>
     public void ShowSpecialPage(PageType page)
     {
-        UIManager.instance.ShowPanel(page + "Panel");
+        switch (page)
+        {
+            case PageType.upgradeRole:
+                ShowRolePropertyUI();
+                break;
+            case PageType.equip:
+                ShowEquipUI();
+                break;
+            case PageType.weapon:
+                ShowWeaponUI();
+                break;
+            case PageType.daojuLibap:
+                UIManager.instance.ShowPanel(PanelNames.GifPanel);
+                break;
+            case PageType.vip:
+                UI_VIPShowPanel.Show();
+                break;
+            case PageType.equipGif:
+                ShowEquipGifUI();
+                break;
+            default:
+                UIManager.instance.ShowPanel(page + "Panel");
+                break;
+        }
     }
 
     public void PlayStarReward(int index)
@@ -267,18 +305,28 @@ public class ModelLevelImplementation : ModelLevelInterface
     }
 
     /// <summary>
-    /// The items were granted by the caller; this shows them and then goes on with the callback.
+    /// The items were granted by the caller; this shows them (one tip for the tier) and goes on with
+    /// the callback once the tip has been read, so the result screen shows its tiers one by one.
     /// </summary>
     public void ShowStarReward(List<Item> items, CallBack_Void callback = null, int depth = 0)
     {
+        string text = "恭喜你获得";
         foreach (Item item in items)
         {
-            UIManager.instance.showAlertTip("恭喜你获得" + item.name + " x" + item.Count);
+            text += " " + item.name + " x" + item.Count;
         }
+        UIManager.instance.showAlertTip(text);
         if (callback != null)
         {
-            callback();
+            UIManager.instance.StartCoroutine(CallAfterTip(callback));
         }
+    }
+
+    private System.Collections.IEnumerator CallAfterTip(CallBack_Void callback)
+    {
+        // The tier's tip stays 1.5 s before the next tier.
+        yield return new WaitForSeconds(1.5f);
+        callback();
     }
 
     public void ShowLevelChests()

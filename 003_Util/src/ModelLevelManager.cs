@@ -529,8 +529,8 @@ public class ModelLevelManager : MonoBehaviour {
     /// <param name="index"></param>
     /// <returns></returns>
     public int FirstLevelInChapter(int index) {
-        // Steps by 20 per chapter. Example: chapter 2 starts at 21.
-        return (index - 1) * 20 + 1;
+        // Example: chapter 2 starts at 101.
+        return (index - 1) * 100 + 1;
     }
 
     /// <summary>

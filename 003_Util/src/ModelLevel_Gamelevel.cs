@@ -169,7 +169,7 @@ public class ModelLevel_Gamelevel : MonoBehaviour
         chapterNames = new string[levelManager.GetBigLevelCount()];
         for(int i = 0;i<chapterNames.Length;i++)
         {
-            chapterNames[i] = levelManager.GetBigLvelName(i);
+            chapterNames[i] = levelManager.GetBigLvelName(i + 1);
         }
     }
 
@@ -1004,7 +1004,7 @@ public class ModelLevel_Gamelevel : MonoBehaviour
 
         if (currentLevelButtonPosition < 0.6f && chapterButtons[1].activeSelf == false && (chapterIndex < chapterNames.Length))
         {
-           
+            chapterButtons[1].SetActive(true);
         }else if( currentLevelButtonPosition > 0.6f && chapterButtons[1].activeSelf == true && (counts + firstInLevelIndex - 1 > ModelLevelManager.instance.lastLevelIndex()))
         {
             chapterButtons[1].SetActive(false);
@@ -1063,9 +1063,7 @@ public class ModelLevel_Gamelevel : MonoBehaviour
     {
         foreach (NewLevel level in newLevels)
         {
-            // This matches on the displayed id text, and int.Parse throws if any label is not
-            // numeric.
-            if (int.Parse(level.levelIdLabel.text) == levelID)
+            if (level.levelId == levelID)
             {
                 level.ShowOpenNewEffect();
                 return;

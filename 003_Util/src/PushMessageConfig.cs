@@ -37,7 +37,9 @@ public class PushMessageConfig
     {
         foreach (PushMessageConfig config in Configs)
         {
-            if (config.position == position && (config.levelId == 0 || config.levelId == levelId))
+            // A level difficulty already bought for this level is not offered again.
+            if (config.position == position && (config.levelId == 0 || config.levelId == levelId)
+                && !(config.pushType == PushType.levelDgeree && ModelLevelManager.instance.IsCurLevelDegreeBuyed(levelId)))
             {
                 PushMessage message = new PushMessage();
                 message.itemIdOrDegree = config.itemIdOrDegree;

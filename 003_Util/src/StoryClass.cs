@@ -96,10 +96,8 @@ public class TalkContent
 
         // Parse throws on a non-numeric offset, which stops the whole story from loading.
         this.offset = float.Parse(off);
-        // soundId is parsed from the full string, so an entry with several '#'-separated sounds
-        // makes int.Parse throw.
-        this.soundId = int.Parse(sou);
         this.soundArry = sou.Split('#');
+        this.soundId = int.Parse(soundArry[0]);
 
         this.RoleName = roleName;
     }

@@ -763,9 +763,11 @@ public class UI_CommonPushPanel : MonoBehaviour
 
 	public void OnLvelDegreeEvent(object sender, GameEvent evt)
 	{
+		if (!gameObject.active)
+			return;
 		if (pushMessage.pushType == PushType.levelDgeree) {
 			UI_LevelDegreeBuyEvent lvlevt = (UI_LevelDegreeBuyEvent)evt;
-			if (lvlevt.levelId == pushItemId) {
+			if (lvlevt.levelId == ModelLevelManager.instance.CurLevelID) {
 				buyButton.SetActive(false);
 				cardModel.ShowIsGet();
 				cardModel.ShowCardBuy();

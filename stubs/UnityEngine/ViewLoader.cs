@@ -1,6 +1,7 @@
 // Not a Unity API: reads a view (*.view, the stand-in's plain-text prefab) into a template GameObject tree that is not in the scene.
 // One object per line, 2-space indentation = child; "+ Type" adds a component to the object above; "field = value" lines under
-// a component set its fields/properties; "- inactive" makes the object above start inactive; "#" starts a comment line.
+// a component set its fields/properties ("outer.inner = value": a field of the [Serializable] object it holds); "- inactive"
+// makes the object above start inactive; "#" starts a comment line.
 // Values: numbers, true/false, "text", enum names, (x, y[, z[, w]]) for Vector2/3/4, Color, Rect..., null, [a, b] for arrays and
 // List<T>, @path[:Type] = object/component by path from the view root ("@" = root), view:Path = another view (prefab),
 // kind:name (e.g. sprite:blank) = a placeholder asset of the field's type; other field types through RegisterValueParser.
@@ -81,12 +82,26 @@ namespace UnityEngine
         static void Set(FieldLine f, GameObject root)
         {
             const BindingFlags all = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
-            for (Type t = f.comp.GetType(); t != null; t = t.BaseType)
+            object target = f.comp;
+            string name = f.name;
+            // "outer.inner = value": a field of the [Serializable] object held in field outer (made when unset), as a prefab holds it.
+            int dot = name.IndexOf('.');
+            if (dot > 0)
             {
-                FieldInfo field = t.GetField(f.name, all);
-                if (field != null) { field.SetValue(f.comp, Parse(f.value, field.FieldType, root, f.where)); return; }
-                PropertyInfo p = t.GetProperty(f.name, all);
-                if (p != null && p.CanWrite) { p.SetValue(f.comp, Parse(f.value, p.PropertyType, root, f.where)); return; }
+                FieldInfo outer = null;
+                for (Type t = target.GetType(); t != null && outer == null; t = t.BaseType) outer = t.GetField(name.Substring(0, dot), all);
+                if (outer == null) throw Error(f.where, f.comp.GetType().Name + " has no field " + name.Substring(0, dot));
+                object inner = outer.GetValue(target) ?? Activator.CreateInstance(outer.FieldType, true);
+                outer.SetValue(target, inner);
+                target = inner;
+                name = name.Substring(dot + 1);
+            }
+            for (Type t = target.GetType(); t != null; t = t.BaseType)
+            {
+                FieldInfo field = t.GetField(name, all);
+                if (field != null) { field.SetValue(target, Parse(f.value, field.FieldType, root, f.where)); return; }
+                PropertyInfo p = t.GetProperty(name, all);
+                if (p != null && p.CanWrite) { p.SetValue(target, Parse(f.value, p.PropertyType, root, f.where)); return; }
             }
             throw Error(f.where, f.comp.GetType().Name + " has no field " + f.name);
         }

@@ -1,0 +1,285 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+// Playing a level from its detail screen (003): level detail, the in-level overlay driven by the runner's bridge calls,
+// the result and failed screens and the offers on them. Jobs 9, 10, 11, 12, 17.
+public class LevelPlayTests : IDisposable
+{
+    public LevelPlayTests()
+    {
+        PaymentSdk.answerPaid = false;
+        TestGame.FirstStart();
+        // Level 1's opening story was seen in an earlier run (stories are job 15's).
+        StoryManager.instance.LastStoryBeginLevel = 1;
+    }
+
+    public void Dispose()
+    {
+        PaymentSdk.answerPaid = false;
+        FrameDriver.Reset();
+        Time.timeScale = 1;
+    }
+
+    static ModelLevelManager Manager
+    {
+        get { return ModelLevelManager.instance; }
+    }
+
+    // A tap on a level of the map, as NewLevel.OnClick opens its detail.
+    static void OpenDetail(int level)
+    {
+        Manager.CurLevelID = level;
+        UIManager.instance.ShowPanel("ModelLevelShowPanel", 0);
+        UI_ModelLevelShowPanel.instance.message = Manager.getLevelShowMessage();
+        UI_ModelLevelShowPanel.instance.Flush();
+        FrameDriver.RunFrames(1);
+    }
+
+    // Detail -> Enter, then the overlay's goal intro plays out.
+    static void Play(int level)
+    {
+        OpenDetail(level);
+        TestGame.Tap("UIRoot/ModelLevelShowPanel/Window/EnterButton");
+        FrameDriver.RunSeconds(3f);
+    }
+
+    static GameObject Obj(string path)
+    {
+        return GameObject.Find("UIRoot/" + path);
+    }
+
+    static string Text(string path)
+    {
+        return Obj(path).GetComponent<UILabel>().text;
+    }
+
+    static string Sprite(string path)
+    {
+        return Obj(path).GetComponent<UISprite>().spriteName;
+    }
+
+    static bool Shown(string panel)
+    {
+        GameObject go = UIManager.instance.GetPanel(panel);
+        return go != null && go.activeSelf;
+    }
+
+    static int Count(ItemID id)
+    {
+        return ItemManager.instance.GetItem(id).Count;
+    }
+
+    [Fact]
+    public void Detail_ShowsTheConfiguredLevel()
+    {
+        OpenDetail(1);
+
+        Assert.Equal("Level 1", Text("ModelLevelShowPanel/Window/Name"));
+        Assert.Equal("收集赛", Text("ModelLevelShowPanel/Window/Type"));
+        Assert.Equal("Collect 100 pickups", Text("ModelLevelShowPanel/Window/Target"));
+        Assert.Equal("guanqia_star2", Sprite("ModelLevelShowPanel/Window/Stars/Star1"));
+        Assert.Equal("200金币 ", Text("ModelLevelShowPanel/Window/StarRewards/Reward2/RewardList"));
+        Assert.Null(Obj("ModelLevelShowPanel/Window/StarRewards/Reward2/IsGet"));
+        Assert.Equal("VIP1", Text("ModelLevelShowPanel/Window/Vip/Name"));
+        Assert.Equal("X100", Obj("ModelLevelShowPanel/Window/Vip/Grid").transform.GetChild(0).Find("Number").GetComponent<UILabel>().text);
+        Transform drops = Obj("ModelLevelShowPanel/Window/Drops/Grid").transform;
+        Assert.Equal(new[] { "gold", "exp" }, new[] { drops.GetChild(0).GetComponent<UISprite>().spriteName, drops.GetChild(1).GetComponent<UISprite>().spriteName });
+        // The level's offer takes the information block's place.
+        Assert.Null(Obj("ModelLevelShowPanel/Information"));
+        Assert.NotNull(Obj("ModelLevelShowPanel/Offer/CardPos/PushCardPrefab(Clone)"));
+        Assert.Equal("领取", Text("ModelLevelShowPanel/Offer/BuyButton/Label"));
+    }
+
+    [Fact]
+    public void Enter_ChargesStaminaAndOpensTheOverlay_ALevelPastTheNextIsRefused()
+    {
+        OpenDetail(2);
+        TestGame.Tap("UIRoot/ModelLevelShowPanel/Window/EnterButton");
+        Assert.Equal("上一关尚未通过，无法进入游戏！", Text("AlertTipPanel/Label"));
+        Assert.Equal(100, Manager.getPhysicalNumber());
+        Assert.True(Shown("ModelLevelShowPanel"));
+
+        Play(1);
+
+        Assert.Equal(95, Manager.getPhysicalNumber());
+        Assert.Equal(1, GameDataManager.getVali(G_DataType.ModelLevel));
+        Assert.False(Shown("ModelLevelShowPanel"));
+        Assert.False(Shown("Game_LevelPanel"));
+        Assert.True(Shown("ModelLevelGamePanel"));
+        // Level 1 plays its alternate setup: a run to 100 m; after the intro the score group is up.
+        Assert.Equal("Run 100 m", Obj("ModelLevelGamePanel/Intro").transform.Find("Des").GetComponent<UILabel>().text);
+        Assert.NotNull(Obj("ModelLevelGamePanel/NonTime/Stars"));
+        Assert.Null(Obj("ModelLevelGamePanel/Time"));
+    }
+
+    [Fact]
+    public void Overlay_BossLevelShowsTimeAndBlood_CloseLeavesTheLevel()
+    {
+        for (int level = 1; level <= 5; level++)
+        {
+            Manager.CurLevelID = level;
+            Manager.gameOverAndGetReward(1000);
+        }
+        StoryManager.instance.LastStoryBeginLevel = 6;
+        Play(6);
+        Assert.NotNull(Obj("ModelLevelGamePanel/Time/Boss"));
+        Assert.Null(Obj("ModelLevelGamePanel/NonTime"));
+
+        // 12.5 s into a level whose first star needs 90 s and whose limit is 120 s; the boss has 40 of 100 left.
+        Manager.UpdateGameUI(12.5f);
+        Manager.UpdateBossBlood(40, 100);
+        FrameDriver.RunSeconds(2f);
+        Assert.Equal("1分17秒50", Text("ModelLevelGamePanel/Time/Label"));
+        Assert.Equal(1 - 12.5f / 120, Obj("ModelLevelGamePanel/Time/Slider").GetComponent<UISlider>().value, 3);
+        Assert.Equal("40/100", Text("ModelLevelGamePanel/Time/Boss/Blood"));
+        Assert.Equal(0.4f, Obj("ModelLevelGamePanel/Time/Boss/BloodSlider").GetComponent<UISlider>().value, 2);
+
+        TestGame.Tap("UIRoot/ModelLevelGamePanel/CloseButton");
+        Assert.False(Shown("ModelLevelGamePanel"));
+        Assert.True(Shown("Game_LevelPanel"));
+    }
+
+    [Fact]
+    public void Finish_TwoStars_GrantsTheRewardsOnce_OpensTheNextLevel_ShowsTwoStars()
+    {
+        int gold = Count(ItemID.GOLD);
+        int diamond = Count(ItemID.DIAMOND);
+        Play(1);
+
+        // The runner reports as it goes; each report lights at most one star.
+        Manager.UpdateGameUI(150);
+        Manager.UpdateGameUI(250);
+        FrameDriver.RunSeconds(1f);
+        Assert.Equal("250m", Text("ModelLevelGamePanel/Score"));
+        Assert.Equal("yx_xiaoxingxing", Sprite("ModelLevelGamePanel/NonTime/Stars/Star2"));
+        Assert.Equal("yx_kongxingdi1", Sprite("ModelLevelGamePanel/NonTime/Stars/Star3"));
+
+        Manager.GameFinish(250);
+        FrameDriver.RunSeconds(3f);
+        Assert.True(Shown("ModelLevelResultPanel"));
+        Assert.Equal(Vector3.one, Obj("ModelLevelResultPanel/Stars/Star2").transform.localScale);
+        Assert.Equal(Vector3.zero, Obj("ModelLevelResultPanel/Stars/Star3").transform.localScale);
+        Assert.NotNull(Obj("ModelLevelResultPanel/StarRewards/Reward2/IsGet"));
+        Assert.Null(Obj("ModelLevelResultPanel/StarRewards/Reward3/IsGet"));
+        Assert.Equal("X50", Text("ModelLevelResultPanel/Rewards/Grid/ModelLevelUI_RewardItem(Clone)/Number"));
+        // Completion 50, first-clear gift 500 and 10, star tiers 1 and 2: 100 and 200.
+        Assert.Equal(gold + 50 + 500 + 100 + 200, Count(ItemID.GOLD));
+        Assert.Equal(diamond + 10, Count(ItemID.DIAMOND));
+        Assert.Equal(2, Manager.getNextChanllegeLevel());
+
+        TestGame.Tap("UIRoot/ModelLevelResultPanel/ContinueButton");
+        Assert.False(Shown("ModelLevelResultPanel"));
+        Assert.False(Shown("ModelLevelGamePanel"));
+        Assert.True(Shown("Game_LevelPanel"));
+        Assert.Equal(gold + 850, Count(ItemID.GOLD));
+        Assert.Equal(2, Manager.getLevelStarNumer(1));
+    }
+
+    [Fact]
+    public void StarRewardTier_IsClaimedOnce()
+    {
+        Play(1);
+        Manager.GameFinish(250);
+        FrameDriver.RunSeconds(3f);
+        TestGame.Tap("UIRoot/ModelLevelResultPanel/ContinueButton");
+
+        // Three stars the second time: only tier 3 (5 diamonds) is new; the completion reward is 50 gold.
+        int gold = Count(ItemID.GOLD);
+        int diamond = Count(ItemID.DIAMOND);
+        Play(1);
+        Manager.GameFinish(300);
+        FrameDriver.RunSeconds(3f);
+        Assert.NotNull(Obj("ModelLevelResultPanel/StarRewards/Reward3/IsGet"));
+        Assert.Equal(gold + 50, Count(ItemID.GOLD));
+        Assert.Equal(diamond + 5, Count(ItemID.DIAMOND));
+        TestGame.Tap("UIRoot/ModelLevelResultPanel/ContinueButton");
+
+        Play(1);
+        Manager.GameFinish(300);
+        FrameDriver.RunSeconds(3f);
+        Assert.Equal(diamond + 5, Count(ItemID.DIAMOND));
+    }
+
+    [Fact]
+    public void Dead_ShowsTheFailedScreen_RetryChargesAgain_BackShowsTheLossWithAMoneyOfferRefusedUnpaid()
+    {
+        Play(1);
+        Manager.UpdateGameUI(50);
+        Manager.GameDead(50);
+        FrameDriver.RunFrames(1);
+        Assert.True(Shown("ModelLevelChanllegeFailedPanel"));
+        Assert.Equal("Collect 100 pickups", Text("ModelLevelChanllegeFailedPanel/Target/Label"));
+
+        // Play again: a new entry, the overlay starts over.
+        TestGame.Tap("UIRoot/ModelLevelChanllegeFailedPanel/ContinueButton");
+        FrameDriver.RunSeconds(3f);
+        Assert.False(Shown("ModelLevelChanllegeFailedPanel"));
+        Assert.Equal(90, Manager.getPhysicalNumber());
+        Assert.Equal("0/1", Text("ModelLevelGamePanel/Score"));
+
+        // Back: the level ends with no star and the loss shows the role upgrade offer, 12 yuan.
+        Manager.GameDead(50);
+        TestGame.Tap("UIRoot/ModelLevelChanllegeFailedPanel/BackButton");
+        FrameDriver.RunSeconds(1f);
+        Assert.True(Shown("ModelLevelResultPanel"));
+        Assert.NotNull(Obj("ModelLevelResultPanel/Title/Lose"));
+        Assert.Equal(0, Manager.getLevelStarNumer(1));
+        Assert.Equal("12元", Text("ModelLevelResultPanel/Offer/Price/Num"));
+
+        TestGame.Tap("UIRoot/ModelLevelResultPanel/Offer/BuyButton");
+        Assert.Equal(1, ItemManager.instance.GetItem(100).Level);
+        Assert.NotNull(Obj("ModelLevelResultPanel/Offer/BuyButton"));
+    }
+
+    [Fact]
+    public void DetailOffer_LevelDifficultyBoughtWithDiamonds_RefusedWhenShortAndUnpaid()
+    {
+        ItemManager.instance.UseItem(ItemID.DIAMOND, Count(ItemID.DIAMOND) - 10);
+        OpenDetail(1);
+
+        // 20 diamonds needed, 10 held: the missing diamonds go to billing, which answers unpaid.
+        TestGame.Tap("UIRoot/ModelLevelShowPanel/Offer/BuyButton");
+        Assert.Equal(10, Count(ItemID.DIAMOND));
+        Assert.False(Manager.IsCurLevelDegreeBuyed(1));
+
+        ItemManager.instance.AddItem(ItemID.DIAMOND, 50);
+        TestGame.Tap("UIRoot/ModelLevelShowPanel/Offer/BuyButton");
+        Assert.Equal(40, Count(ItemID.DIAMOND));
+        Assert.Equal(1, Manager.GetCurLevelDegree());
+        Assert.Null(Obj("ModelLevelShowPanel/Offer/BuyButton"));
+        Assert.NotNull(Obj("ModelLevelShowPanel/Offer/CardPos/PushCardPrefab(Clone)/Got"));
+
+        // Bought: the level's detail offers it no more.
+        UIManager.instance.HidePanel("ModelLevelShowPanel");
+        OpenDetail(1);
+        Assert.NotNull(Obj("ModelLevelShowPanel/Information"));
+        Assert.Null(Obj("ModelLevelShowPanel/Offer"));
+    }
+
+    [Fact]
+    public void NextLevel_OpensOnlyWhenTheStarsBeforeThisRunMeetItsNeed()
+    {
+        // Level 20 needs 30 stars in all; levels 1-19 with one star each give 19.
+        for (int level = 1; level <= 19; level++)
+        {
+            Manager.CurLevelID = level;
+            Manager.gameOverAndGetReward(Manager.getModelLevelMessage(level).getStarCondition()[0]);
+        }
+        Assert.Equal(19, Manager.getNextChanllegeLevel());
+
+        // Three stars on level 19 make 21, but the stars held before the run (19) count.
+        Manager.gameOverAndGetReward(Manager.getModelLevelMessage(19).getStarCondition()[2]);
+        Assert.Equal(19, Manager.getNextChanllegeLevel());
+
+        for (int level = 1; level <= 5; level++)
+        {
+            Manager.CurLevelID = level;
+            Manager.gameOverAndGetReward(Manager.getModelLevelMessage(level).getStarCondition()[2]);
+        }
+        // 31 stars held before this run.
+        Manager.CurLevelID = 19;
+        Manager.gameOverAndGetReward(Manager.getModelLevelMessage(19).getStarCondition()[0]);
+        Assert.Equal(20, Manager.getNextChanllegeLevel());
+    }
+}
