@@ -9,9 +9,11 @@ public class LevelPlayTests : IDisposable
     public LevelPlayTests()
     {
         PaymentSdk.answerPaid = false;
+        // A start after the first one: the map's first-entry show and level 1's opening story were seen.
         TestGame.FirstStart();
-        // Level 1's opening story was seen in an earlier run (stories are job 15's).
+        ModelLevelManager.instance.IsFirstEnterGameLevelPanel = false;
         StoryManager.instance.LastStoryBeginLevel = 1;
+        TestGame.Start();
     }
 
     public void Dispose()
@@ -26,14 +28,11 @@ public class LevelPlayTests : IDisposable
         get { return ModelLevelManager.instance; }
     }
 
-    // A tap on a level of the map, as NewLevel.OnClick opens its detail.
+    // A tap on the level's node of the map (taps wait for the map's boss avatars to show).
     static void OpenDetail(int level)
     {
-        Manager.CurLevelID = level;
-        UIManager.instance.ShowPanel("ModelLevelShowPanel", 0);
-        UI_ModelLevelShowPanel.instance.message = Manager.getLevelShowMessage();
-        UI_ModelLevelShowPanel.instance.Flush();
-        FrameDriver.RunFrames(1);
+        FrameDriver.RunSeconds(0.5f);
+        TestGame.Tap("UIRoot/Game_LevelPanel/LevelPanel/Grid/" + level);
     }
 
     // Detail -> Enter, then the overlay's goal intro plays out.
@@ -116,6 +115,7 @@ public class LevelPlayTests : IDisposable
     [Fact]
     public void Overlay_BossLevelShowsTimeAndBlood_CloseLeavesTheLevel()
     {
+        // Levels 1-5 cleared by earlier runs, level 6's opening story seen.
         for (int level = 1; level <= 5; level++)
         {
             Manager.CurLevelID = level;
@@ -173,7 +173,9 @@ public class LevelPlayTests : IDisposable
         Assert.False(Shown("ModelLevelGamePanel"));
         Assert.True(Shown("Game_LevelPanel"));
         Assert.Equal(gold + 850, Count(ItemID.GOLD));
-        Assert.Equal(2, Manager.getLevelStarNumer(1));
+        // The map shows the level's two stars.
+        Assert.Equal("guanqia_star1", Sprite("Game_LevelPanel/LevelPanel/Grid/1/Stars/Star2"));
+        Assert.Equal("guanqia_star2", Sprite("Game_LevelPanel/LevelPanel/Grid/1/Stars/Star3"));
     }
 
     [Fact]
@@ -235,13 +237,15 @@ public class LevelPlayTests : IDisposable
     [Fact]
     public void DetailOffer_LevelDifficultyBoughtWithDiamonds_RefusedWhenShortAndUnpaid()
     {
+        Manager.CurLevelID = 1;
+        Manager.gameOverAndGetReward(300);
         ItemManager.instance.UseItem(ItemID.DIAMOND, Count(ItemID.DIAMOND) - 10);
-        OpenDetail(1);
+        OpenDetail(2);
 
         // 20 diamonds needed, 10 held: the missing diamonds go to billing, which answers unpaid.
         TestGame.Tap("UIRoot/ModelLevelShowPanel/Offer/BuyButton");
         Assert.Equal(10, Count(ItemID.DIAMOND));
-        Assert.False(Manager.IsCurLevelDegreeBuyed(1));
+        Assert.False(Manager.IsCurLevelDegreeBuyed(2));
 
         ItemManager.instance.AddItem(ItemID.DIAMOND, 50);
         TestGame.Tap("UIRoot/ModelLevelShowPanel/Offer/BuyButton");
@@ -252,7 +256,7 @@ public class LevelPlayTests : IDisposable
 
         // Bought: the level's detail offers it no more.
         UIManager.instance.HidePanel("ModelLevelShowPanel");
-        OpenDetail(1);
+        OpenDetail(2);
         Assert.NotNull(Obj("ModelLevelShowPanel/Information"));
         Assert.Null(Obj("ModelLevelShowPanel/Offer"));
     }

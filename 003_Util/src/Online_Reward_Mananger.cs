@@ -123,7 +123,7 @@ public class Online_Reward_Mananger : MonoBehaviour
     public static string getToday()
     {
         // Keys include today's date, so the claim count and last claim time start over each day.
-        return "" + DateTime.Now.Year + DateTime.Now.Month + DateTime.Now.Day;
+        return DateTime.Now.ToString("yyyyMMdd");
     }
     public static string LastGetTime()
     {
