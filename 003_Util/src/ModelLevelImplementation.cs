@@ -153,14 +153,17 @@ public class ModelLevelImplementation : ModelLevelInterface
     /// Pauses the level's play, which the runner (not in this fragment) does; the game's time keeps running, as the
     /// story shown over the paused level types its lines on it.
     /// </summary>
+    /// <summary>
+    /// The runner follows the game status (G_GameStatusEvent); time keeps running for the story's own waits.
+    /// </summary>
     public void PauseGame()
     {
-        Debug.Log("Game: paused");
+        GameDataManager.setVal(G_DataType.Game_Status, (int)GameState.Pause);
     }
 
     public void ResumeGame()
     {
-        Debug.Log("Game: resumed");
+        GameDataManager.setVal(G_DataType.Game_Status, (int)GameState.Running);
     }
 
     public void PlayStorySound(int soundId)
