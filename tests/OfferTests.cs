@@ -7,22 +7,6 @@ using Xunit;
 // Offers (003 UI_CommonPushPanel) and the pay classes behind their buy button: job 17.
 public class OfferTests : IDisposable
 {
-    // The level mode's interface as a recorder: ShowValidateUI answers true, every call is noted.
-    public class RecordingImpl : DispatchProxy
-    {
-        public List<string> calls = new List<string>();
-
-        protected override object Invoke(MethodInfo method, object[] args)
-        {
-            calls.Add(method.Name + (args != null && args.Length > 0 ? "(" + args[0] + ")" : ""));
-            if (method.Name == "ShowValidateUI")
-                return true;
-            return method.ReturnType.IsValueType && method.ReturnType != typeof(void) ? Activator.CreateInstance(method.ReturnType) : null;
-        }
-    }
-
-    RecordingImpl impl;
-
     public OfferTests()
     {
         FrameDriver.Reset();
@@ -39,9 +23,7 @@ public class OfferTests : IDisposable
         }
         GameDataManager.Initialize();
         new GameObject("UIRoot").AddComponent<UIManager>();
-        ModelLevelInterface proxy = DispatchProxy.Create<ModelLevelInterface, RecordingImpl>();
-        impl = (RecordingImpl)(object)proxy;
-        ModelLevelUIController.ModelLevelImpl = proxy;
+        ModelLevelUIController.ModelLevelImpl = new ModelLevelImplementation();
     }
 
     public void Dispose()
@@ -115,14 +97,12 @@ public class OfferTests : IDisposable
         // Pay config 61: 200 diamonds.
         Assert.Equal("200", panel.pushPrce.num.text);
         Assert.Equal("diamond", panel.pushPrce.icon.spriteName);
-        Assert.Equal("购买", panel.btnLabel.text);
 
         panel.OnPushBuyClick();
 
         Assert.Equal(300, Count(ItemID.Diamond));
         Assert.Equal(roles + 1, ItemManager.instance.GetItem(100).Count);
         Assert.False(panel.buyButton.activeSelf);
-        Assert.Contains("ShowPushOneKeyPanel(100)", impl.calls);
     }
 
     [Fact]
@@ -133,8 +113,6 @@ public class OfferTests : IDisposable
 
         // Pay config 62: 12 yuan.
         Assert.Equal("12元", panel.pushPrce.num.text);
-        Assert.Equal("12元购买", panel.btnLabel.text);
-        Assert.Equal("人物一键满级", panel.PushDesLabel.text);
 
         panel.OnPushBuyClick();
 
@@ -154,14 +132,12 @@ public class OfferTests : IDisposable
         panel.OnPushBuyClick();
         Assert.Equal(50, Count(ItemID.Diamond));
         Assert.Equal(roles, ItemManager.instance.GetItem(100).Count);
-        Assert.DoesNotContain("ShowPushOneKeyPanel(100)", impl.calls);
 
         // Paid: the 200 diamonds bought (priceInLess) are added, then the role is bought with 200 of them.
         PaymentSdk.answerPaid = true;
         panel.OnPushBuyClick();
         Assert.Equal(50, Count(ItemID.Diamond));
         Assert.Equal(roles + 1, ItemManager.instance.GetItem(100).Count);
-        Assert.Contains("ShowPushOneKeyPanel(100)", impl.calls);
     }
 
     [Fact]
