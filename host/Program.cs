@@ -116,6 +116,32 @@ public static class Program
 
     static void PrintObject(Transform t, string path, int depth)
     {
+        PrintObject(t, path, depth, null);
+    }
+
+    /// <summary>
+    /// An object under a clipping panel whose position lies outside the panel's clip region is off the screen.
+    /// </summary>
+    static bool IsClipped(Transform t, UIPanel clip)
+    {
+        if (clip == null)
+        {
+            return false;
+        }
+        Vector3 p = clip.transform.InverseTransformPoint(t.position);
+        Vector4 region = clip.baseClipRegion;
+        float x = region.x + clip.clipOffset.x;
+        float y = region.y + clip.clipOffset.y;
+        return Mathf.Abs(p.x - x) > region.z / 2 || Mathf.Abs(p.y - y) > region.w / 2;
+    }
+
+    static void PrintObject(Transform t, string path, int depth, UIPanel clip)
+    {
+        UIPanel panel = t.GetComponent<UIPanel>();
+        if (panel != null && panel.clipping != UIDrawCall.Clipping.None)
+        {
+            clip = panel;
+        }
         StringBuilder line = new StringBuilder();
         line.Append(' ', depth * 2).Append(depth == 0 ? "[panel] " + path : t.name);
         UILabel label = t.GetComponent<UILabel>();
@@ -141,9 +167,9 @@ public static class Program
         for (int i = 0; i < t.childCount; i++)
         {
             Transform child = t.GetChild(i);
-            if (child.gameObject.activeSelf)
+            if (child.gameObject.activeSelf && !IsClipped(child, clip))
             {
-                PrintObject(child, path + "/" + child.name, depth + 1);
+                PrintObject(child, path + "/" + child.name, depth + 1, clip);
             }
         }
     }
