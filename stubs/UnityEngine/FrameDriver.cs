@@ -74,7 +74,7 @@ namespace UnityEngine
             }
         }
 
-        // Destroys every scene object (with OnDisable/OnDestroy), resets Time and FrameTime, forgets loaded resources.
+        // Destroys every scene object (with OnDisable/OnDestroy), resets Time, FrameTime and Input, forgets loaded resources.
         public static void Reset()
         {
             foreach (GameObject go in GameObject.scene.ToArray())
@@ -86,6 +86,7 @@ namespace UnityEngine
             pendingDestroys.Clear();
             FrameTime = DefaultFrameTime;
             Time.Reset();
+            Input.Reset();
             Resources.Clear();
         }
     }
