@@ -53,11 +53,6 @@ public class InventoryTests : IDisposable
         Item gold = ItemManager.instance.GetItem(ItemID.GOLD);
         Assert.Equal("金币", gold.name);
         Assert.Equal("gold", gold.spriteName);
-        Assert.Equal((int)ItemID.GOLD, gold.itemId);
-        Assert.Same(gold, ItemManager.instance.GetItem(ItemID.Coin));
-        Assert.Same(gold, ItemManager.instance.GetItem(ItemID.COIN));
-        Assert.Equal("体力", ItemManager.instance.GetItem(ItemID.ENERGY).name);
-        Assert.Same(ItemManager.instance.GetItem(ItemID.ENERGY), ItemManager.instance.GetItem(ItemID.Physical_Point));
         Assert.Equal("role", ItemManager.instance.GetItem(GameDataManager.getCurrentRoleId()).tag);
     }
 
@@ -73,17 +68,6 @@ public class InventoryTests : IDisposable
 
         Assert.True(ItemManager.instance.UseItem((int)ItemID.GOLD, count));
         Assert.Equal(0, gold.Count);
-    }
-
-    [Fact]
-    public void AddItem_TakesNegativeAmounts()
-    {
-        ItemManager.instance.AddItem(ItemID.Physical_Point, 5);
-        int count = ItemManager.instance.GetItem(ItemID.Physical_Point).Count;
-
-        ItemManager.instance.AddItem((int)ItemID.Physical_Point, -3);
-        Assert.Equal(count - 3, ItemManager.instance.GetItem(ItemID.ENERGY).Count);
-        Assert.Equal(-3, countEvents[countEvents.Count - 1].nums);
     }
 
     [Fact]

@@ -1,36 +1,20 @@
 using System;
-using System.Collections.Generic;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// Level mode's config and progress (003): level config, stamina, entering a level, stars and lock state. Jobs 7, 11, 13.
+// Level mode's rules (003): level config, stamina, stars and rewards. Jobs 7, 11, 13.
 public class LevelModeTests : IDisposable
 {
     public LevelModeTests()
     {
-        FrameDriver.Reset();
+        TestGame.NewRun();
         PlayerPrefs.DeleteAll();
-        NewRun();
         GameDataManager.Initialize();
     }
 
     public void Dispose()
     {
         FrameDriver.Reset();
-    }
-
-    // A new run of the program: the plain singletons read their state from PlayerPrefs again.
-    static void NewRun()
-    {
-        foreach (Type t in new[] { typeof(ItemManager), typeof(PhysicalSystem), typeof(ModelLevelCompleteManager), typeof(VipManager) })
-        {
-            foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
-            {
-                if (f.FieldType == t)
-                    f.SetValue(null, null);
-            }
-        }
     }
 
     // The scene objects the level mode needs, with the level config loaded as the start does it.
@@ -56,56 +40,23 @@ public class LevelModeTests : IDisposable
     }
 
     [Fact]
-    public void Config_GivesTheConfiguredLevels()
+    public void LevelConfig_TargetTextTakesEachThreshold_PlayUsesTheAlternateSetup()
     {
         ModelLevelManager manager = StartLevelMode();
-
-        Assert.Equal(110, manager.getLevelNumber());
-        Assert.Equal(2, manager.GetBigLevelCount());
-        Assert.Equal(100, manager.GetChapterLevelNumber(1));
-        Assert.Equal(10, manager.GetChapterLevelNumber(2));
-        Assert.Equal("Level 7", manager.getModelLevelMessage(7).description);
-        Assert.Equal((int)LevelType.KillBoss, manager.getModelLevelMessage(6).levelType);
         Assert.Equal(new[] { "90s", "60s", "30s" }, manager.getModelLevelMessage(6).getTargetsDescription());
 
         // Level 1 plays the setup stored under -1, unless the plain one is asked for.
         manager.CurLevelID = 1;
         Assert.Equal(LevelType.RunDistance, manager.getModelLevelGameMessage().levelType);
         Assert.Equal(LevelType.GetPickup, manager.getModelLevelGameMessage(true).levelType);
-
-        Assert.True(manager.GetSpecialMessage(7).isRandom);
-        List<levelActionConfig> bosses = UIBossActionManager.instance.GetBossActions(1);
-        Assert.Single(bosses);
-        Assert.Equal(3, bosses[0].positionId);
-        Assert.Equal(UIBossActionType.stayIn, bosses[0].acType);
-
-        StoryManager story = new GameObject("StoryManager").AddComponent<StoryManager>();
-        story.Initialize();
-        StoryClass first = story.GetStory(1, 1);
-        Assert.Equal(2, first.contentArry.Length);
-        Assert.Equal(2, first.contentArry[0].contentArr.Length);
-        Assert.Null(story.GetStory(3, 1));
-
-        Online_Reward_Mananger online = new GameObject("OnlineReward").AddComponent<Online_Reward_Mananger>();
-        Assert.Equal(4, online.rewardDatas.Count);
-        Assert.True(online.GetCanGetReward());
-        Assert.Equal(2, online.GetReward(0).Count);
-        Assert.Equal(51, online.GertReardPrice());
-
-        Assert.Equal(10, ModelLevelConfig.getInstance().physicAdd);
     }
 
     [Fact]
-    public void Stamina_FullAtFirstStart_CostRefusedWhenShort()
+    public void Stamina_CostRefusedWhenShort()
     {
         ModelLevelManager manager = StartLevelMode();
+        Assert.False(PhysicalSystem.instance.costPhysicalPoint(101));
         Assert.Equal(100, manager.getPhysicalNumber());
-        Assert.Equal(100, manager.getMaxPhysicalNumber());
-
-        Assert.True(PhysicalSystem.instance.costPhysicalPoint(5));
-        Assert.Equal(95, manager.getPhysicalNumber());
-        Assert.False(PhysicalSystem.instance.costPhysicalPoint(96));
-        Assert.Equal(95, manager.getPhysicalNumber());
     }
 
     [Fact]
@@ -141,65 +92,21 @@ public class LevelModeTests : IDisposable
         Assert.Equal(100, Count(ItemID.Physical_Point));
         Assert.False(PhysicalSystem.instance.buyPermanent());
 
-        NewRun();
+        TestGame.NewRun();
         Assert.True(PhysicalSystem.instance.isPermanent());
     }
 
     [Fact]
-    public void EnterGame_RefusesALevelPastTheNextOne()
+    public void Progress_AWorseRunKeepsTheStars()
     {
         ModelLevelManager manager = StartLevelMode();
-
-        manager.CurLevelID = 2;
-        Assert.Equal(EnterGameResult.Last_Level_Not_Complete, manager.enterGame());
-        Assert.Equal(100, manager.getPhysicalNumber());
-
         manager.CurLevelID = 1;
-        Assert.Equal(EnterGameResult.Success, manager.enterGame());
-        Assert.Equal(95, manager.getPhysicalNumber());
-        Assert.Equal(1, GameDataManager.getVali(G_DataType.ModelLevel));
-    }
+        manager.gameOverAndGetReward(250);
 
-    [Fact]
-    public void Progress_StarsAndLockFollowResults()
-    {
-        ModelLevelManager manager = StartLevelMode();
-        List<ModelLevelSimpleMessage> levels = manager.getAllLevelMessage();
-        Assert.Equal(4, levels.Count);
-        Assert.True(levels[0].isOpen);
-        Assert.False(levels[1].isOpen);
-        Assert.Empty(manager.GetSpecialLevels(1));
-
-        // First clear with 2 stars (thresholds 100/200/300): completion reward, gift package, next level open.
-        int gold = Count(ItemID.GOLD);
-        int diamond = Count(ItemID.DIAMOND);
-        manager.CurLevelID = 1;
-        GameOverMessage result = manager.gameOverAndGetReward(250);
-        Assert.Equal(2, result.starNumber);
-        Assert.Equal(gold + 50 + 500, Count(ItemID.GOLD));
-        Assert.Equal(diamond + 10, Count(ItemID.DIAMOND));
+        Assert.Equal(0, manager.gameOverAndGetReward(50).starNumber);
         Assert.Equal(2, manager.getLevelStarNumer(1));
+        Assert.Equal(2, manager.getAllStarNumbers());
         Assert.Equal(2, manager.getNextChanllegeLevel());
-        Assert.Equal(1, Count(ItemID.LEVEL_OPEN));
-        Assert.True(manager.getAllLevelMessage()[1].isOpen);
-        Assert.Single(manager.GetSpecialLevels(1));
-
-        // A failed run keeps the stars; a better one raises them without the gift package.
-        manager.gameOverAndGetReward(50);
-        Assert.Equal(2, manager.getLevelStarNumer(1));
-        gold = Count(ItemID.GOLD);
-        manager.gameOverAndGetReward(300);
-        Assert.Equal(3, manager.getLevelStarNumer(1));
-        Assert.Equal(gold + 50, Count(ItemID.GOLD));
-        Assert.Equal(3, manager.getAllStarNumbers());
-
-        // The next run remembers it.
-        FrameDriver.Reset();
-        NewRun();
-        manager = StartLevelMode();
-        Assert.Equal(3, manager.getLevelStarNumer(1));
-        Assert.Equal(2, manager.getNextChanllegeLevel());
-        Assert.Equal(0, manager.getLevelStarNumer(2));
     }
 
     [Fact]

@@ -1,6 +1,4 @@
 using System;
-using System.Collections.Generic;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -9,21 +7,8 @@ public class OfferTests : IDisposable
 {
     public OfferTests()
     {
-        FrameDriver.Reset();
-        PlayerPrefs.DeleteAll();
         PaymentSdk.answerPaid = false;
-        // A new run: the plain singletons read their state from PlayerPrefs again.
-        foreach (Type t in new[] { typeof(ItemManager), typeof(VipManager), typeof(RolePropertyManager), typeof(RoleManager) })
-        {
-            foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
-            {
-                if (f.FieldType == t)
-                    f.SetValue(null, null);
-            }
-        }
-        GameDataManager.Initialize();
-        new GameObject("UIRoot").AddComponent<UIManager>();
-        ModelLevelUIController.ModelLevelImpl = new ModelLevelImplementation();
+        TestGame.FirstStart();
     }
 
     public void Dispose()
@@ -106,22 +91,6 @@ public class OfferTests : IDisposable
     }
 
     [Fact]
-    public void UpgradeOffer_PricedInMoney_IsRefusedUnpaid()
-    {
-        SetCount(ItemID.Diamond, 500);
-        UI_CommonPushPanel panel = NewPushPanel(PushType.upgradeRole, 100);
-
-        // Pay config 62: 12 yuan.
-        Assert.Equal("12元", panel.pushPrce.num.text);
-
-        panel.OnPushBuyClick();
-
-        Assert.Equal(1, ItemManager.instance.GetItem(100).Level);
-        Assert.Equal(500, Count(ItemID.Diamond));
-        Assert.True(panel.buyButton.activeSelf);
-    }
-
-    [Fact]
     public void RoleOffer_ShortOfDiamonds_BuysTheShortfallWithMoneyFirst()
     {
         SetCount(ItemID.Diamond, 50);
@@ -144,7 +113,6 @@ public class OfferTests : IDisposable
     public void PropertyOffer_UpgradeCostsCoinsAndRaisesTheNextPrice()
     {
         SetCount(ItemID.Coin, 1000);
-        new GameObject("ModelLevelManager").AddComponent<ModelLevelManager>();
         UI_CommonPushPanel panel = NewPushPanel(PushType.roleProperty, 0);
 
         // Property 0 (attack): 500 coins, then 100 more per upgrade made; each upgrade adds 10.

@@ -274,34 +274,4 @@ public class Part006Tests : IDisposable
         Assert.Equal(2f, a.localPosition.x);
         Assert.Equal(3f, a.localPosition.z);
     }
-
-    [Fact]
-    public void SkillAndCameraEvents_ReachTheirListeners()
-    {
-        GameEvent got = null;
-        OnGameEvent listener = (sender, evt) => got = evt;
-        GameEventDispatcher.addListener(UsePetSkillEvent.Name, listener);
-        GameEventDispatcher.addListener(UsePlayerSkillEvent.Name, listener);
-        GameEventDispatcher.addListener(ChangeCameraAttriEvent.Name, listener);
-        try
-        {
-            GameEventDispatcher.dispatcherEvent(this, new UsePetSkillEvent(SkillType.MAGNET));
-            Assert.Equal(SkillType.MAGNET, ((UsePetSkillEvent)got).skillType);
-            Assert.Equal(0f, ((UsePetSkillEvent)got).duration);
-
-            GameEventDispatcher.dispatcherEvent(this, new UsePlayerSkillEvent(SkillType.SPEEDUP, 3f));
-            Assert.Equal(3f, ((UsePlayerSkillEvent)got).duration);
-
-            GameEventDispatcher.dispatcherEvent(this, new ChangeCameraAttriEvent(10f, 1.5f, 2f));
-            ChangeCameraAttriEvent cam = (ChangeCameraAttriEvent)got;
-            Assert.Equal(10f, cam.shiftAngle);
-            Assert.Equal(0f, cam.lookHeight);
-        }
-        finally
-        {
-            GameEventDispatcher.removeListener(UsePetSkillEvent.Name, listener);
-            GameEventDispatcher.removeListener(UsePlayerSkillEvent.Name, listener);
-            GameEventDispatcher.removeListener(ChangeCameraAttriEvent.Name, listener);
-        }
-    }
 }

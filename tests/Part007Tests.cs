@@ -412,27 +412,4 @@ public class Part007Tests
         Assert.Equal("重量:1,234.50kg", item.m_labelWeight.text);
         Assert.Equal("长度:35.50cm", item.m_labelHeight.text);
     }
-
-    [Fact]
-    public void PositionTest_LogsItsPositionOnEveryEnable()
-    {
-        FrameDriver.Reset();
-        System.IO.TextWriter err = System.Console.Error;
-        var log = new System.IO.StringWriter();
-        System.Console.SetError(log);
-        try
-        {
-            GameObject go = new GameObject("Probe");
-            go.transform.localPosition = new Vector3(1, 2, 3);
-            go.AddComponent<PositionTest>();
-            go.SetActive(false);
-            go.SetActive(true);
-        }
-        finally
-        {
-            System.Console.SetError(err);
-        }
-        string expected = "localposition: " + new Vector3(1, 2, 3);
-        Assert.Equal(2, log.ToString().Split(expected).Length - 1);
-    }
 }

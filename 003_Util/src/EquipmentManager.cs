@@ -8,7 +8,8 @@ using UnityEngine;
 public class EquipmentManager
 {
     private const string FILE_NAME = "EquipConfig";
-    public int EquipMaxLeve = 10;
+    // The one-key upgrade of the offer panel raises to level 5, the top.
+    public int EquipMaxLeve = 5;
     private List<EquipConfig> equipConfigs = new List<EquipConfig>();
 
     private static EquipmentManager _instance;

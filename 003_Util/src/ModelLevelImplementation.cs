@@ -21,7 +21,6 @@ public class ModelLevelImplementation : ModelLevelInterface
     public const string KillBeastPanel = "KillBeastPanel";
     public const string ActiveValuePanel = "ActiveValuePanel";
     public const string LevelChestsPanel = "LevelChestsPanel";
-    public const string ValidatePanel = "ValidatePanel";
     //妖兽限时掉落的刷新周期(秒)
     public const int BeastCycleTime = 3600;
 
@@ -149,10 +148,6 @@ public class ModelLevelImplementation : ModelLevelInterface
         ModelLevelManager.instance.GameFinish(point);
     }
 
-    /// <summary>
-    /// Pauses the level's play, which the runner (not in this fragment) does; the game's time keeps running, as the
-    /// story shown over the paused level types its lines on it.
-    /// </summary>
     /// <summary>
     /// The runner follows the game status (G_GameStatusEvent); time keeps running for the story's own waits.
     /// </summary>

@@ -3,5 +3,4 @@
 /// </summary>
 public enum PanelLayer
 {
-    Normal = 0,
 }

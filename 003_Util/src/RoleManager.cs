@@ -8,7 +8,8 @@ using UnityEngine;
 public class RoleManager
 {
     private const string FILE_NAME = "RoleConfig";
-    private const int Role_Max_Level = 10;
+    // The one-key upgrade of the offer panel raises to level 5, the top.
+    private const int Role_Max_Level = 5;
     private List<RoleAttr> roleAttrs = new List<RoleAttr>();
 
     private static RoleManager _instance;

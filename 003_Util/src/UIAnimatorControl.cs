@@ -6,11 +6,8 @@ using UnityEngine;
 /// </summary>
 public class UIAnimatorControl : MonoBehaviour
 {
-    public int selectIndex = -1;
-
     public void PlaySelect(int index, bool loop, bool playSound)
     {
-        selectIndex = index;
         Animation anim = GetComponent<Animation>();
         if (anim != null) {
             anim.wrapMode = loop ? WrapMode.Loop : WrapMode.Once;

@@ -1,17 +1,14 @@
 using UnityEngine;
 
 /// <summary>
-/// The turret model of the offer panel: PlayAni shows the given weapon and plays its "show" clip on
-/// the model's Animation.
+/// The turret model of the offer panel: PlayAni plays its "show" clip on the model's Animation.
 /// </summary>
 public class WeaponDriver : MonoBehaviour
 {
     public string showClip = "show";
-    public int weaponId;
 
     public void PlayAni(int _weaponId)
     {
-        weaponId = _weaponId;
         Animation anim = GetComponent<Animation>();
         if (anim != null) {
             anim.Play(showClip);

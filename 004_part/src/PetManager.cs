@@ -81,6 +81,7 @@ public class FoodPack
         mCount = count;
     }
 }
+
 /// <summary>
 /// The pets (items tagged "pet") from the "PetConfig" config, and pet foods from "PetFoodConfig"
 /// when that config exists.

@@ -8,7 +8,6 @@ using UnityEngine.UI;
 public enum FivestarsDir
 {
     Horizontally,
-    Vertically,
 }
 
 /// <summary>

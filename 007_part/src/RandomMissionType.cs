@@ -1,4 +1,3 @@
-
 /// <summary>
 /// None is 0, the default of an unset field, leaving no mission chosen until one is assigned.
 /// </summary>

@@ -1,4 +1,3 @@
-
 /// <summary>
 /// Fish is 0 and the default, so an unset activity field reads as Fish.
 /// </summary>

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using UnityEngine;
 
 /// <summary>
 /// One card of the guess big-or-small activity: the prize, the token a guess costs, the item a

@@ -8,21 +8,15 @@ public class UIScrollView : MonoBehaviour
     {
         Horizontal,
         Vertical,
-        Unrestricted,
-        Custom,
     }
 
     public Movement movement = Movement.Horizontal;
-
-    /// Axes a Custom movement allows (non-zero = allowed).
-    public Vector2 customMovement = new Vector2(1f, 0f);
 
     public bool canMoveHorizontally
     {
         get
         {
-            return movement == Movement.Horizontal || movement == Movement.Unrestricted ||
-                (movement == Movement.Custom && customMovement.x != 0f);
+            return movement == Movement.Horizontal;
         }
     }
 
@@ -30,8 +24,7 @@ public class UIScrollView : MonoBehaviour
     {
         get
         {
-            return movement == Movement.Vertical || movement == Movement.Unrestricted ||
-                (movement == Movement.Custom && customMovement.y != 0f);
+            return movement == Movement.Vertical;
         }
     }
 }

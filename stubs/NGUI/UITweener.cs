@@ -1,32 +1,18 @@
 // Stands in for NGUI's UITweener: the base of the tweens. While enabled it moves a factor from 0 to 1
-// (forward) or 1 to 0 (reverse) over `duration` seconds after `delay`, eased by `method`, and samples
-// its value there each frame; a Once tween then disables itself and runs its onFinished delegates.
+// (forward) or 1 to 0 (reverse) over `duration` seconds after `delay` (linearly, in unscaled time, so it
+// also runs while the game is paused) and samples its value there each frame; a Once tween then disables itself and runs its onFinished delegates.
 using System.Collections.Generic;
 using UnityEngine;
 
 public abstract class UITweener : MonoBehaviour
 {
-    public enum Method
-    {
-        Linear,
-        EaseIn,
-        EaseOut,
-        EaseInOut,
-        BounceIn,
-        BounceOut,
-    }
-
     public enum Style
     {
         Once,
-        Loop,
         PingPong,
     }
 
-    public Method method = Method.Linear;
     public Style style = Style.Once;
-    /// Moves in unscaled time (as NGUI does by default), so it also runs while the game is paused.
-    public bool ignoreTimeScale = true;
     public float delay = 0f;
     public float duration = 1f;
     public List<EventDelegate> onFinished = new List<EventDelegate>();
@@ -49,7 +35,7 @@ public abstract class UITweener : MonoBehaviour
 
     void Update()
     {
-        float delta = ignoreTimeScale ? Time.unscaledDeltaTime : Time.deltaTime;
+        float delta = Time.unscaledDeltaTime;
         if (!mStarted)
         {
             mStarted = true;
@@ -67,12 +53,7 @@ public abstract class UITweener : MonoBehaviour
         mAmountPerDelta = amountPerDelta;
         mFactor += mAmountPerDelta * delta;
 
-        if (style == Style.Loop)
-        {
-            if (mFactor > 1f) mFactor -= Mathf.Floor(mFactor);
-            else if (mFactor < 0f) mFactor -= Mathf.Floor(mFactor);
-        }
-        else if (style == Style.PingPong)
+        if (style == Style.PingPong)
         {
             if (mFactor > 1f)
             {
@@ -101,43 +82,13 @@ public abstract class UITweener : MonoBehaviour
         }
     }
 
-    /// Sets the value at this point of the way (0..1), eased by the method.
+    /// Sets the value at this point of the way (0..1).
     public void Sample(float factor, bool isFinished)
     {
-        float val = Mathf.Clamp01(factor);
-        switch (method)
-        {
-            case Method.EaseIn:
-                val = val * val;
-                break;
-            case Method.EaseOut:
-                val = 1f - (1f - val) * (1f - val);
-                break;
-            case Method.EaseInOut:
-                val = val * val * (3f - 2f * val);
-                break;
-            case Method.BounceIn:
-                val = 1f - BounceOut(1f - val);
-                break;
-            case Method.BounceOut:
-                val = BounceOut(val);
-                break;
-        }
-        OnUpdate(val, isFinished);
+        OnUpdate(Mathf.Clamp01(factor), isFinished);
     }
 
-    /// A ball dropped to the floor: reaches 1 at t = 0.36 and bounces three times less high.
-    static float BounceOut(float t)
-    {
-        const float k = 7.5625f;
-        if (t < 1f / 2.75f) return k * t * t;
-        if (t < 2f / 2.75f) { t -= 1.5f / 2.75f; return k * t * t + 0.75f; }
-        if (t < 2.5f / 2.75f) { t -= 2.25f / 2.75f; return k * t * t + 0.9375f; }
-        t -= 2.625f / 2.75f;
-        return k * t * t + 0.984375f;
-    }
-
-    /// Sets the tween's value for an eased factor.
+    /// Sets the tween's value for a factor.
     protected abstract void OnUpdate(float factor, bool isFinished);
 
     public void PlayForward() { Play(true); }

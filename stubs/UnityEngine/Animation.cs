@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.Animation (legacy animation), AnimationState, AnimationClip and WrapMode: named clip states,
-// which clip plays, and its time advancing each frame by speed (Once/Default clips stop at their end, Loop/PingPong go on).
+// which clip plays, and its time advancing each frame (a clip stops at its end unless the Animation's wrapMode is Loop).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -10,40 +10,23 @@ namespace UnityEngine
     {
         Default = 0,
         Once = 1,
-        Clamp = 1,
-        Loop = 2,
-        PingPong = 4,
-        ClampForever = 8
+        Loop = 2
     }
 
     public class AnimationClip : Object
     {
         public float length { get; set; }
-        public float frameRate { get; set; } = 30f;
-        public WrapMode wrapMode { get; set; }
-        public bool legacy { get; set; } = true;
     }
 
     [Serializable]
     public class AnimationState
     {
-
         public AnimationClip clip { get; internal set; }
         public string name { get; set; }
         public bool enabled { get; set; }
-        public float weight { get; set; }
-        public float speed { get; set; } = 1f;
-        public int layer { get; set; }
-        public WrapMode wrapMode { get; set; }
         public float length { get { return clip != null ? clip.length : 0f; } }
 
         public float time { get; set; }
-
-        public float normalizedTime
-        {
-            get { return length > 0f ? time / length : 0f; }
-            set { time = value * length; }
-        }
     }
 
     public class Animation : Behaviour, IEnumerable
@@ -51,7 +34,6 @@ namespace UnityEngine
         [SerializeField] List<AnimationState> states = new List<AnimationState>();
         [SerializeField] AnimationClip clipField;
 
-        public bool playAutomatically { get; set; } = true;
         public WrapMode wrapMode { get; set; }
 
         // The default clip; setting it also adds its state (as a clip in the Animation's list).
@@ -75,26 +57,13 @@ namespace UnityEngine
             return s != null && s.enabled;
         }
 
-        public int GetClipCount() { return states.Count; }
-
-        public AnimationClip GetClip(string name)
-        {
-            AnimationState s = Find(name);
-            return s == null ? null : s.clip;
-        }
-
         public void AddClip(AnimationClip clip, string newName)
         {
             RemoveClip(newName);
-            states.Add(new AnimationState { clip = clip, name = newName, wrapMode = clip.wrapMode });
+            states.Add(new AnimationState { clip = clip, name = newName });
         }
 
         public void RemoveClip(string clipName) { states.RemoveAll(s => s.name == clipName); }
-
-        public bool Play()
-        {
-            return clipField != null && Play(clipField.name);
-        }
 
         // Stops the other states and plays this one from where it is. A clip name not in the list stands for art
         // this stand-in lacks: it gets an empty placeholder clip (length 0), as Resources does for missing assets.
@@ -109,35 +78,12 @@ namespace UnityEngine
             foreach (AnimationState s in states)
                 if (s != state) Rewind(s);
             state.enabled = true;
-            state.weight = 1f;
             return true;
         }
-
-        public void CrossFade(string animation) { Play(animation); }
-
-        // Without blending the fade ends at once: the state plays alone.
-        public void CrossFade(string animation, float fadeLength) { Play(animation); }
 
         public void Stop()
         {
             foreach (AnimationState s in states) Rewind(s);
-        }
-
-        public void Stop(string name)
-        {
-            AnimationState s = Find(name);
-            if (s != null) Rewind(s);
-        }
-
-        public void Rewind()
-        {
-            foreach (AnimationState s in states) s.time = 0f;
-        }
-
-        public void Rewind(string name)
-        {
-            AnimationState s = Find(name);
-            if (s != null) s.time = 0f;
         }
 
         public IEnumerator GetEnumerator() { return states.ToArray().GetEnumerator(); }
@@ -152,7 +98,7 @@ namespace UnityEngine
 
         void Start()
         {
-            if (playAutomatically && clipField != null && !isPlaying) Play(clipField.name);
+            if (clipField != null && !isPlaying) Play(clipField.name);
         }
 
         void Update()
@@ -160,9 +106,8 @@ namespace UnityEngine
             foreach (AnimationState s in states)
             {
                 if (!s.enabled) continue;
-                s.time += Time.deltaTime * s.speed;
-                WrapMode mode = s.wrapMode != WrapMode.Default ? s.wrapMode : wrapMode;
-                if (mode == WrapMode.Loop || mode == WrapMode.PingPong || mode == WrapMode.ClampForever) continue;
+                s.time += Time.deltaTime;
+                if (wrapMode == WrapMode.Loop) continue;
                 if (s.time >= s.length || s.time < 0f) Rewind(s);
             }
         }

@@ -7,7 +7,6 @@ namespace UnityEngine
 {
     public static class Application
     {
-        public static bool isPlaying { get { return true; } }
         public static string persistentDataPath { get { return Environment.GetEnvironmentVariable("UNITY_DATA_DIR") ?? Path.Combine(RepoRoot, ".data"); } }
         public static string dataPath { get { return RepoRoot; } }
 
@@ -32,5 +31,5 @@ namespace UnityEngine
         }
     }
 
-    public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+    public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork }
 }

@@ -5,7 +5,6 @@ namespace UnityEngine
 {
     public sealed class SerializeField : Attribute { }
     public sealed class HideInInspector : Attribute { }
-    public sealed class ExecuteInEditMode : Attribute { }
 
     public sealed class ContextMenu : Attribute
     {

@@ -43,12 +43,6 @@ namespace UnityEngine
             ActiveChanged(was);
         }
 
-        public void SetActiveRecursively(bool state)
-        {
-            foreach (Transform child in transformField.children.ToArray()) child.gameObject.SetActiveRecursively(state);
-            SetActive(state);
-        }
-
         // Sends OnEnable/OnDisable (and first Awake) down the tree when activeInHierarchy changed.
         internal void ActiveChanged(bool was)
         {
@@ -129,17 +123,12 @@ namespace UnityEngine
 
         public T GetComponent<T>() { foreach (Component c in components) if (c is T t) return t; return default(T); }
         public Component GetComponent(Type type) { foreach (Component c in components) if (type.IsInstanceOfType(c)) return c; return null; }
-        public Component GetComponent(string type) { foreach (Component c in components) if (c.GetType().Name == type || c.GetType().FullName == type) return c; return null; }
         public T[] GetComponents<T>() { var l = new List<T>(); foreach (Component c in components) if (c is T t) l.Add(t); return l.ToArray(); }
-        public Component[] GetComponents(Type type) { return components.FindAll(c => type.IsInstanceOfType(c)).ToArray(); }
 
         public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
         public T GetComponentInChildren<T>(bool includeInactive) { T[] all = GetComponentsInChildren<T>(includeInactive); return all.Length > 0 ? all[0] : default(T); }
-        public Component GetComponentInChildren(Type type) { return GetComponentInChildren(type, false); }
-        public Component GetComponentInChildren(Type type, bool includeInactive) { Component[] all = GetComponentsInChildren(type, includeInactive); return all.Length > 0 ? all[0] : null; }
         public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
         public T[] GetComponentsInChildren<T>(bool includeInactive) { var l = new List<T>(); foreach (Component c in InChildren(includeInactive)) if (c is T t) l.Add(t); return l.ToArray(); }
-        public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) { var l = new List<Component>(); foreach (Component c in InChildren(includeInactive)) if (type.IsInstanceOfType(c)) l.Add(c); return l.ToArray(); }
 
         IEnumerable<Component> InChildren(bool includeInactive)
         {
@@ -149,51 +138,11 @@ namespace UnityEngine
                 foreach (Component c in child.gameObject.InChildren(includeInactive)) yield return c;
         }
 
-        public T GetComponentInParent<T>() { T[] all = GetComponentsInParent<T>(false); return all.Length > 0 ? all[0] : default(T); }
-        public Component GetComponentInParent(Type type) { for (Transform t = transformField; t != null; t = t.parent) if (t.gameObject.activeInHierarchy && t.gameObject.GetComponent(type) != null) return t.gameObject.GetComponent(type); return null; }
-        public T[] GetComponentsInParent<T>(bool includeInactive = false)
-        {
-            var l = new List<T>();
-            for (Transform t = transformField; t != null; t = t.parent)
-                if (includeInactive || t.gameObject.activeInHierarchy) l.AddRange(t.gameObject.GetComponents<T>());
-            return l.ToArray();
-        }
-
-        // ---- messages ----
-        public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
         public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-        public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
         public void SendMessage(string methodName, object value, SendMessageOptions options)
         {
             if (!Deliver(methodName, value) && options == SendMessageOptions.RequireReceiver)
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
-        }
-
-        public void BroadcastMessage(string methodName) { BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-        public void BroadcastMessage(string methodName, object parameter) { BroadcastMessage(methodName, parameter, SendMessageOptions.RequireReceiver); }
-        public void BroadcastMessage(string methodName, SendMessageOptions options) { BroadcastMessage(methodName, null, options); }
-        public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
-        {
-            bool any = false;
-            foreach (GameObject go in Tree()) any |= go.Deliver(methodName, parameter);
-            if (!any && options == SendMessageOptions.RequireReceiver) Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
-        }
-
-        public void SendMessageUpwards(string methodName) { SendMessageUpwards(methodName, null, SendMessageOptions.RequireReceiver); }
-        public void SendMessageUpwards(string methodName, object value) { SendMessageUpwards(methodName, value, SendMessageOptions.RequireReceiver); }
-        public void SendMessageUpwards(string methodName, SendMessageOptions options) { SendMessageUpwards(methodName, null, options); }
-        public void SendMessageUpwards(string methodName, object value, SendMessageOptions options)
-        {
-            bool any = false;
-            for (Transform t = transformField; t != null; t = t.parent) any |= t.gameObject.Deliver(methodName, value);
-            if (!any && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessageUpwards " + methodName + " has no receiver!");
-        }
-
-        List<GameObject> Tree()
-        {
-            var l = new List<GameObject> { this };
-            for (int i = 0; i < l.Count; i++) foreach (Transform c in l[i].transformField.children) l.Add(c.gameObject);
-            return l;
         }
 
         // Calls the named method (public or not, 0 or 1 parameter) on every MonoBehaviour of this active object.

@@ -1,24 +1,10 @@
-// Stand-in for UnityEngine.Input, Touch and TouchPhase: the mouse and touches as the host (or a test) presses them.
+// Stand-in for UnityEngine.Input and Touch: the mouse and touches as the host (or a test) presses them.
 // Not Unity API: Input.Click / Input.SetTouches, which stand in for the player's finger.
 namespace UnityEngine
 {
-    public enum TouchPhase
-    {
-        Began = 0,
-        Moved = 1,
-        Stationary = 2,
-        Ended = 3,
-        Canceled = 4
-    }
-
     public struct Touch
     {
-        public int fingerId { get; set; }
         public Vector2 position { get; set; }
-        public Vector2 deltaPosition { get; set; }
-        public float deltaTime { get; set; }
-        public int tapCount { get; set; }
-        public TouchPhase phase { get; set; }
     }
 
     public static class Input
@@ -26,11 +12,7 @@ namespace UnityEngine
         static readonly int[] downFrame = { -1, -1, -1 };
         static Touch[] touchList = new Touch[0];
 
-        public static Vector3 mousePosition { get; private set; }
-
-        public static bool touchSupported { get { return false; } }
         public static int touchCount { get { return touchList.Length; } }
-        public static Touch[] touches { get { return (Touch[])touchList.Clone(); } }
 
         public static Touch GetTouch(int index)
         {
@@ -38,10 +20,8 @@ namespace UnityEngine
             return touchList[index];
         }
 
-        // A click lasts one frame: the button goes down in the next frame and up in the one after.
+        // A click is seen in the one frame after it.
         public static bool GetMouseButtonDown(int button) { return Valid(button) && Time.frameCount == downFrame[button]; }
-        public static bool GetMouseButton(int button) { return Valid(button) && Time.frameCount == downFrame[button]; }
-        public static bool GetMouseButtonUp(int button) { return Valid(button) && downFrame[button] >= 0 && Time.frameCount == downFrame[button] + 1; }
 
         static bool Valid(int button)
         {
@@ -54,20 +34,12 @@ namespace UnityEngine
         {
             for (int i = 0; i < downFrame.Length; i++) downFrame[i] = -1;
             touchList = new Touch[0];
-            mousePosition = Vector3.zero;
         }
 
-        /// <summary>Not Unity API: a click of the button at a screen point, seen by the next frame FrameDriver runs.</summary>
-        public static void Click(int button, Vector3 position)
-        {
-            mousePosition = position;
-            downFrame[button] = Time.frameCount + 1;
-        }
-
-        /// <summary>Not Unity API: a left click at the middle of the screen.</summary>
+        /// <summary>Not Unity API: a left click, seen by the next frame FrameDriver runs.</summary>
         public static void Click()
         {
-            Click(0, new Vector3(Screen.width / 2f, Screen.height / 2f, 0f));
+            downFrame[0] = Time.frameCount + 1;
         }
 
         /// <summary>Not Unity API: the touches on the screen from the next frame on (none to lift every finger).</summary>

@@ -68,8 +68,6 @@ namespace UnityEngine
 
     public class MonoBehaviour : Behaviour
     {
-        public static void print(object message) { Debug.Log(message); }
-
         // ---- Invoke ----
         public void Invoke(string methodName, float time) { InvokeRepeating(methodName, time, -1f); }
         public void InvokeRepeating(string methodName, float time, float repeatRate)
@@ -78,8 +76,6 @@ namespace UnityEngine
         }
         public void CancelInvoke() { FrameDriver.invokes.RemoveAll(i => ReferenceEquals(i.owner, this)); }
         public void CancelInvoke(string methodName) { FrameDriver.invokes.RemoveAll(i => ReferenceEquals(i.owner, this) && i.method == methodName); }
-        public bool IsInvoking() { return FrameDriver.invokes.Exists(i => ReferenceEquals(i.owner, this)); }
-        public bool IsInvoking(string methodName) { return FrameDriver.invokes.Exists(i => ReferenceEquals(i.owner, this) && i.method == methodName); }
 
         // ---- coroutines ----
         public Coroutine StartCoroutine(IEnumerator routine) { return Begin(routine, null); }
@@ -105,8 +101,6 @@ namespace UnityEngine
         }
 
         public void StopCoroutine(string methodName) { Stop(c => c.methodName == methodName); }
-        public void StopCoroutine(IEnumerator routine) { Stop(c => c.routine == routine); }
-        public void StopCoroutine(Coroutine routine) { Stop(c => c == routine); }
         public void StopAllCoroutines() { Stop(c => true); }
 
         void Stop(Predicate<Coroutine> which)

@@ -15,9 +15,7 @@ namespace UnityEngine
         internal bool destroyed;
 
         public virtual string name { get { return objName; } set { objName = value; } }
-        public HideFlags hideFlags { get; set; }
 
-        public int GetInstanceID() { return id; }
         public override string ToString() { return name + " (" + GetType().FullName + ")"; }
         public override int GetHashCode() { return id; }
         public override bool Equals(object other) { return other == null ? IsNull(this) : other is Object o && this == o; }
@@ -29,8 +27,6 @@ namespace UnityEngine
 
         // ---- Instantiate ----
         public static Object Instantiate(Object original) { return Clone(original, null); }
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Clone(original, null, position, rotation); }
-        public static Object Instantiate(Object original, Transform parent) { return Clone(original, parent); }
         public static T Instantiate<T>(T original) where T : Object { return (T)Clone(original, null); }
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Clone(original, null, position, rotation); }
         public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Clone(original, parent); }
@@ -140,8 +136,6 @@ namespace UnityEngine
             FrameDriver.pendingDestroys.Add(new KeyValuePair<Object, float>(obj, Time.time + t));
         }
 
-        public static void DestroyImmediate(Object obj) { if (!IsNull(obj)) obj.DestroyNow(); }
-
         internal virtual void DestroyNow() { destroyed = true; }
 
         public static void DontDestroyOnLoad(Object target) { }
@@ -150,7 +144,6 @@ namespace UnityEngine
         public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
         public static Object FindObjectOfType(Type type) { foreach (Object o in FindAll(type)) return o; return null; }
         public static T[] FindObjectsOfType<T>() where T : Object { var l = new List<T>(); foreach (Object o in FindAll(typeof(T))) l.Add((T)o); return l.ToArray(); }
-        public static Object[] FindObjectsOfType(Type type) { return new List<Object>(FindAll(type)).ToArray(); }
 
         static IEnumerable<Object> FindAll(Type type)
         {
@@ -162,12 +155,5 @@ namespace UnityEngine
                     if (type.IsInstanceOfType(c)) yield return c;
             }
         }
-    }
-
-    [Flags]
-    public enum HideFlags
-    {
-        None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSaveInEditor = 4, NotEditable = 8,
-        DontSaveInBuild = 16, DontUnloadUnusedAsset = 32, DontSave = 52, HideAndDontSave = 61
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's physics components and values (Collider, BoxCollider, SphereCollider, Rigidbody, RaycastHit,
+// Stand-in for UnityEngine's physics components and values (Collider, BoxCollider, Rigidbody, RaycastHit,
 // LayerMask): they keep their settings; there is no physics simulation (no contacts, no triggers, bodies don't move).
 using System;
 
@@ -6,21 +6,10 @@ namespace UnityEngine
 {
     public class Collider : Component
     {
-        public bool enabled { get; set; } = true;
-        public bool isTrigger { get; set; }
-        public Rigidbody attachedRigidbody { get { return GetComponentInParent<Rigidbody>(); } }
     }
 
     public class BoxCollider : Collider
     {
-        public Vector3 center { get; set; }
-        public Vector3 size { get; set; } = Vector3.one;
-    }
-
-    public class SphereCollider : Collider
-    {
-        public Vector3 center { get; set; }
-        public float radius { get; set; } = 0.5f;
     }
 
     public enum ForceMode
@@ -34,10 +23,8 @@ namespace UnityEngine
     public class Rigidbody : Component
     {
         public bool useGravity { get; set; } = true;
-        public bool isKinematic { get; set; }
         public float mass { get; set; } = 1f;
         public Vector3 velocity { get; set; }
-        public Vector3 angularVelocity { get; set; }
 
         public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
 
@@ -56,40 +43,10 @@ namespace UnityEngine
 
     public struct RaycastHit
     {
-        public Vector3 point { get; set; }
-        public Vector3 normal { get; set; }
-        public float distance { get; set; }
-        public Collider collider { get; set; }
-        public Transform transform { get { return collider != null ? collider.transform : null; } }
-        public Rigidbody rigidbody { get { return collider != null ? collider.attachedRigidbody : null; } }
     }
 
     [Serializable]
     public struct LayerMask
     {
-        // Unity's built-in layers; user layers have no names here.
-        static readonly string[] names = { "Default", "TransparentFX", "Ignore Raycast", null, "Water", "UI" };
-
-        [SerializeField] int m_Mask;
-
-        public int value { get { return m_Mask; } set { m_Mask = value; } }
-
-        public static implicit operator int(LayerMask mask) { return mask.m_Mask; }
-        public static implicit operator LayerMask(int intVal) { LayerMask m = new LayerMask(); m.m_Mask = intVal; return m; }
-
-        public static int NameToLayer(string layerName) { return layerName == null ? -1 : Array.IndexOf(names, layerName); }
-
-        public static string LayerToName(int layer) { return layer >= 0 && layer < names.Length ? names[layer] ?? "" : ""; }
-
-        public static int GetMask(params string[] layerNames)
-        {
-            int mask = 0;
-            foreach (string n in layerNames)
-            {
-                int layer = NameToLayer(n);
-                if (layer != -1) mask |= 1 << layer;
-            }
-            return mask;
-        }
     }
 }

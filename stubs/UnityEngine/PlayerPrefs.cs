@@ -1,8 +1,6 @@
 // Stand-in for UnityEngine.PlayerPrefs: kept in <data folder>/PlayerPrefs.txt (see Application.persistentDataPath),
-// one key per line "type<TAB>key<TAB>value" (i/f/s; tab, newline and backslash escaped); every change is written through.
-using System;
+// one key per line "type<TAB>key<TAB>value" (s: the code keeps strings only; tab, newline and backslash escaped); every change is written through.
 using System.Collections.Generic;
-using System.Globalization;
 using System.IO;
 using System.Text;
 
@@ -37,13 +35,6 @@ namespace UnityEngine
         static string Get(string key, char type) { return Values.TryGetValue(key, out var v) && v.Key == type ? v.Value : null; }
         static void Set(string key, char type, string value) { Values[key] = new KeyValuePair<char, string>(type, value); Save(); }
 
-        public static int GetInt(string key) { return GetInt(key, 0); }
-        public static int GetInt(string key, int defaultValue) { string v = Get(key, 'i'); return v == null ? defaultValue : int.Parse(v, CultureInfo.InvariantCulture); }
-        public static void SetInt(string key, int value) { Set(key, 'i', value.ToString(CultureInfo.InvariantCulture)); }
-        public static float GetFloat(string key) { return GetFloat(key, 0f); }
-        public static float GetFloat(string key, float defaultValue) { string v = Get(key, 'f'); return v == null ? defaultValue : float.Parse(v, CultureInfo.InvariantCulture); }
-        public static void SetFloat(string key, float value) { Set(key, 'f', value.ToString("R", CultureInfo.InvariantCulture)); }
-        public static string GetString(string key) { return GetString(key, ""); }
         public static string GetString(string key, string defaultValue) { return Get(key, 's') ?? defaultValue; }
         public static void SetString(string key, string value) { Set(key, 's', value); }
         public static bool HasKey(string key) { return Values.ContainsKey(key); }

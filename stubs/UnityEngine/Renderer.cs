@@ -1,5 +1,5 @@
-// Stand-in for UnityEngine.Renderer and its kinds (MeshRenderer, SkinnedMeshRenderer, SpriteRenderer, TrailRenderer):
-// they keep what they would draw (materials, sprite, colour, lightmap settings); nothing is drawn.
+// Stand-in for UnityEngine.Renderer and its kinds (SkinnedMeshRenderer, SpriteRenderer, TrailRenderer):
+// they keep what they would draw (materials, sprite); nothing is drawn.
 
 namespace UnityEngine
 {
@@ -8,11 +8,6 @@ namespace UnityEngine
         [SerializeField] Material[] m_Materials = new Material[0];
 
         public bool enabled { get; set; } = true;
-        public int lightmapIndex { get; set; } = -1;
-        public Vector4 lightmapScaleOffset { get; set; } = new Vector4(1f, 1f, 0f, 0f);
-        public int sortingOrder { get; set; }
-        public string sortingLayerName { get; set; } = "Default";
-        public bool isVisible { get { return enabled && gameObject.activeInHierarchy; } }
 
         // The materials are shared, not instanced per renderer as Unity's material/materials getters do.
         public Material sharedMaterial
@@ -45,25 +40,14 @@ namespace UnityEngine
         }
     }
 
-    public class MeshRenderer : Renderer { }
-
     public class SkinnedMeshRenderer : Renderer { }
 
     public class SpriteRenderer : Renderer
     {
         public Sprite sprite { get; set; }
-        public Color color { get; set; } = Color.white;
-        public bool flipX { get; set; }
-        public bool flipY { get; set; }
     }
 
     public class TrailRenderer : Renderer
     {
-        public float time { get; set; } = 5f;
-        public float startWidth { get; set; } = 1f;
-        public float endWidth { get; set; } = 1f;
-
-        // Forgets the trail drawn so far; there is none kept here.
-        public void Clear() { }
     }
 }

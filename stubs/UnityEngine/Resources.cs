@@ -1,6 +1,6 @@
 // Stand-in for UnityEngine.Resources and TextAsset: loads from the repo's Resources/ folder (env UNITY_RESOURCES_DIR overrides):
 // path.view -> a prefab GameObject (a template, see ViewLoader), path.xml/.txt/.json -> TextAsset; other asset types
-// (Sprite, Texture2D, AudioClip, Material ...) come back as a blank placeholder of that type named after the path.
+// (Sprite, AudioClip, Material ...) come back as a blank placeholder of that type named after the path.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -42,8 +42,6 @@ namespace UnityEngine
             return o;
         }
 
-        public static void UnloadUnusedAssets() { }
-
         internal static void Clear() { loaded.Clear(); }
     }
 
@@ -55,7 +53,6 @@ namespace UnityEngine
         public TextAsset(string text) { content = text; }
 
         public string text { get { return content; } }
-        public byte[] bytes { get { return System.Text.Encoding.UTF8.GetBytes(content); } }
         public override string ToString() { return content; }
     }
 }

@@ -1,6 +1,4 @@
 // Stand-in for uGUI's UIBehaviour (UnityEngine.EventSystems): the base of the UI components.
-using UnityEngine;
-
 namespace UnityEngine.EventSystems
 {
     public abstract class UIBehaviour : MonoBehaviour

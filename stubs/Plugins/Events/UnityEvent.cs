@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Events' UnityAction, UnityEventBase and UnityEvent: listeners set in a view (persistent) and added by code.
+// Stand-in for UnityEngine.Events' UnityAction, UnityEventBase and UnityEvent: listeners set in a view (persistent calls).
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -42,35 +42,13 @@ namespace UnityEngine.Events
         }
     }
 
-    /// <summary>
-    /// Invoke calls the persistent calls first, then the listeners added by code in the order they
-    /// were added. Listeners added or removed during Invoke take effect from the next Invoke.
-    /// RemoveAllListeners removes the listeners added by code only.
-    /// </summary>
+    /// <summary>Invoke calls the persistent calls in order.</summary>
     [Serializable]
     public class UnityEvent : UnityEventBase
     {
-        readonly List<UnityAction> runtimeCalls = new List<UnityAction>();
-
-        public void AddListener(UnityAction call)
-        {
-            runtimeCalls.Add(call);
-        }
-
-        public void RemoveListener(UnityAction call)
-        {
-            runtimeCalls.Remove(call);
-        }
-
-        public void RemoveAllListeners()
-        {
-            runtimeCalls.Clear();
-        }
-
         public void Invoke()
         {
             foreach (PersistentCall call in m_PersistentCalls.ToArray()) call.Invoke();
-            foreach (UnityAction call in runtimeCalls.ToArray()) call();
         }
     }
 }

@@ -11,16 +11,6 @@ namespace Spine
     public class SkeletonAnimation : MonoBehaviour
     {
         public AnimationState state = new AnimationState();
-
-        /// <summary>The animation playing on track 0, or null.</summary>
-        public string AnimationName
-        {
-            get
-            {
-                TrackEntry entry = state.Current(0);
-                return entry == null ? null : entry.animationName;
-            }
-        }
     }
 
     public class AnimationState
@@ -33,12 +23,6 @@ namespace Spine
             TrackEntry entry = new TrackEntry { animationName = animationName, loop = loop };
             tracks[trackIndex] = entry;
             return entry;
-        }
-
-        internal TrackEntry Current(int trackIndex)
-        {
-            TrackEntry entry;
-            return tracks.TryGetValue(trackIndex, out entry) ? entry : null;
         }
     }
 
