@@ -99,6 +99,14 @@ public class LevelPlayTests : IDisposable
         Assert.Equal(100, Manager.getPhysicalNumber());
         Assert.True(Shown("ModelLevelShowPanel"));
 
+        // Too little stamina: refused with its toast, nothing charged.
+        ItemManager.instance.AddItem(ItemID.Physical_Point, 3 - Manager.getPhysicalNumber());
+        OpenDetail(1);
+        TestGame.Tap("UIRoot/ModelLevelShowPanel/Window/EnterButton");
+        Assert.Equal("体力不足，无法进入关卡！", Text("AlertTipPanel/Label"));
+        Assert.Equal(3, Manager.getPhysicalNumber());
+        ItemManager.instance.AddItem(ItemID.Physical_Point, 97);
+
         Play(1);
 
         Assert.Equal(95, Manager.getPhysicalNumber());

@@ -179,7 +179,9 @@ public class ModelLevelManager : MonoBehaviour {
         }
         // Stamina is charged and the level id stored under G_DataType.ModelLevel before Success is
         // returned.
-        PhysicalSystem.instance.costPhysicalPoint(levelMessages[curLevelID - 1].physicalConsumption);
+        if (!PhysicalSystem.instance.costPhysicalPoint(levelMessages[curLevelID - 1].physicalConsumption)) {
+            return EnterGameResult.Lock_Physical;
+        }
         GameDataManager.setVal(G_DataType.ModelLevel, curLevelID);
         
         return EnterGameResult.Success;
