@@ -137,6 +137,7 @@ public static class Program
 
     static void PrintObject(Transform t, string path, int depth, UIPanel clip)
     {
+        bool shown = !IsClipped(t, clip);
         UIPanel panel = t.GetComponent<UIPanel>();
         if (panel != null && panel.clipping != UIDrawCall.Clipping.None)
         {
@@ -163,11 +164,14 @@ public static class Program
         {
             line.Append("  (tap ").Append(path).Append(')');
         }
-        Console.WriteLine(line.ToString());
+        if (shown)
+        {
+            Console.WriteLine(line.ToString());
+        }
         for (int i = 0; i < t.childCount; i++)
         {
             Transform child = t.GetChild(i);
-            if (child.gameObject.activeSelf && !IsClipped(child, clip))
+            if (child.gameObject.activeSelf)
             {
                 PrintObject(child, path + "/" + child.name, depth + 1, clip);
             }
