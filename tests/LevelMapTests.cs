@@ -109,13 +109,16 @@ public class LevelMapTests : IDisposable
         Assert.Null(Map.Find("LevelPanel/Grid/3/NewLevelEffect(Clone)"));
     }
 
-    // Leaves the map's refill timer as a run that ended minutesAgo would have stored it (encoded keys, the code's date form).
+    // Leaves the map's refill timer (encoded keys, the code's date form) and PhysicalSystem's clock as a run
+    // that ended minutesAgo, gapSeconds into a recovery interval, would have stored them.
     static void LeaveEnergyTimer(double minutesAgo, int gapSeconds)
     {
         DateTime t = DateTime.Now.AddMinutes(-minutesAgo);
         string time = t.Year + "-" + t.Month + "-" + t.Day + " " + t.Hour + ":" + t.Minute + ":" + t.Second;
         PlayerPrefs.SetString(MD5Code.Encode("last_physic_add_time"), MD5Code.Encode(time));
         PlayerPrefs.SetString(MD5Code.Encode("last_physic_time_gap"), MD5Code.Encode("" + gapSeconds));
+        PlayerUtils.Save("Physical_RemainTime", 300 - gapSeconds);
+        PlayerUtils.Save("Physical_LastChangeTime", ModelLevelUtil.GetNowTime().AddMinutes(-minutesAgo).Ticks.ToString());
     }
 
     static int Energy
@@ -135,7 +138,7 @@ public class LevelMapTests : IDisposable
         Assert.Equal("x50", Label("Top/Energy/Count"));
         Assert.Matches("^0(4:5[0-9]|5:00)$", Label("Top/Energy/CountDown"));
 
-        // 12 minutes away with 10 s already counted: two energies, 170 s to the next.
+        // 12 minutes away with 10 s already counted: two energies, counted once, 170 s to the next.
         TestGame.NewRun();
         LeaveEnergyTimer(12, 10);
         TestGame.Start();

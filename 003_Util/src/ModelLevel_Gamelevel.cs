@@ -148,8 +148,7 @@ public class ModelLevel_Gamelevel : MonoBehaviour
         // called.
         self = this;
         // This holds the seconds already accumulated toward the next refill when the panel was
-        // last disabled. If the stored text is not an integer, countGap starts at a full period,
-        // so the first OnTime call grants a refill at once.
+        // last disabled. If the stored text is not an integer, countGap starts at a full period.
         string lastGapString = MD5Code.Decode(PlayerPrefs.GetString(MD5Code.Encode("last_physic_time_gap"), MD5Code.Encode("0")));
         int lastGap = 0;
         if (!int.TryParse(lastGapString, out lastGap))
@@ -526,54 +525,10 @@ public class ModelLevel_Gamelevel : MonoBehaviour
         else
         {
             EnargyCountDownLabel.gameObject.SetActive(true);
-            ts = System.DateTime.Now - lastTime;
-            // The elapsed time is measured since the previous frame, or since the time saved in
-            // OnDisable on the first frame after Awake. Energy therefore keeps refilling while the
-            // panel is hidden or the app is closed.
-            countGap += ts.TotalSeconds;
-            lastTime = System.DateTime.Now;
-            if (countGap >= StatardTimeGap * 60)
-            {
-                // This counts the whole refill periods that have passed. With StatardTimeGap = 5
-                // (300 s) and countGap = 700, item = 700 / 60 / 5 = 2 and countGap drops to 100,
-                // so the leftover seconds carry into the next period.
-                int item = (int)countGap / 60 / StatardTimeGap;
-                countGap -= item * 60 * StatardTimeGap;
-                int itemNum = ItemManager.instance.GetItem(ItemID.ENERGY).Count;
-                // The grant is held between 0 and 100 minus the current count. This fixed 100 is
-                // separate from getMaxPhysicalNumber, which only decides whether the timer keeps
-                // running.
-                item = Mathf.Max(0, Mathf.Min(item, 100 - itemNum));
-
-
-                if (isShowTime)
-                {
-                    ItemManager.instance.AddItem(ItemID.ENERGY, item);
-
-                    if (ItemManager.instance.GetItem(ItemID.ENERGY).Count < levelManager.getMaxPhysicalNumber())
-                    {
-                        isShowTime = true;
-                    }
-                    else
-                    {
-                        // Once the count reaches the maximum, the timer stops and the partial
-                        // period is dropped. The next countdown then starts from zero when energy
-                        // falls below the limit again.
-                        isShowTime = false;
-                        countGap = 0;
-                        lastTime = System.DateTime.Now;
-                    }
-                }
-            }
-            // tmp is the number of seconds left in the current period. A negative countGap would
-            // make it exceed a full period, so it is clamped and the timer restarts.
-            tmp = StatardTimeGap * 60 - countGap;
-            if (tmp > StatardTimeGap * 60)
-            {
-                tmp = StatardTimeGap * 60;
-                lastTime = System.DateTime.Now;
-                countGap = 0;
-            }
+            // PhysicalSystem alone adds the recovered points, on its own clock; the map shows its
+            // count and the time to its next point.
+            isShowTime = levelManager.getPhysicalNumber() < levelManager.getMaxPhysicalNumber();
+            tmp = levelManager.getRemainTimeForRecoverPhysicalInt();
             // The label shows minutes:seconds. For example, tmp = 200 gives "03:20".
             EnargyCountDownLabel.text = ((int)(tmp / 60)).ToString("D2") + ":" + ((int)(tmp % 60)).ToString("D2");
         }
