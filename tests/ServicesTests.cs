@@ -14,6 +14,7 @@ public class ServicesTests : IDisposable
 
     public void Dispose()
     {
+        PaymentSdk.answerPaid = false;
         FrameDriver.Reset();
     }
 
@@ -88,7 +89,7 @@ public class ServicesTests : IDisposable
     }
 
     [Fact]
-    public void BuyStamina_ShortOfDiamonds_MoneyIsRefusedUnpaid_PermanentBoughtWithDiamonds()
+    public void BuyStamina_ShortOfDiamonds_MoneyIsRefusedUnpaid_PaidBuysTheMissingDiamondsOnce_PermanentBoughtWithDiamonds()
     {
         OpenList();
         PhysicalSystem.instance.costPhysicalPoint(20);
@@ -103,7 +104,14 @@ public class ServicesTests : IDisposable
         Assert.Equal(5, Count(ItemID.DIAMOND));
         Assert.False(ModelLevelManager.instance.isPermanent());
 
-        ItemManager.instance.AddItem(ItemID.DIAMOND, 295);
+        // Paid: money buys the missing diamonds (60), then the diamond price is charged and the stamina granted, once.
+        PaymentSdk.answerPaid = true;
+        TestGame.Tap("ModelLeveBuyPhysicalPanel/BuyButton");
+        PaymentSdk.answerPaid = false;
+        Assert.Equal(90, ModelLevelManager.instance.getPhysicalNumber());
+        Assert.Equal(55, Count(ItemID.DIAMOND));
+
+        ItemManager.instance.AddItem(ItemID.DIAMOND, 245);
         TestGame.Tap("ModelLeveBuyPhysicalPanel/PermanentButton");
         Assert.True(ModelLevelManager.instance.isPermanent());
         Assert.Equal(0, Count(ItemID.DIAMOND));
