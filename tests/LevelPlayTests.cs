@@ -149,7 +149,7 @@ public class LevelPlayTests : IDisposable
     }
 
     [Fact]
-    public void Finish_TwoStars_GrantsTheRewardsOnce_OpensTheNextLevel_ShowsTwoStars()
+    public void Finish_TwoStars_GrantsTheRewardsOnce_OpensTheNextLevel_ShowsTwoStars_TheNextRunStartsEmpty()
     {
         int gold = Count(ItemID.GOLD);
         int diamond = Count(ItemID.DIAMOND);
@@ -184,6 +184,10 @@ public class LevelPlayTests : IDisposable
         // The map shows the level's two stars.
         Assert.Equal("guanqia_star1", Sprite("Game_LevelPanel/LevelPanel/Grid/1/Stars/Star2"));
         Assert.Equal("guanqia_star2", Sprite("Game_LevelPanel/LevelPanel/Grid/1/Stars/Star3"));
+
+        // The next run starts with an empty star bar (hidden until the runner's first report).
+        Play(1);
+        Assert.Null(Obj("ModelLevelGamePanel/NonTime/StarSlider"));
     }
 
     [Fact]

@@ -567,6 +567,7 @@ public class UI_ModelLevelGamePanel : MonoBehaviour
     public void ResetValue()
     {
         slider.value = 0;
+        targetSliderValue = 0;
         nowStar = 0;
         for (int i = 0; i < stars.Length; ++i)
         {
