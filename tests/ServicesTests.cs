@@ -46,7 +46,7 @@ public class ServicesTests : IDisposable
     }
 
     [Fact]
-    public void LevelList_ShowsTheOpenLevelsWithStars_TapOpensTheDetail()
+    public void LevelList_ShowsTheOpenLevelsWithStars_TapOpensTheDetail_EnterHidesIt()
     {
         ModelLevelManager.instance.CurLevelID = 1;
         ModelLevelCompleteManager.instance.UpdateMessage(100, 2, false, true);
@@ -65,6 +65,14 @@ public class ServicesTests : IDisposable
         TestGame.Tap("ModelLevelUI_ListItem(Clone)/2");
         Assert.True(Shown(UI_ModelLevelShowPanel.Name));
         Assert.Equal(2, ModelLevelManager.instance.CurLevelID);
+
+        // Entering the level hides the list; shown again after the level is cleared, it shows the new stars.
+        TestGame.Tap("ModelLevelShowPanel/Window/EnterButton");
+        Assert.False(Shown(UI_ModelLevelListPanel.Name));
+        ModelLevelManager.instance.gameOverAndGetReward(1000);
+        OpenList();
+        items = UIManager.instance.GetPanel(UI_ModelLevelListPanel.Name).GetComponentsInChildren<UI_LevelItem>();
+        Assert.Equal("[299A68]已完成[-]", items[1].levelState.text);
     }
 
     [Fact]

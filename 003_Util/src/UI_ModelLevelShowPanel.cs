@@ -176,6 +176,7 @@ public class UI_ModelLevelShowPanel : MonoBehaviour
             canClickEnterGameButton = false;
             UIManager.instance.HidePanel(Name, false);
             UIManager.instance.HidePanel(ModelLevel_Gamelevel.Name, false);
+            UIManager.instance.HidePanel("ModelLevelListPanel", true);
             showGamePanel();
         }
         else if (result == EnterGameResult.Last_Level_Not_Complete)
