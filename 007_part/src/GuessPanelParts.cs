@@ -85,8 +85,23 @@ public class GuessRefreshLine : MonoBehaviour
     public Text daibi_num;
 }
 
+/// <summary>
+/// The broadcast line: UIGuessMainPanel shows the next line while BroadCastPanelObj is inactive;
+/// this hides the panel once a line has shown for showTime seconds.
+/// </summary>
 public class GuessBroadCastPanel : MonoBehaviour
 {
     public GameObject BroadCastPanelObj;
     public Text showInfo;
+    public float showTime = 3;
+    private float shownTime;
+
+    void Update()
+    {
+        shownTime = BroadCastPanelObj.activeSelf ? shownTime + Time.deltaTime : 0;
+        if (shownTime >= showTime)
+        {
+            BroadCastPanelObj.SetActive(false);
+        }
+    }
 }
