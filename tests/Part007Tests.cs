@@ -330,6 +330,28 @@ public class Part007Tests
     }
 
     [Fact]
+    public void MissionIntro_ADayWithNoMissionEndsAfterTheMap()
+    {
+        List<TaskConfig> missions = TaskManger.instance.DayMissions();
+        List<TaskConfig> saved = new List<TaskConfig>(missions);
+        missions.Clear();
+        try
+        {
+            GameObject panel = OpenPanel("AssignmentSceneUI");
+            Transform scene = panel.transform.Find("Scene");
+            FrameDriver.RunSeconds(12f);
+            Assert.Equal(226f, scene.Find("Logo").localPosition.y, 1);
+            Assert.Equal(1f, scene.Find("Map").GetComponent<Image>().color.a, 2);
+            Assert.False(scene.Find("Map/Dots/北京").gameObject.activeSelf);
+            Assert.False(scene.Find("Arrow").gameObject.activeSelf);
+        }
+        finally
+        {
+            missions.AddRange(saved);
+        }
+    }
+
+    [Fact]
     public void Backpack_CallsAnswerFromItsConfigAndTheInventory()
     {
         FrameDriver.Reset();

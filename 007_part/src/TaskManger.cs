@@ -45,7 +45,8 @@ public class TaskManger
     }
 
     /// <summary>
-    /// The first mission not completed; the last one when all are.
+    /// The first mission not completed; the last one when all are; a blank one (no city, three
+    /// blank pictures) when the day has none.
     /// </summary>
     public TaskConfig GetMission()
     {
@@ -54,7 +55,7 @@ public class TaskManger
             if (mission.state != 1)
                 return mission;
         }
-        return m_missions[m_missions.Count - 1];
+        return m_missions.Count > 0 ? m_missions[m_missions.Count - 1] : new TaskConfig { pics = ",," };
     }
 
     public TaskConfig GetRandomMission()
