@@ -17,7 +17,7 @@ public enum ItemID
 	Diamond = DIAMOND,
 	Money = DIAMOND,
 
-	VipId = 22,
+	VipId = 803,
 	LEVEL_OPEN = 23,
 
 	Physical_Point = 240,
