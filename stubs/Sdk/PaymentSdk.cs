@@ -15,11 +15,6 @@ public class PaymentSdk
     public bool isHaveInternet = false;
 
     /// <summary>
-    /// True between StartPlayRec and StopPlayRec.
-    /// </summary>
-    public bool isRecording;
-
-    /// <summary>
     /// Asks the store to sell count of the item for money yuan (0: the store's own price) and
     /// answers through onResult at once: unpaid, unless a test set answerPaid.
     /// </summary>
@@ -31,12 +26,10 @@ public class PaymentSdk
 
     public void StartPlayRec()
     {
-        isRecording = true;
     }
 
     public void StopPlayRec()
     {
-        isRecording = false;
     }
 
     public void SavePlayRec()

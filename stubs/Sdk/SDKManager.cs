@@ -19,8 +19,6 @@ public class SDKManager
 
 public class SdkInstance
 {
-    public bool bannerShown;
-
     /// <summary>
     /// Reports a purchase made with game currency (count of item for price of currency).
     /// </summary>
@@ -31,7 +29,6 @@ public class SdkInstance
 
     public void ShowBannerAd(bool show)
     {
-        bannerShown = show;
     }
 
     public void ShowInterstitialAd(bool show)

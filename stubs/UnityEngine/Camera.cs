@@ -5,15 +5,14 @@ namespace UnityEngine
 {
     public class Camera : Behaviour
     {
-        // The first enabled camera tagged MainCamera, else the first enabled camera.
+        // The first enabled camera tagged MainCamera; null when none is tagged.
         public static Camera main
         {
             get
             {
-                Camera[] cams = allCameras;
-                foreach (Camera c in cams)
+                foreach (Camera c in allCameras)
                     if (c.CompareTag("MainCamera")) return c;
-                return cams.Length > 0 ? cams[0] : null;
+                return null;
             }
         }
 

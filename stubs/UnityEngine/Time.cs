@@ -8,7 +8,6 @@ namespace UnityEngine
         public static float deltaTime { get; private set; } = FrameDriver.DefaultFrameTime;
         public static float unscaledDeltaTime { get; private set; } = FrameDriver.DefaultFrameTime;
         public static float time { get; private set; }
-        public static float unscaledTime { get; private set; }
         public static float timeSinceLevelLoad { get { return time; } }
         public static int frameCount { get; private set; }
 
@@ -16,7 +15,6 @@ namespace UnityEngine
         {
             frameCount++;
             unscaledDeltaTime = frameTime;
-            unscaledTime += frameTime;
             deltaTime = frameTime * timeScale;
             time += deltaTime;
         }
@@ -26,7 +24,7 @@ namespace UnityEngine
             timeScale = 1f;
             fixedDeltaTime = 0.02f;
             deltaTime = unscaledDeltaTime = FrameDriver.DefaultFrameTime;
-            time = unscaledTime = 0f;
+            time = 0f;
             frameCount = 0;
         }
     }

@@ -6,11 +6,7 @@ namespace DG.Tweening
     {
         Unset,
         Linear,
-        InQuad, OutQuad, InOutQuad,
-        InCubic, OutCubic, InOutCubic,
-        InExpo, OutExpo, InOutExpo,
-        InBack, OutBack, InOutBack,
-        InBounce, OutBounce, InOutBounce,
+        InOutBounce,
     }
 
     public delegate void TweenCallback();

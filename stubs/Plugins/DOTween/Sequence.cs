@@ -33,7 +33,7 @@ namespace DG.Tweening
             DOTween.Runner.Remove(tween);
             tween.owner = this;
             items.Add(new Item { start = start, tween = tween });
-            if (start + tween.FullDuration > duration) duration = start + tween.FullDuration;
+            if (start + tween.duration > duration) duration = start + tween.duration;
         }
 
         internal void AddAppend(Tween tween)

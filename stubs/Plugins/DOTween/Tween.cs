@@ -1,17 +1,16 @@
-// Stand-in for DOTween's Tween base class (DG.Tweening): delay, easing, completion callback, time-driven playback.
+// Stand-in for DOTween's Tween base class (DG.Tweening): easing, completion callback, time-driven playback.
 using PluginsStandIn;
 
 namespace DG.Tweening
 {
     /// <summary>
     /// A tween plays from its creation: the runner (or the sequence that owns it) moves it to a time
-    /// and it renders that time. Start values are read when the delay has passed, not at creation,
+    /// and it renders that time. Start values are read when it first plays, not at creation,
     /// so tweens chained in a sequence start from where the previous one left the target.
     /// </summary>
     public abstract class Tween
     {
         internal object target;
-        internal float delay;
         internal float duration;
         internal Ease easeType = Ease.Unset;
         internal TweenCallback onComplete;
@@ -23,11 +22,8 @@ namespace DG.Tweening
         internal float elapsed;
         bool started;
 
-        /// <summary>Delay plus duration: the time this tween takes inside a sequence.</summary>
-        internal float FullDuration { get { return delay + duration; } }
-
         /// <summary>
-        /// Moves the tween to <paramref name="time"/> seconds after its start (delay included) and
+        /// Moves the tween to <paramref name="time"/> seconds after its start and
         /// returns true when it has finished. A tween whose target object was destroyed is killed
         /// without its callback (as DOTween's safe mode does).
         /// </summary>
@@ -39,15 +35,13 @@ namespace DG.Tweening
                 active = false;
                 return true;
             }
-            if (time < delay) return false;
             if (!started)
             {
                 started = true;
                 Startup();
             }
-            float position = time - delay;
-            bool finished = position >= duration;
-            Render(finished ? duration : position, finished);
+            bool finished = time >= duration;
+            Render(finished ? duration : time, finished);
             if (finished)
             {
                 active = false;
@@ -63,7 +57,7 @@ namespace DG.Tweening
             return Easing.Evaluate(ToCurve(easeType), position / duration);
         }
 
-        /// <summary>Called once when the delay has passed: read the start values.</summary>
+        /// <summary>Called once when it first plays: read the start values.</summary>
         protected abstract void Startup();
 
         /// <summary>Show the state at <paramref name="position"/> seconds (0..duration).</summary>
@@ -74,20 +68,6 @@ namespace DG.Tweening
             switch (ease)
             {
                 case Ease.Linear: return Curve.Linear;
-                case Ease.InQuad: return Curve.InQuad;
-                case Ease.OutQuad: return Curve.OutQuad;
-                case Ease.InOutQuad: return Curve.InOutQuad;
-                case Ease.InCubic: return Curve.InCubic;
-                case Ease.OutCubic: return Curve.OutCubic;
-                case Ease.InOutCubic: return Curve.InOutCubic;
-                case Ease.InExpo: return Curve.InExpo;
-                case Ease.OutExpo: return Curve.OutExpo;
-                case Ease.InOutExpo: return Curve.InOutExpo;
-                case Ease.InBack: return Curve.InBack;
-                case Ease.OutBack: return Curve.OutBack;
-                case Ease.InOutBack: return Curve.InOutBack;
-                case Ease.InBounce: return Curve.InBounce;
-                case Ease.OutBounce: return Curve.OutBounce;
                 case Ease.InOutBounce: return Curve.InOutBounce;
             }
             return Curve.OutQuad;

@@ -42,10 +42,10 @@ namespace DG.Tweening
 
     public static class TweenExtensions
     {
-        /// <summary>The tween's delay in seconds.</summary>
+        /// <summary>The tween's delay in seconds: none is ever set here.</summary>
         public static float Delay(this Tween t)
         {
-            return t.delay;
+            return 0f;
         }
     }
 }

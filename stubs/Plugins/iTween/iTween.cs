@@ -14,25 +14,11 @@ using PluginsStandIn;
 /// </summary>
 public class iTween : MonoBehaviour
 {
-    /// <summary>The curves the stand-in has (iTween's others, e.g. spring/elastic/punch, are not used).</summary>
+    /// <summary>The curves the stand-in has (iTween's others are not used).</summary>
     public enum EaseType
     {
-        easeInQuad,
-        easeOutQuad,
-        easeInOutQuad,
-        easeInCubic,
-        easeOutCubic,
-        easeInOutCubic,
-        easeInExpo,
         easeOutExpo,
-        easeInOutExpo,
         linear,
-        easeInBounce,
-        easeOutBounce,
-        easeInOutBounce,
-        easeInBack,
-        easeOutBack,
-        easeInOutBack,
     }
 
     string kind;
@@ -164,21 +150,7 @@ public class iTween : MonoBehaviour
     {
         switch (ease)
         {
-            case EaseType.easeInQuad: return Curve.InQuad;
-            case EaseType.easeOutQuad: return Curve.OutQuad;
-            case EaseType.easeInOutQuad: return Curve.InOutQuad;
-            case EaseType.easeInCubic: return Curve.InCubic;
-            case EaseType.easeOutCubic: return Curve.OutCubic;
-            case EaseType.easeInOutCubic: return Curve.InOutCubic;
-            case EaseType.easeInExpo: return Curve.InExpo;
             case EaseType.easeOutExpo: return Curve.OutExpo;
-            case EaseType.easeInOutExpo: return Curve.InOutExpo;
-            case EaseType.easeInBounce: return Curve.InBounce;
-            case EaseType.easeOutBounce: return Curve.OutBounce;
-            case EaseType.easeInOutBounce: return Curve.InOutBounce;
-            case EaseType.easeInBack: return Curve.InBack;
-            case EaseType.easeOutBack: return Curve.OutBack;
-            case EaseType.easeInOutBack: return Curve.InOutBack;
         }
         return Curve.Linear;
     }
