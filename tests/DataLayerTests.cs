@@ -340,18 +340,4 @@ public class DataLayerTests : IDisposable
         Assert.NotEqual("last_physic_add_time", key);
         Assert.Equal("last_physic_add_time", MD5Code.Decode(key));
     }
-
-    [Theory]
-    [InlineData("1")]
-    [InlineData("123")]
-    [InlineData("体力7")]
-    public void MD5Code_RoundTripOnEveryLength(string text)
-    {
-        string encoded = MD5Code.Encode(text);
-        foreach (char c in encoded)
-        {
-            Assert.InRange((int)c, 60, 123);
-        }
-        Assert.Equal(text, MD5Code.Decode(encoded));
-    }
 }

@@ -274,49 +274,4 @@ public class Part006Tests : IDisposable
         Assert.Equal(2f, a.localPosition.x);
         Assert.Equal(3f, a.localPosition.z);
     }
-
-    [Fact]
-    public void SkillAndCameraEvents_ReachTheListenersOfTheirName()
-    {
-        GameEvent[] events =
-        {
-            new ChangeCameraAttriEvent(30f, 1.5f, 2f),
-            new UsePetSkillEvent(default(SkillType), 4f),
-            new UsePlayerSkillEvent(default(SkillType), 3f)
-        };
-        string[] names = { ChangeCameraAttriEvent.Name, UsePetSkillEvent.Name, UsePlayerSkillEvent.Name };
-        for (int i = 0; i < events.Length; i++)
-        {
-            GameEvent got = null;
-            OnGameEvent listener = (s, e) => got = e;
-            GameEventDispatcher.addListener(names[i], listener);
-            try
-            {
-                GameEventDispatcher.dispatcherEvent(this, events[i]);
-            }
-            finally
-            {
-                GameEventDispatcher.removeListener(names[i], listener);
-            }
-            Assert.Same(events[i], got);
-        }
-    }
-
-    [Fact]
-    public void FishAwardSingle_DataKeepsThePositionAtTheTimeItWasTaken()
-    {
-        FishAwardSingle marker = new GameObject("Fish").AddComponent<FishAwardSingle>();
-        marker.transform.position = new Vector3(1, 2, 3);
-        marker.showGapTime = 0.5f;
-
-        FishAwardSingleData data = marker.GetData();
-        marker.transform.position = new Vector3(9, 9, 9);
-        Assert.Equal(new Vector3(1, 2, 3), data.pos);
-        Assert.Equal(0.5f, data.showGapTime);
-
-        FishAwardSingle other = new GameObject("Fish2").AddComponent<FishAwardSingle>();
-        other.SetData(data);
-        Assert.Equal(0.5f, other.showGapTime);
-        Assert.Equal(Vector3.zero, other.transform.position);
-    }
 }

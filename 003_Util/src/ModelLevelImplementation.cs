@@ -24,8 +24,6 @@ public class ModelLevelImplementation : ModelLevelInterface
     //妖兽限时掉落的刷新周期(秒)
     public const int BeastCycleTime = 3600;
 
-    private DateTime lastRefreshTime = DateTime.Now;
-
     public void PurchaseDiamond()
     {
         UIManager.instance.ShowPanel(PanelNames.ChargePanel);
@@ -277,14 +275,15 @@ public class ModelLevelImplementation : ModelLevelInterface
         return BeastCycleTime;
     }
 
+    // The beast's timed drop is not in this fragment: never refreshed, no countdown.
     public DateTime GetLastRefreshTime()
     {
-        return lastRefreshTime;
+        return DateTime.MinValue;
     }
 
     public bool ShowBeastTimeCount()
     {
-        return (DateTime.Now - lastRefreshTime).TotalSeconds < BeastCycleTime;
+        return false;
     }
 
     public void SetActiveValue(ActiveValueSrcID srcId)
