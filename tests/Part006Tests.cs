@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-// 006: the small behaviours and events of job 24, each on an object in the engine stand-in.
+// 006: the small behaviours of job 24, each on an object in the engine stand-in.
 public class Part006Tests : IDisposable
 {
     public Part006Tests()
