@@ -104,6 +104,16 @@ public class Part006Tests : IDisposable
         Assert.Equal(-1, manager.GetCurSpawnId());
     }
 
+    [Fact]
+    public void EndlessDrop_SkipsAnEntryThatIsNotIdMinMax()
+    {
+        EndlessDropManager manager = DropManager(Section(0f, 100f, "4_1", "7_1_3"));
+        manager.lowCountPer = 1f;
+        FrameDriver.RunFrames(3);
+
+        Assert.Equal(7, manager.GetCurSpawnId());
+    }
+
     [Theory]
     [InlineData(1080, 1920, 721, 1280)]   // same shape as the design: 720x1280, width parity flipped
     [InlineData(1536, 2048, 961, 1280)]   // wider screen: width grows to 1280 * 0.75

@@ -147,6 +147,8 @@ public class EndLessDropConfig
                 Debug.Log("开始时间为" + startTime + "的配表有问题");
             }
         }
+        // A malformed entry is logged and left out, so no slot stays null.
+        dropItemConfigs = System.Array.FindAll(dropItemConfigs, c => c != null);
     }
 }
 
