@@ -18,7 +18,7 @@ public class SeekerBombObj : MonoBehaviour {
 	{
 		if(info!=null)
 		{
-			if(!info.buffCatser.IsPlayer()
+			if((info.buffCatser==null || !info.buffCatser.IsPlayer())
 			   && CharacterManager.Instance!=null)
 			   CharacterManager.Instance.isNpcSeekerBomb = false ;
 			
@@ -57,7 +57,7 @@ public class SeekerBombObj : MonoBehaviour {
 		
 		// Target gone: keep moving and self-destruct after 5 seconds.
 		if(info==null || info.buffReciever==null){
-			mTrans.Translate(mTrans.forward*speed*Time.deltaTime*50) ;
+			mTrans.Translate(mTrans.forward*speed*Time.deltaTime*50,Space.World) ;
 			autoDetroyTime += Time.deltaTime ;
 			if(autoDetroyTime >= 5f)
 				Destroy(gameObject) ;
