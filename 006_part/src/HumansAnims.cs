@@ -292,8 +292,8 @@ public class HumansAnims : MonoBehaviour
 
     int CGID;
     /// <summary>
-    /// CGID latches to 1 once the CG clip has played through, and from then on the scene holds on
-    /// CGIdle.
+    /// CGID latches to 1 once the CG clip has played through (at once when no CG clip is set), and
+    /// from then on the scene holds on CGIdle.
     /// </summary>
     void PlayCG()
     {
@@ -301,7 +301,7 @@ public class HumansAnims : MonoBehaviour
 
         if (CGAnim.CGIdle)
         {
-            if (Self[CGAnim.CG.name].normalizedTime > 1) CGID = 1;
+            if (!CGAnim.CG || Self[CGAnim.CG.name].normalizedTime > 1) CGID = 1;
             if (CGID == 1) Self.CrossFade(CGAnim.CGIdle.name, 0.01f);
         }
     }
@@ -345,8 +345,8 @@ public class HumansAnims : MonoBehaviour
                 RideAnimID = Random.Range(1, 3);
             }
 
-            if (RideAnimID == 1) Self.CrossFade(RideAnim.Ride02.name, 0.01f);
-            else if (RideAnimID == 2) Self.CrossFade(RideAnim.Ride03.name, 0.01f);
+            if (RideAnimID == 1 && RideAnim.Ride02) Self.CrossFade(RideAnim.Ride02.name, 0.01f);
+            else if (RideAnimID == 2 && RideAnim.Ride03) Self.CrossFade(RideAnim.Ride03.name, 0.01f);
 
             // A finished variant sets RideAnimID back to 0, which returns to RideIdle.
             if (RideAnim.Ride02 && Self[RideAnim.Ride02.name].normalizedTime > 1) RideAnimID = 0;
