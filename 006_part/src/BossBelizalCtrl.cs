@@ -213,7 +213,7 @@ public class BossBelizalCtrl : MonoBehaviour
 
     bool LineMove(Vector3 pos)
     {
-        belizalTr.Translate((pos-belizalTr.position).normalized * attackMoveSpeed * Time.deltaTime);
+        belizalTr.Translate((pos-belizalTr.position).normalized * attackMoveSpeed * Time.deltaTime, Space.World);
 
         // The threshold is squared, so arrival means within about 4.47 units (sqrt 20).
         if ((pos - belizalTr.position).sqrMagnitude < 20)
