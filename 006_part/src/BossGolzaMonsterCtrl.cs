@@ -91,7 +91,7 @@ public class BossGolzaMonsterCtrl : MonoBehaviour {
             apCross.gameObject.SetActive(true);
         }
 
-        self.Translate(moveDir);
+        self.Translate(moveDir, Space.World);
     }
 
     void MoveToPlayer()
@@ -109,7 +109,7 @@ public class BossGolzaMonsterCtrl : MonoBehaviour {
         }
         else
         {
-            self.Translate(moveDir);
+            self.Translate(moveDir, Space.World);
         }
     }
 
