@@ -190,9 +190,9 @@ public class NPCAutomAttackController : MonoBehaviour
         tempQ = Quaternion.LookRotation(target.position - gameObject.transform.position);
 
 
-        // The angle difference is signed, so any target at a lower yaw also resets the speed.
-        // Otherwise turnSpeed grows by turnAccSpeed every frame, for example 3, 5, 7.
-        if ((tempQ.eulerAngles.y - gameObject.transform.rotation.eulerAngles.y) < 0.03f)
+        // Once the yaw is within 0.03 degrees either way (across the 0/360 wrap too), the speed
+        // resets. Otherwise turnSpeed grows by turnAccSpeed every frame, for example 3, 5, 7.
+        if (Mathf.Abs(Mathf.DeltaAngle(gameObject.transform.rotation.eulerAngles.y, tempQ.eulerAngles.y)) < 0.03f)
         {
             turnSpeed = STARTTURNSPEED;
         }
