@@ -196,7 +196,7 @@ public class NPCAutomManager : MonoBehaviour
         while (val <= 1)
         {
             val += Time.deltaTime;
-            camObj.GetComponent<Camera>().rect = new Rect(RightX, 0, 1, val);
+            camObj.GetComponent<Camera>().rect = new Rect(0, 0, LeftW, val);
             yield return new WaitForSeconds(Time.deltaTime);
         }
 
