@@ -350,9 +350,9 @@ public class SelectSceneControl : MonoBehaviour
                 rt.position = Vector3.Lerp(startCameraPos, backToCoverCameraPoint.position, curCameraMoveTime / backToCoverCameraMoveTime);
                 rt.rotation = Quaternion.Lerp(startCameraRot, backToCoverCameraPoint.rotation, curCameraMoveTime / backToCoverCameraMoveTime);
                 // isWhiteScreen keeps the white screen to one call per move. The check sits inside
-                // the move branch, so whiteScreenStartTime must not exceed
+                // the move branch, so whitScreenBackToCoverTime must not exceed
                 // backToCoverCameraMoveTime, or BackCoverScene is never called.
-                if (!isWhiteScreen && curCameraMoveTime >= whiteScreenStartTime)
+                if (!isWhiteScreen && curCameraMoveTime >= whitScreenBackToCoverTime)
                 {
                     isWhiteScreen = true;
                     // With the defaults, the second argument is 0.5 − 0.25 = 0.25.
@@ -702,6 +702,8 @@ public class SelectSceneControl : MonoBehaviour
         curState = 5;
         curCameraMoveTime = 0;
         curShadowFadeTime = 0;
+        startCameraPos = rt.position;
+        startCameraRot = rt.rotation;
         SpawnManager.Instance.SetAssignmentActive(true);
         SpawnManager.Instance.SetTaskProgressActive(true);
     }
