@@ -209,6 +209,28 @@ public class Part007Tests
     }
 
     [Fact]
+    public void Guess_RefreshWithNoOtherCardKeepsTheCurrentOne()
+    {
+        SetCount(Diamond, 10);
+        SetCount(950, 1);
+        SetCount(240, 1);
+        GuessConfig card3 = UIGuessManager.SharedUIGuessManager().guessConfigList[3];
+        card3.ifsingle = "Y";   // cards 2 and 3 give a prize already owned: no other card can be drawn
+        try
+        {
+            GameObject panel = OpenGuess("99,99,99,99,99");
+            Tap(panel, "Board/RefreshLine");
+            FrameDriver.RunFrames(60);
+            Assert.Equal(1, UIGuessManager.SharedUIGuessManager().guessCfgId);
+            Assert.Equal("角色经验", TextOf(panel, "Board/RewardInfo/RewardName"));
+        }
+        finally
+        {
+            card3.ifsingle = "N";
+        }
+    }
+
+    [Fact]
     public void Guess_NoGuessWithoutEnoughTokens()
     {
         SetCount(Gold, 50);
@@ -234,6 +256,7 @@ public class Part007Tests
 
         SetCount(Diamond, 25);
         Tap(panel, "Board/RefreshLine");
+        Tap(panel, "Board/RefreshLine");   // a second tap while the card fades is refused
         Assert.Equal(15, CountOf(Diamond));
         FrameDriver.RunFrames(60);
         Assert.Equal("15", TextOf(panel, "Top/Diamond/Num"));

@@ -607,8 +607,9 @@ public class UIGuessMainPanel : MonoBehaviour
     /// </summary>
     public void OnRefreshClick()
     {
-        // Blocked while a guess result is pending. Diamonds are spent before the swap starts.
-        if (guessState == GuessState.Choosed)
+        // Blocked while a guess result is pending or a swap is running. Diamonds are spent before
+        // the swap starts.
+        if (guessState == GuessState.Choosed || guessState == GuessState.Refreshing)
             return;
 
         if (ItemManager.instance.GetItem(ItemID.Diamond).Count < RefreshCostNum)
@@ -658,7 +659,7 @@ public class UIGuessMainPanel : MonoBehaviour
         }
         if (temp.Count == 0)
         {//没有当前刷新后的卡片包含新的奖励物品
-            temp.Add(curbasicrefreshid);
+            temp.Add(m_UIGuessMgr.curcompetition_version_guessconfigList.FindIndex(c => c.id == curbasicrefreshid));
         }
         int randtemp = Random.Range(0, temp.Count);
         // Stores the chosen config id under this competition version, then reloads the manager and
