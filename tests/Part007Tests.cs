@@ -330,6 +330,18 @@ public class Part007Tests
     }
 
     [Fact]
+    public void MissionIntro_ShownAgainStartsOverFromTheLogo()
+    {
+        GameObject panel = OpenPanel("AssignmentSceneUI");
+        Transform logo = panel.transform.Find("Scene/Logo");
+        FrameDriver.RunSeconds(1f);     // the logo is still growing
+        UIManager.instance.HidePanel("AssignmentSceneUI");
+        UIManager.instance.ShowPanel("AssignmentSceneUI");
+        FrameDriver.RunSeconds(1f);     // the earlier run's logo has grown, the new one not yet
+        Assert.Equal(480f, logo.localPosition.y, 1);
+    }
+
+    [Fact]
     public void MissionIntro_AllTasksDoneShowsTheTipInsteadOfTheArrow()
     {
         List<TaskConfig> missions = TaskManger.instance.DayMissions();

@@ -36,6 +36,11 @@ public class AssignmentSceneUI : MonoBehaviour
     /// </summary>
     SceneType m_sceneState;
 
+    /// <summary>
+    /// Counts the enables; a tween callback of an earlier run sees another number and does nothing.
+    /// </summary>
+    int m_introRun;
+
     public static int cityId = 0;
 
     [HowinInspectorLabel("logo初始时间")]
@@ -135,10 +140,12 @@ public class AssignmentSceneUI : MonoBehaviour
 
     /// <summary>
     /// Every enable restarts from the logo. Clearing picAutoAnimation stops the photo rotation left
-    /// from an earlier run.
+    /// from an earlier run; its pending callbacks and arrow call are dropped.
     /// </summary>
     private void OnEnable()
     {
+        m_introRun++;
+        CancelInvoke();
         picAutoAnimation = false;
         InitDots();
         InitMap();
@@ -291,6 +298,7 @@ public class AssignmentSceneUI : MonoBehaviour
         trfEffect.gameObject.SetActive(cityTemp[0].city == TaskManger.instance.GetMission().city);
         text.text = cityName;
 
+        int run = m_introRun;
         Sequence seq = DOTween.Sequence();
         Tweener seq1 = city.DOScale(Vector3.one * scaleCity, scaleTime1);
         Tweener seq2 = city.DOScale(Vector3.one, scaleTime2).SetEase(Ease.InOutBounce);
@@ -298,6 +306,7 @@ public class AssignmentSceneUI : MonoBehaviour
         seq.Append(seq2);
         seq.AppendCallback(() =>
         {
+            if (run != m_introRun) return;
             cityTemp.RemoveAt(0);
             if (cityTemp.Count == 0)
             {
@@ -445,10 +454,11 @@ public class AssignmentSceneUI : MonoBehaviour
         logo.transform.localEulerAngles = Vector3.zero;
         logo.localScale = Vector3.zero;
 
+        int run = m_introRun;
         Tweener seq1 = logo.DOScale(startScale, logoInitTime);
         seq1.OnComplete(() =>
         {
-
+            if (run != m_introRun) return;
             m_sceneState = SceneType.ShowLogo;
 
         });
@@ -460,6 +470,7 @@ public class AssignmentSceneUI : MonoBehaviour
     /// </summary>
     void DOLogoAnimation()
     {
+        int run = m_introRun;
         Sequence seq = DOTween.Sequence();
         Tweener seq1 = logo.DOLocalMove(logoEndPos, logoTime);
         Tweener seq2 = logo.DOScale(endScale, logoTime);
@@ -470,6 +481,7 @@ public class AssignmentSceneUI : MonoBehaviour
 
         seq.AppendCallback(() =>
         {
+            if (run != m_introRun) return;
             m_sceneState = SceneType.ShowMap;
 
         });
@@ -477,6 +489,7 @@ public class AssignmentSceneUI : MonoBehaviour
 
     void DOScaleMapAnimation()
     {
+        int run = m_introRun;
         Tweener seq2 = mapImage.rectTransform.DOScale(mapScale, mapScaleTime);
         Tweener seq3 = mapImage.transform.DOLocalMove(TaskManger.instance.TargetPos(), mapScaleTime);
         Sequence seq = DOTween.Sequence();
@@ -487,6 +500,7 @@ public class AssignmentSceneUI : MonoBehaviour
 
         seq.AppendCallback(() =>
         {
+            if (run != m_introRun) return;
             logo.gameObject.SetActive(false);
 
             m_sceneState = SceneType.ShowPicture;
@@ -540,6 +554,7 @@ public class AssignmentSceneUI : MonoBehaviour
 
         // Append/Join pairs make each photo move and grow together, one photo after another. With
         // defaults that is 3 × 1 s, followed by picWaitTime.
+        int run = m_introRun;
         Sequence seq = DOTween.Sequence();
         Tweener seq0 = images[0].transform.DOLocalMove(v1, pictureTime);
         Tweener seq2 = images[0].transform.DOScale(Vector3.one, pictureTime);
@@ -557,6 +572,7 @@ public class AssignmentSceneUI : MonoBehaviour
         seq.AppendInterval(picWaitTime);
         seq.AppendCallback(() =>
         {
+            if (run != m_introRun) return;
             Sequence bigSeq = DOTween.Sequence();
             m_sceneState = SceneType.None;
             // Index 2 is the first enlarged photo. Rotation only begins after its enlargement
@@ -570,7 +586,7 @@ public class AssignmentSceneUI : MonoBehaviour
 
             bigSeq.AppendCallback(() =>
             {
-                picAutoAnimation = true;
+                if (run == m_introRun) picAutoAnimation = true;
             });
         });
 
@@ -591,6 +607,7 @@ public class AssignmentSceneUI : MonoBehaviour
             return;
         }
 
+        int run = m_introRun;
         Sequence seq1 = DOTween.Sequence();
         Tweener seq0 = images[m_noticeIdx].transform.DOLocalMove(picFirstVectors[m_noticeIdx], bigPictureTime);
         Tweener seq2 = images[m_noticeIdx].rectTransform.DOSizeDelta(picFirstDeltas[m_noticeIdx], bigPictureTime);
@@ -598,6 +615,7 @@ public class AssignmentSceneUI : MonoBehaviour
         seq1.Join(seq2);
         seq1.AppendCallback(() =>
         {
+            if (run != m_introRun) return;
             m_noticeIdx = idx;
 
             images[idx].transform.SetAsLastSibling();
@@ -608,7 +626,7 @@ public class AssignmentSceneUI : MonoBehaviour
             bigSeq.Join(seq10);
             bigSeq.AppendCallback(() =>
             {
-                picAutoAnimation = true;
+                if (run == m_introRun) picAutoAnimation = true;
             });
 
         });
