@@ -446,15 +446,14 @@ public class Part007Tests
     }
 
     [Fact]
-    public void PetWave_AddsTheSineOfTimeEachFrame()
+    public void PetWave_SwingsAroundItsStartHeight()
     {
         FrameDriver.Reset();
         PetWavePosition wave = new GameObject("Pet").AddComponent<PetWavePosition>();
+        wave.transform.localPosition = new Vector3(0, 5, 0);
         wave.positionScale = 2;
-        FrameDriver.RunFrames(1);
-        float y = wave.transform.localPosition.y;
-        FrameDriver.RunFrames(1);
-        Assert.Equal(y + Mathf.Sin(Time.time) * 2, wave.transform.localPosition.y, 3);
+        FrameDriver.RunFrames(40);
+        Assert.Equal(5 + Mathf.Sin(Time.time) * 2, wave.transform.localPosition.y, 3);
     }
 
     [Fact]

@@ -12,15 +12,18 @@ public class PetWavePosition : MonoBehaviour
 
     public float positionScale = 1;
 
+    private float startY;
+
     private void Start()
     {
         self = transform;
+        startY = self.localPosition.y;
     }
 
     private void Update()
     {
         // y
-        self.localPosition = new Vector3(self.localPosition.x, self.localPosition.y + Mathf.Sin(Time.time / timeScale) * positionScale
+        self.localPosition = new Vector3(self.localPosition.x, startY + Mathf.Sin(Time.time / timeScale) * positionScale
             , self.localPosition.z);
     }
 }
