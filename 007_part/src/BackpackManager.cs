@@ -69,6 +69,7 @@ public class BackpackManager : IManager
     private void LoadConfig()
     {
         m_dictBackPack.Clear();
+        _IData = null;
         List<BackpackConfig> backpackConfigs = new List<BackpackConfig>();
         FileUtil.loadConfig(c_fileNameBackPack, ref backpackConfigs, OnCfgUpdateResult, false);
         foreach (BackpackConfig cfg in backpackConfigs)
@@ -131,7 +132,8 @@ public class BackpackManager : IManager
     {
         get
         {
-            // The cached list is rebuilt only when its count differs from the table's count.
+            // The cached list is rebuilt after each config load, or when its count differs from the
+            // table's count.
             if (_IData == null || _IData.Count != m_dictBackPack.Count)
                 _IData = m_dictBackPack.Values.Select(temp => temp as IPayData).ToList();
             return _IData;
