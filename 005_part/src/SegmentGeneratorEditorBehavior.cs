@@ -126,7 +126,7 @@ public class SegmentGeneratorEditorBehavior : DataSerializableBehavior
             // Chunk position and rotation are set relative to this object, so the gizmo matrix
             // composes them with the transform so that waypoints in chunk space appear where the
             // preview meshes are.
-            Gizmos.matrix = Matrix4x4.TRS(transform.rotation * chunk.position + transform.position, chunk.rotation * transform.rotation, Vector3.one);
+            Gizmos.matrix = Matrix4x4.TRS(transform.rotation * chunk.position + transform.position, transform.rotation * chunk.rotation, Vector3.one);
 
             if (index2 == 0)
             {
@@ -218,16 +218,15 @@ public class SegmentGeneratorEditorBehavior : DataSerializableBehavior
     // Only SegmentSequence has this flag; other generators use false.
     bool isForceVerticalY = segmentGenerator is SegmentSequence ? ((SegmentSequence)segmentGenerator).isForceVerticalY : false;
 
+    // The mesh slot runs on across tracks, so every chunk of every track has its own meshes, kept
+    // and refilled from frame to frame.
+    int index3 = 0;
     for (int index = 0; index < numTracks; index++)
     {
       if (meshBuilder[index] == null) meshBuilder[index] = new MeshBuilder();
       if (roadMeshBuilder[index] == null) roadMeshBuilder[index] = new MeshBuilder();
 
-      meshes.Clear();
-      roadMeshes.Clear();
-
       if (roofMeshBuilder[index] == null) roofMeshBuilder[index] = new MeshBuilder();
-      roofMeshes.Clear();
 
       // Caps the preview at 32 chunks per track, so generators that never run out of chunks still
       // end.
@@ -242,7 +241,7 @@ public class SegmentGeneratorEditorBehavior : DataSerializableBehavior
       Quaternion prevRot = transform.rotation;
       // numChunks is checked after HasNextChunk, so the counter is only decremented while chunks
       // remain.
-      for (int index3 = 0; segmentGenerator.HasNextChunk(index) && numChunks-- > 0; index3++)
+      for (; segmentGenerator.HasNextChunk(index) && numChunks-- > 0; index3++)
       {
         // create chunk
         if (prevChunk != null)
@@ -271,8 +270,8 @@ public class SegmentGeneratorEditorBehavior : DataSerializableBehavior
         chunk.Init(TrackMaterialFactory.Instance.GetMaterial(chunk.trackType).WAYPOINT_INTERPOLATION_RESOLUTION, isForceVerticalY);
 
         // Meshes are only ever added when index3 reaches the list end, so each chunk index gets
-        // one mesh in every list. The lists are cleared per track, so a new mesh is made each
-        // time.
+        // one mesh in every list. The lists are kept, so a new mesh is made only for a slot not
+        // used before.
         if (index3 == meshes.Count)
         {
           Mesh mesh = new Mesh();

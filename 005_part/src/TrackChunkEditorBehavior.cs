@@ -53,9 +53,12 @@ public class TrackChunkEditorBehavior : MonoBehaviour {
 
     public void Clear() {
         // Runs from the last child down, so removing a child never shifts the indices still to
-        // visit.
+        // visit. Destroy is refused in edit mode, so the editor removes them at once.
         for (int i = transform.childCount - 1; i >= 0; i--) {
-            Destroy(transform.GetChild(i).gameObject);
+            if (UnityEngine.Application.isPlaying)
+                Destroy(transform.GetChild(i).gameObject);
+            else
+                DestroyImmediate(transform.GetChild(i).gameObject);
         }
     }
 
