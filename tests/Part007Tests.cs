@@ -209,6 +209,28 @@ public class Part007Tests
     }
 
     [Fact]
+    public void Guess_RefreshWithNoOtherCardKeepsTheCurrentOne()
+    {
+        SetCount(Diamond, 10);
+        SetCount(950, 1);
+        SetCount(240, 1);
+        GuessConfig card3 = UIGuessManager.SharedUIGuessManager().guessConfigList[3];
+        card3.ifsingle = "Y";   // cards 2 and 3 give a prize already owned: no other card can be drawn
+        try
+        {
+            GameObject panel = OpenGuess("99,99,99,99,99");
+            Tap(panel, "Board/RefreshLine");
+            FrameDriver.RunFrames(60);
+            Assert.Equal(1, UIGuessManager.SharedUIGuessManager().guessCfgId);
+            Assert.Equal("角色经验", TextOf(panel, "Board/RewardInfo/RewardName"));
+        }
+        finally
+        {
+            card3.ifsingle = "N";
+        }
+    }
+
+    [Fact]
     public void Guess_NoGuessWithoutEnoughTokens()
     {
         SetCount(Gold, 50);
@@ -234,6 +256,7 @@ public class Part007Tests
 
         SetCount(Diamond, 25);
         Tap(panel, "Board/RefreshLine");
+        Tap(panel, "Board/RefreshLine");   // a second tap while the card fades is refused
         Assert.Equal(15, CountOf(Diamond));
         FrameDriver.RunFrames(60);
         Assert.Equal("15", TextOf(panel, "Top/Diamond/Num"));
@@ -304,6 +327,18 @@ public class Part007Tests
         Assert.Equal(new Vector2(700, 420), ((RectTransform)pic3).sizeDelta);
         Assert.Equal(new Vector3(0, -168, 0), pic3.localPosition);
         Assert.False(scene.Find("TextTip").gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void MissionIntro_ShownAgainStartsOverFromTheLogo()
+    {
+        GameObject panel = OpenPanel("AssignmentSceneUI");
+        Transform logo = panel.transform.Find("Scene/Logo");
+        FrameDriver.RunSeconds(1f);     // the logo is still growing
+        UIManager.instance.HidePanel("AssignmentSceneUI");
+        UIManager.instance.ShowPanel("AssignmentSceneUI");
+        FrameDriver.RunSeconds(1f);     // the earlier run's logo has grown, the new one not yet
+        Assert.Equal(480f, logo.localPosition.y, 1);
     }
 
     [Fact]
@@ -411,15 +446,14 @@ public class Part007Tests
     }
 
     [Fact]
-    public void PetWave_AddsTheSineOfTimeEachFrame()
+    public void PetWave_SwingsAroundItsStartHeight()
     {
         FrameDriver.Reset();
         PetWavePosition wave = new GameObject("Pet").AddComponent<PetWavePosition>();
+        wave.transform.localPosition = new Vector3(0, 5, 0);
         wave.positionScale = 2;
-        FrameDriver.RunFrames(1);
-        float y = wave.transform.localPosition.y;
-        FrameDriver.RunFrames(1);
-        Assert.Equal(y + Mathf.Sin(Time.time) * 2, wave.transform.localPosition.y, 3);
+        FrameDriver.RunFrames(40);
+        Assert.Equal(5 + Mathf.Sin(Time.time) * 2, wave.transform.localPosition.y, 3);
     }
 
     [Fact]
