@@ -81,9 +81,34 @@ public class DataLayerTests : IDisposable
     }
 
     [Fact]
+    public void GameValues_EachTypeHasItsOwnSlotAndEvent()
+    {
+        List<int> consumed = new List<int>();
+        OnGameEvent onConsume = (s, e) => consumed.Add(((G_ConsumeEvent)e).itemId);
+        GameEventDispatcher.addListener(G_ConsumeEvent.Tag, onConsume);
+        try
+        {
+            GameDataManager.setVal(G_DataType.Last_Consume_Prop, 7);
+            GameDataManager.setVal(G_DataType.Shop_Item_Price, 30);
+            GameDataManager.setVal(G_DataType.Game_Level_Column, 3);
+            GameDataManager.setVal(G_DataType.Game_Time_Remain, 60);
+            GameDataManager.setVal(G_DataType.Role, 100);
+        }
+        finally
+        {
+            GameEventDispatcher.removeListener(G_ConsumeEvent.Tag, onConsume);
+        }
+        Assert.Single(consumed);
+        Assert.Equal(7, GameDataManager.getVali(G_DataType.Last_Consume_Prop));
+        Assert.Equal(30, GameDataManager.getVali(G_DataType.Shop_Item_Price));
+    }
+
+    [Fact]
     public void GameValues_ResetInGameClearsGameSlotsAndCostItems()
     {
         GameDataManager.setVal(G_DataType.Score_Level, 9);
+        GameDataManager.setVal(G_DataType.Health, 5);
+        GameDataManager.setVal(G_DataType.Game_Time_Remain, 30);
         GameDataManager.setVal(G_DataType.Shop_Item_Newed, 4);
         GameDataManager.addCostItem(ItemID.GOLD, 3);
         int started = 0;
@@ -99,6 +124,8 @@ public class DataLayerTests : IDisposable
         }
 
         Assert.Equal(0, GameDataManager.getVali(G_DataType.Score_Level));
+        Assert.Equal(0, GameDataManager.getVali(G_DataType.Health));
+        Assert.Equal(0, GameDataManager.getVali(G_DataType.Game_Time_Remain));
         Assert.Equal(4, GameDataManager.getVali(G_DataType.Shop_Item_Newed));
         Assert.Empty(GameDataManager.getCostItems());
         Assert.Equal(1, started);

@@ -20,7 +20,7 @@ public enum G_DataType
 	/// ResetInGame clears the values numbered from here up to, but not including, Var_End (100).
 	/// Var_Start is also a stored value, and raising it lifts Start to match.
 	/// </summary>
-	Var_Start = 50,
+	Var_Start = 30,
 
 	Game_Status,					// 游戏状态
 
@@ -117,7 +117,7 @@ public enum G_DataType
 	// 一般和集合相关的类型有额外的Var_n 类型来表示集合内的一项数据
 	Var_End = 100,
 
-	Last_Consume_Prop,				// 最后消费掉的道具Id
+	Last_Consume_Prop = 102,		// 最后消费掉的道具Id (101 is Role)
 
 	// 有于IAP商店，部分道具在其地址时有表现。在此进行地址缓存
 
@@ -128,9 +128,9 @@ public enum G_DataType
 	#region 特殊全局动态数据
 
 	/// <summary>
-	/// Shop_Var_Idex repeats 100, so the shop entries after it count on from 101.
+	/// The shop entries count on from Shop_Var_Idex, past Last_Consume_Prop and Treasure_Real_Chest.
 	/// </summary>
-	Shop_Var_Idex = 100,
+	Shop_Var_Idex = 110,
 
 	// 道具商店的数据配置 - 先进行一次Index的转化，再读取对应的数据
 
@@ -147,15 +147,14 @@ public enum G_DataType
 	Shop_Item_Newed,
 
 	/// <summary>
-	/// The slots up to Count (116) are taken by the entries above, so these count on from there.
+	/// The slots up to Shop_Item_Newed (116) are taken by the entries above, so these count on from there.
 	/// </summary>
-	ModelLevel = Count + 1,			// 关卡模式当前关卡Id
+	ModelLevel = Shop_Item_Newed + 1,	// 关卡模式当前关卡Id
 	CurrentModelLvStar,				// 关卡模式本关星数
 	BackPack,						// 当前背包: itemId + 1 - 500, 0 for none
 
 	/// <summary>
-	/// StoryItem reads slot 101 as the current role's item id, so Role is 101, shared with
-	/// Last_Consume_Prop and Shop_Item_Id (writing it also fires G_ConsumeEvent).
+	/// StoryItem reads slot 101 as the current role's item id, so Role is 101, a slot of its own.
 	/// </summary>
 	Role = 101,						// 当前角色Id
 
@@ -188,7 +187,7 @@ public enum G_DataType
 	NEW_PLAYER_PET = 490,
 	SHOP_SHOW_TYPE = 500,
 	SHOP_HUANGJIN = 520,
-	ROBOT_ASSIST_SCORE = 210,
+	ROBOT_ASSIST_SCORE = 530,
 	ROBOT_ASSIST_STATE = 550,
 	INGAME_EQUIP_PROP = 560,
 	INGAME_PROP_PROP_1 = 570,
