@@ -98,7 +98,7 @@ public class DataLayerTests : IDisposable
         {
             GameEventDispatcher.removeListener(G_ConsumeEvent.Tag, onConsume);
         }
-        Assert.Single(consumed);
+        Assert.Equal(new[] { 7 }, consumed);
         Assert.Equal(7, GameDataManager.getVali(G_DataType.Last_Consume_Prop));
         Assert.Equal(30, GameDataManager.getVali(G_DataType.Shop_Item_Price));
     }
@@ -110,9 +110,11 @@ public class DataLayerTests : IDisposable
         GameDataManager.setVal(G_DataType.Health, 5);
         GameDataManager.setVal(G_DataType.Game_Time_Remain, 30);
         GameDataManager.setVal(G_DataType.Shop_Item_Newed, 4);
+        GameDataManager.setVal(G_DataType.Game_Level, 4);
         GameDataManager.addCostItem(ItemID.GOLD, 3);
         int started = 0;
-        OnGameEvent onStart = (s, e) => started++;
+        int level = 0;
+        OnGameEvent onStart = (s, e) => { started++; level = ((G_StartGameEvent)e).curLevelId; };
         GameEventDispatcher.addListener(G_StartGameEvent.EVT_TAG, onStart);
         try
         {
@@ -129,6 +131,7 @@ public class DataLayerTests : IDisposable
         Assert.Equal(4, GameDataManager.getVali(G_DataType.Shop_Item_Newed));
         Assert.Empty(GameDataManager.getCostItems());
         Assert.Equal(1, started);
+        Assert.Equal(4, level);
         Assert.True(GameDataManager.CurrentGaming);
         GameDataManager.CurrentGaming = false;
     }

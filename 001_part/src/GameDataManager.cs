@@ -126,6 +126,11 @@ public class GameDataManager
 	{
 		mData.data[(int)type].setVal(val);
 
+		if (type == G_DataType.Last_Consume_Prop)
+		{
+			mConsumeEVT.itemId = val;
+		}
+
         if (hasEvent(type))
         {
             GameEventDispatcher.dispatcherEvent(null, events[type]);
@@ -296,6 +301,9 @@ public class GameDataManager
 	{
         Log.d("ResetInGame");
 
+		// Read before the clear, so listeners get the level that was chosen.
+		mStartGameEvent.curLevelId = getVali(G_DataType.Game_Level);
+
 		for (G_DataType i = G_DataType.Var_Start; i < G_DataType.Var_End; ++i)
 		{
 			mData.data[(int)i].Reset();
@@ -305,8 +313,6 @@ public class GameDataManager
 
 		DynamicData.Clear();
 
-		// Read after the clear, so listeners get Game_Level as it stands after the reset.
-		mStartGameEvent.curLevelId = getVali(G_DataType.Game_Level);
 		GameEventDispatcher.dispatcherEvent(G_StartGameEvent.EVT_TAG, mStartGameEvent);
 
 		// Only a non-negative level sets the persisted flag, and nothing here clears it.
