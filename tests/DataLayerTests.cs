@@ -278,6 +278,30 @@ public class DataLayerTests : IDisposable
     }
 
     [Fact]
+    public void Events_RemovalAfterANestedDispatchIsStillDeferred()
+    {
+        const string tag = "DataLayerTests.D";
+        List<string> calls = new List<string>();
+        OnGameEvent second = null;
+        OnGameEvent first = (s, e) => { calls.Add("first"); GameEventDispatcher.dispatcherEvent(null, new GameEvent("DataLayerTests.E")); };
+        second = (s, e) => { calls.Add("second"); GameEventDispatcher.removeListener(tag, second); };
+        OnGameEvent third = (s, e) => calls.Add("third");
+        GameEventDispatcher.addListener(tag, first);
+        GameEventDispatcher.addListener(tag, second);
+        GameEventDispatcher.addListener(tag, third);
+        try
+        {
+            GameEventDispatcher.dispatcherEvent(null, new GameEvent(tag));
+            Assert.Equal(new[] { "first", "second", "third" }, calls);
+        }
+        finally
+        {
+            GameEventDispatcher.removeListener(tag, first);
+            GameEventDispatcher.removeListener(tag, third);
+        }
+    }
+
+    [Fact]
     public void Events_ListenerAddedDuringDispatchWaitsForTheNext()
     {
         const string tag = "DataLayerTests.C";

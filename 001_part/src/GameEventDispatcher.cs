@@ -9,36 +9,41 @@ public class GameEventDispatcher
 
 	/// <summary>
 	/// Removals asked for by handlers during this call are queued and applied only after every
-	/// handler has run, so the list is never shortened while it is being indexed.
+	/// handler of the outermost dispatch has run (or one has thrown), so no list is shortened while
+	/// it is being indexed.
 	/// </summary>
 	public static void dispatcherEvent(object sender,GameEvent evt)
 	{
 		if (evt == null)
 			return;
+		bool nested = isDispatching;
 		isDispatching = true;
-		if (events.ContainsKey (evt._TAG)) {
-			List<OnGameEvent> list = events [evt._TAG];
-			int count = list.Count;
-			// Only listeners present when dispatch began are called; ones added by a handler wait
-			// for the next dispatch.
-			for (int i=0; i<count; i++) {
-				if (i >= list.Count)
-					break;
-				OnGameEvent _event = list [i];
-				if (_event != null)
-					_event (sender, evt);
+		try {
+			if (events.ContainsKey (evt._TAG)) {
+				List<OnGameEvent> list = events [evt._TAG];
+				int count = list.Count;
+				// Only listeners present when dispatch began are called; ones added by a handler wait
+				// for the next dispatch.
+				for (int i=0; i<count; i++) {
+					if (i >= list.Count)
+						break;
+					OnGameEvent _event = list [i];
+					if (_event != null)
+						_event (sender, evt);
+				}
 			}
-		}
-		if (cacheRemove.Count > 0) {
-			foreach (var info in cacheRemove) {
-				if (events.ContainsKey (info.Key))
-					events [info.Key].Remove (info.Value);
-				if (events.ContainsKey(info.Key))
-					events [info.Key].Remove (info.Value);
+		} finally {
+			if (!nested && cacheRemove.Count > 0) {
+				foreach (var info in cacheRemove) {
+					if (events.ContainsKey (info.Key))
+						events [info.Key].Remove (info.Value);
+					if (events.ContainsKey(info.Key))
+						events [info.Key].Remove (info.Value);
+				}
+				cacheRemove.Clear ();
 			}
-			cacheRemove.Clear ();
+			isDispatching = nested;
 		}
-		isDispatching = false;
 	}
 	/// <summary>
 	/// 添加侦听器
