@@ -77,6 +77,7 @@ public class ConfigUpdateManager : MonoBehaviour
 		bool result = false;
 		//curVer >= newVer是新的，而准备检查的时候如果没有服务器资源文件，会导致资源错误
 		if (mLastUpdateInfo != null && mLastUpdateInfo.items != null && mLastUpdateInfo.items.Count > 0 && curVer >= newVer) {
+			result = true;
 			int newConfigCount = mLastUpdateInfo.items.Count;
 			for (int i = 0; i < newConfigCount; i++) {
 				UpdateItem newItem = mLastUpdateInfo.items[i];
@@ -197,7 +198,7 @@ public class ConfigUpdateManager : MonoBehaviour
 
 		FileUtil.loadConfig<UpdateInfo> (defaultFileName, out defaultInfo, null, true);
 		
-		Log.d ("on new old load result: " + defaultInfo.version);
+		Log.d ("on new old load result: " + (defaultInfo != null ? defaultInfo.version.ToString() : "null"));
 
 		//工程中的基础配置文件
 		if (defaultInfo != null && defaultInfo.items != null && defaultInfo.items.Count > 0) {
@@ -297,6 +298,7 @@ public class ConfigUpdateManager : MonoBehaviour
 				break;
 			}
 		case ConfigType.XML:
+		case ConfigType.PREFAB:
 			{
 				absPath = getUpdateFileRootPath (item.type, item.fileName, true, false);
 				break;
@@ -333,6 +335,7 @@ public class ConfigUpdateManager : MonoBehaviour
 						File.WriteAllBytes(absPath, bytes);
 					}catch(System.Exception error) {
 						Log.d("download img erro : " + error.Message);
+						throw;
 					}
 					break;
 				}
@@ -353,6 +356,7 @@ public class ConfigUpdateManager : MonoBehaviour
 						File.WriteAllBytes(absPath, data);
 					}catch (System.Exception error) {
 						Log.d("download assetbounds erro : " + error.Message);
+						throw;
 					}
 					break;
 				}
@@ -440,6 +444,8 @@ public class ConfigUpdateManager : MonoBehaviour
 			FileUtil.ReloadConfig(item.fileName);
 		}catch {
 			Log.e(item.fileName + "  ReloadFile Error : ");
+			item.downloadVer = item.localVer = 0;
+			FileUtil.writeConfigToFile<UpdateInfo>(defaultFileName, mLastUpdateInfo, true);
 		}
 	}
 
