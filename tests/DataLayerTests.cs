@@ -81,13 +81,40 @@ public class DataLayerTests : IDisposable
     }
 
     [Fact]
+    public void GameValues_EachTypeHasItsOwnSlotAndEvent()
+    {
+        List<int> consumed = new List<int>();
+        OnGameEvent onConsume = (s, e) => consumed.Add(((G_ConsumeEvent)e).itemId);
+        GameEventDispatcher.addListener(G_ConsumeEvent.Tag, onConsume);
+        try
+        {
+            GameDataManager.setVal(G_DataType.Last_Consume_Prop, 7);
+            GameDataManager.setVal(G_DataType.Shop_Item_Price, 30);
+            GameDataManager.setVal(G_DataType.Game_Level_Column, 3);
+            GameDataManager.setVal(G_DataType.Game_Time_Remain, 60);
+            GameDataManager.setVal(G_DataType.Role, 100);
+        }
+        finally
+        {
+            GameEventDispatcher.removeListener(G_ConsumeEvent.Tag, onConsume);
+        }
+        Assert.Equal(new[] { 7 }, consumed);
+        Assert.Equal(7, GameDataManager.getVali(G_DataType.Last_Consume_Prop));
+        Assert.Equal(30, GameDataManager.getVali(G_DataType.Shop_Item_Price));
+    }
+
+    [Fact]
     public void GameValues_ResetInGameClearsGameSlotsAndCostItems()
     {
         GameDataManager.setVal(G_DataType.Score_Level, 9);
+        GameDataManager.setVal(G_DataType.Health, 5);
+        GameDataManager.setVal(G_DataType.Game_Time_Remain, 30);
         GameDataManager.setVal(G_DataType.Shop_Item_Newed, 4);
+        GameDataManager.setVal(G_DataType.Game_Level, 4);
         GameDataManager.addCostItem(ItemID.GOLD, 3);
         int started = 0;
-        OnGameEvent onStart = (s, e) => started++;
+        int level = 0;
+        OnGameEvent onStart = (s, e) => { started++; level = ((G_StartGameEvent)e).curLevelId; };
         GameEventDispatcher.addListener(G_StartGameEvent.EVT_TAG, onStart);
         try
         {
@@ -99,9 +126,12 @@ public class DataLayerTests : IDisposable
         }
 
         Assert.Equal(0, GameDataManager.getVali(G_DataType.Score_Level));
+        Assert.Equal(0, GameDataManager.getVali(G_DataType.Health));
+        Assert.Equal(0, GameDataManager.getVali(G_DataType.Game_Time_Remain));
         Assert.Equal(4, GameDataManager.getVali(G_DataType.Shop_Item_Newed));
         Assert.Empty(GameDataManager.getCostItems());
         Assert.Equal(1, started);
+        Assert.Equal(4, level);
         Assert.True(GameDataManager.CurrentGaming);
         GameDataManager.CurrentGaming = false;
     }
@@ -245,6 +275,30 @@ public class DataLayerTests : IDisposable
 
         GameEventDispatcher.dispatcherEvent(null, new GameEvent(tag));
         Assert.Equal(2, calls.Count);
+    }
+
+    [Fact]
+    public void Events_RemovalAfterANestedDispatchIsStillDeferred()
+    {
+        const string tag = "DataLayerTests.D";
+        List<string> calls = new List<string>();
+        OnGameEvent second = null;
+        OnGameEvent first = (s, e) => { calls.Add("first"); GameEventDispatcher.dispatcherEvent(null, new GameEvent("DataLayerTests.E")); };
+        second = (s, e) => { calls.Add("second"); GameEventDispatcher.removeListener(tag, second); };
+        OnGameEvent third = (s, e) => calls.Add("third");
+        GameEventDispatcher.addListener(tag, first);
+        GameEventDispatcher.addListener(tag, second);
+        GameEventDispatcher.addListener(tag, third);
+        try
+        {
+            GameEventDispatcher.dispatcherEvent(null, new GameEvent(tag));
+            Assert.Equal(new[] { "first", "second", "third" }, calls);
+        }
+        finally
+        {
+            GameEventDispatcher.removeListener(tag, first);
+            GameEventDispatcher.removeListener(tag, third);
+        }
     }
 
     [Fact]
