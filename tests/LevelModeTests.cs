@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -107,6 +108,35 @@ public class LevelModeTests : IDisposable
         Assert.Equal(2, manager.getLevelStarNumer(1));
         Assert.Equal(2, manager.getAllStarNumbers());
         Assert.Equal(2, manager.getNextChanllegeLevel());
+    }
+
+    [Fact]
+    public void Progress_TheLastLevelIsSavedWithNoNextLevelToOpen()
+    {
+        ModelLevelManager manager = StartLevelMode();
+        manager.CurLevelID = manager.getLevelNumber();
+        ModelLevelCompleteManager.instance.UpdateMessage(3570, 3, false, true);
+
+        TestGame.NewRun();
+        Assert.Equal(3, StartLevelMode().getLevelStarNumer(110));
+    }
+
+    [Fact]
+    public void Progress_AnOlderSaveWithFewerLevelsKeepsEachLevelsStars()
+    {
+        // Saved when the game had two levels.
+        PlayerUtils.Save("complete_message", "1,2,200,1#2,0,0,1");
+        ModelLevelManager manager = StartLevelMode();
+        manager.CurLevelID = 2;
+        manager.gameOverAndGetReward(330);
+
+        // Each level's progress is saved under its own id, so the next load sorts it into place.
+        string saved = PlayerUtils.GetString("complete_message", "");
+        Assert.StartsWith("1,2,200,1#2,3,330,1#3,0,0,1#", saved);
+        Assert.EndsWith("#110,0,0,0", saved);
+        TestGame.NewRun();
+        manager = StartLevelMode();
+        Assert.Equal(new[] { 2, 3, 0 }, new[] { 1, 2, 3 }.Select(manager.getLevelStarNumer));
     }
 
     [Fact]

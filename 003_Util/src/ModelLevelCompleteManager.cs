@@ -28,9 +28,8 @@ public class ModelLevelCompleteManager
 			completeMessage.BestScore = score;
 		}
 		
-		// Indexing by CurLevelID reaches the next stage. This throws on the last stage when
-		// isOpenNext is true.
-		if (isOpenNext && !completeMessages[ModelLevelManager.instance.CurLevelID].CanChallenge) {
+		// Indexing by CurLevelID reaches the next stage. The last stage has none to open.
+		if (isOpenNext && ModelLevelManager.instance.CurLevelID < completeMessages.Count && !completeMessages[ModelLevelManager.instance.CurLevelID].CanChallenge) {
 			// Each newly opened stage also adds one LEVEL_OPEN item, whose count openLevel uses as
 			// the number of unlocked stages.
 			ItemManager.instance.AddItem(ItemID.LEVEL_OPEN, 1);
@@ -127,7 +126,7 @@ public class ModelLevelCompleteManager
 			// Saved data is padded with locked entries up to the current stage count, so adding
 			// stages does not break older saves.
 			for(int i=completeMessages.Count;i< ModelLevelManager.instance.getLevelNumber();i++){
-				completeMessages.Add(new ModelLevelCompleteMessage(i, false));
+				completeMessages.Add(new ModelLevelCompleteMessage(i + 1, false));
 			}
 		} else {
 			// On a fresh save only stage 1 can be challenged.
