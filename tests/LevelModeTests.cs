@@ -140,6 +140,29 @@ public class LevelModeTests : IDisposable
     }
 
     [Fact]
+    public void Failure_ARunWithNoStarsIsAFailedChallenge()
+    {
+        ModelLevelManager manager = StartLevelMode();
+        manager.CurLevelID = 1;
+        Assert.True(manager.isChallegeFail(50));
+        Assert.False(manager.isChallegeFail(300));
+    }
+
+    [Fact]
+    public void LevelConfig_LoadedAgainOnReEntry_ChaptersHoldAHundredLevels()
+    {
+        ModelLevelManager manager = StartLevelMode();
+        manager.Initialize();
+        manager.CurLevelID = 1;
+        Assert.Equal(LevelType.RunDistance, manager.getModelLevelGameMessage().levelType);
+
+        manager.CurLevelID = 100;
+        Assert.Equal(1, manager.GetNowChapter());
+        manager.CurLevelID = 101;
+        Assert.Equal(2, manager.GetNowChapter());
+    }
+
+    [Fact]
     public void Rewards_RoleExperienceItemAlsoRaisesTheRolesExperience()
     {
         ModelLevelManager manager = StartLevelMode();

@@ -209,7 +209,7 @@ public class ModelLevelManager : MonoBehaviour {
     /// <returns></returns>
     public bool isChallegeFail(int resultNum) {
         int star = levelMessages[curLevelID - 1].getResultStarNum(resultNum);
-        return (star == levelMessages[curLevelID - 1].getStarCondition().Length);
+        return (star == 0);
     }
     /// <summary>
     /// 获奖统计统计
@@ -364,6 +364,7 @@ public class ModelLevelManager : MonoBehaviour {
         bool isSuccess = FileUtil.loadConfig<List<ModelLevelMessage>>(FILE_NAME, ref datas, OnCfgUpdateResult, false);
 
         levelMessages = new List<ModelLevelMessage>();
+        levelDirs.Clear();
         foreach (ModelLevelMessage mes in datas) {
             // The parsed reward and condition fields are NonSerialized. They stay unset until
             // analyzeData runs.
@@ -498,8 +499,8 @@ public class ModelLevelManager : MonoBehaviour {
     /// </summary>
     /// <returns></returns>
     public int GetBigLevelCount() {
-        // Chapters hold 100 levels. Example: 250 levels give 3 chapters, the last holding 50.
-        return levelMessages.Count / 100 + 1;
+        // Chapters hold 100 levels. Example: 250 levels give 3 chapters, the last holding 50; 200 give 2.
+        return (levelMessages.Count - 1) / 100 + 1;
     }
 
     public string GetBigLvelName(int i) {
@@ -507,8 +508,8 @@ public class ModelLevelManager : MonoBehaviour {
     }
 
     public int GetNowChapter() {
-        // Example: curLevelID 150 gives chapter 2.
-        return curLevelID / 100 + 1;
+        // Example: curLevelID 150 gives chapter 2, and 100 chapter 1.
+        return (curLevelID - 1) / 100 + 1;
     }
 
     public int GetChapterLevelNumber(int index) {
