@@ -69,7 +69,9 @@ public class LevelModeTests : IDisposable
         Assert.Equal(13, PhysicalSystem.instance.getPhysicalPoint());
         int remain = PhysicalSystem.instance.getPhysicalRecoverRemainTime();
         Assert.InRange(remain, 149, 151);
-        // The time away is counted once.
+        // The time away is counted once, in the next run too.
+        Assert.Equal(13, PhysicalSystem.instance.getPhysicalPoint());
+        TestGame.NewRun();
         Assert.Equal(13, PhysicalSystem.instance.getPhysicalPoint());
     }
 

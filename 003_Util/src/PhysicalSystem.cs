@@ -165,6 +165,9 @@ public class PhysicalSystem
                 ItemManager.instance.AddItem(ItemID.Physical_Point, getPhysicalLimit() - physicalPoint.Count);
                 remainTime = Recover_Interval;
             }
+            // The credited points are saved at once, so the time they cover is saved with them.
+            Last_Change_Time = Now;
+            Save();
         }
         //不足以回复体力
         else {
