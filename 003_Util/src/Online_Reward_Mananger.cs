@@ -28,6 +28,7 @@ public class Online_Reward_Mananger : MonoBehaviour
     {
         List<OnlineRewardData> datas = new List<OnlineRewardData>();
         FileUtil.loadConfig<List<OnlineRewardData>>(File_Name, ref datas, OnCfgUpdateResult, false);
+        rewardDatas.Clear();
         foreach (OnlineRewardData data in datas)
         {
             data.anaylseData();
