@@ -140,10 +140,12 @@ public class ModelLevelUtil
     /// <returns></returns>
     public static Boolean Probability(Int32 i)
     {
-        // Next(0,100) yields 0..99, so i of 0 still succeeds 1 time in 100, i of 99 or more always
-        // succeeds and negative i never does.
-        return (i >= new Random().Next(0,100)?true:false);
+        // Next(0,100) yields 0..99, so i percent succeeds i times in 100: i of 0 or less never does,
+        // i of 100 or more always does. One generator serves every call.
+        return (i > random.Next(0,100)?true:false);
     }
+
+    static Random random = new Random();
 
     #region TimeZone
     /// <summary>
