@@ -161,6 +161,23 @@ public class ServicesTests : IDisposable
     }
 
     [Fact]
+    public void Story_ATapJustAfterALineIsTypedIsDropped_TheNextLineStillTypesOut()
+    {
+        ModelLevelManager.instance.CurLevelID = 1;
+        StoryManager.instance.IsShowStoryPanelBegin();
+        for (int i = 0; i < 300 && GameObject.Find("StoryPanel/Talk1/End") == null; i++)
+            FrameDriver.RunFrames(1);
+        TestGame.Tap("StoryPanel/Mask");
+        FrameDriver.RunSeconds(0.5f);
+
+        TestGame.Tap("StoryPanel/Mask");
+        FrameDriver.RunSeconds(0.3f);
+        Assert.NotEqual("Got it.", Text("StoryPanel/Talk2/Label"));
+        FrameDriver.RunSeconds(1);
+        Assert.Equal("Got it.", Text("StoryPanel/Talk2/Label"));
+    }
+
+    [Fact]
     public void OnlineReward_FreeRewardRefusedBeforeItsTime_GrantedAfter()
     {
         TestGame.Tap("Game_LevelPanel/OnlineReward");

@@ -55,6 +55,13 @@ public class StoryPanel : MonoBehaviour
     {
         talkIndex = 0;
         thisStory = sc;
+        // A story whose config columns do not match has no lines: it ends at once.
+        if (thisStory.contentArry == null)
+        {
+            StoryManager.instance.DoCallBack();
+            UIManager.instance.HidePanel(StoryPanel.Name, true);
+            return;
+        }
         RefreshNextTalk();
         if (UI_ModelLevelGamePanel.instance != null)
         {
@@ -166,7 +173,8 @@ public class StoryPanel : MonoBehaviour
         endSprite2.gameObject.SetActive(!isStory1);
         yield return new WaitForSeconds(0.1f);
         // The short delay after typing keeps one tap from skipping the text and advancing in the
-        // same frame.
+        // same frame. A tap in it is dropped, so the next line still types out.
+        isBreak = false;
         canTouch = true;
     }
     /// <summary>
