@@ -110,6 +110,27 @@ public class OfferTests : IDisposable
     }
 
     [Fact]
+    public void RoleOffer_APetOrRoleWeaponGainedMeanwhileLeavesItsBuyButton()
+    {
+        UI_CommonPushPanel panel = NewPushPanel(PushType.buyRole, 100);
+
+        ItemManager.instance.AddItem(31, 1);
+        Assert.True(panel.buyButton.activeSelf);
+        ItemManager.instance.AddItem(600, 1);
+        Assert.True(panel.buyButton.activeSelf);
+    }
+
+    [Fact]
+    public void EquipmentOffer_AtTheMaxLevelShowsNoUpgrade()
+    {
+        ItemManager.instance.UpgradeItemTo(300, 5);
+        UI_CommonPushPanel panel = NewPushPanel(PushType.upgradeEquipment, 300);
+
+        Assert.False(panel.buyButton.activeSelf);
+        Assert.False(panel.upgradeEquipLabel.gameObject.activeSelf);
+    }
+
+    [Fact]
     public void PropertyOffer_UpgradeCostsCoinsAndRaisesTheNextPrice()
     {
         SetCount(ItemID.Coin, 1000);

@@ -49,11 +49,6 @@ public class UI_CommonPushPanel : MonoBehaviour
 	//当下按钮上下出现的时候刷新
 	public void ShowPushItemUI()
 	{
-		// pushMessage is read here before the null check further down, so a null pushMessage
-		// throws at this point and never reaches the early return.
-		pushItemId = pushMessage.itemIdOrDegree;
-		roleId = GameDataManager.getCurrentRoleId();
-		pushItem = ItemManager.instance.GetItem(pushItemId);
 		// The previous preview and any property role model are destroyed first, so switching
 		// offers does not stack models under the anchors.
 		if(pushModel!=null)
@@ -62,6 +57,9 @@ public class UI_CommonPushPanel : MonoBehaviour
 		Destroy(propertyRoleModel);
 		if (pushMessage == null)
 			return;
+		pushItemId = pushMessage.itemIdOrDegree;
+		roleId = GameDataManager.getCurrentRoleId();
+		pushItem = ItemManager.instance.GetItem(pushItemId);
 		switch (pushMessage.pushType) {
 		case PushType.buyRole:
 		case PushType.upgradeRole:
@@ -132,7 +130,7 @@ public class UI_CommonPushPanel : MonoBehaviour
 				buyButton.SetActive(false);
 			break;
 		case PushType.upgradeEquipment:
-			if (pushItem.Level <= EquipmentManager.instance.EquipMaxLeve) {
+			if (pushItem.Level < EquipmentManager.instance.EquipMaxLeve) {
 				upgradeEquipLabel.gameObject.SetActive(true);
 				upgradeEquipLabel.text = "威力+" + EquipmentManager.instance.GetEquipConfig(pushItemId).GetDemageAdd(pushItem.Level);
 				btnLabel.text = ButtonText.OneKeyUpgradeEquipMent;
@@ -748,13 +746,12 @@ public class UI_CommonPushPanel : MonoBehaviour
 		}
 
 		
-		// Any pet count change starts the model download, whether or not that pet is the one being
-		// pushed.
-		if (item.tag == "pet") {
+		// A count change of the pushed pet starts its model download.
+		if (item.itemId == pushItemId && item.tag == "pet") {
 		   DownLoadPet();
 			buyButton.SetActive(false);
 		}
-		if (item.tag == "roleWeapon") {
+		if (item.itemId == pushItemId && item.tag == "roleWeapon") {
 			UIManager.instance.showAlertTip("恭喜你获得" + item.name);
 			buyButton.SetActive(false);
 		}
