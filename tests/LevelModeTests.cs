@@ -142,6 +142,22 @@ public class LevelModeTests : IDisposable
     }
 
     [Fact]
+    public void Progress_TheStarsOfThisRunCountTowardsTheNextLevelsNeed()
+    {
+        // Levels 1 to 18 hold 28 stars; level 20 needs 30.
+        string save = "";
+        for (int i = 1; i <= 18; i++)
+            save += i + "," + (i <= 10 ? 2 : 1) + ",0,1#";
+        PlayerUtils.Save("complete_message", save + "19,0,0,1");
+        ModelLevelManager manager = StartLevelMode();
+        manager.CurLevelID = 19;
+        manager.gameOverAndGetReward(560);
+
+        Assert.Equal(30, manager.getAllStarNumbers());
+        Assert.Equal(20, manager.getNextChanllegeLevel());
+    }
+
+    [Fact]
     public void Failure_ARunWithNoStarsIsAFailedChallenge()
     {
         ModelLevelManager manager = StartLevelMode();

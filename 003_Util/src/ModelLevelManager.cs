@@ -235,8 +235,9 @@ public class ModelLevelManager : MonoBehaviour {
         bool isTimeGame = levelMessages[curLevelID - 1].UILevelType == 3;
         // The next level opens only if stars > 0 and a next level exists.
         // levelMessages[curLevelID] is level curLevelID + 1. The star total must also meet that
-        // level's open_need_starNum. The total read here does not yet include this run.
-        bool openNext = starNum > 0 && curLevelID < getLevelNumber() && getAllStarNumbers() >= levelMessages[curLevelID].open_need_starNum;
+        // level's open_need_starNum. The stored total is not yet updated, so the stars this run adds
+        // to the level's best are counted on top.
+        bool openNext = starNum > 0 && curLevelID < getLevelNumber() && getAllStarNumbers() + Math.Max(0, starNum - getLevelStarNumer(curLevelID)) >= levelMessages[curLevelID].open_need_starNum;
         //星级统计
         ModelLevelCompleteManager.instance.UpdateMessage(resultNum, starNum, isTimeGame, openNext);
 
