@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -68,7 +69,9 @@ public class LevelModeTests : IDisposable
         Assert.Equal(13, PhysicalSystem.instance.getPhysicalPoint());
         int remain = PhysicalSystem.instance.getPhysicalRecoverRemainTime();
         Assert.InRange(remain, 149, 151);
-        // The time away is counted once.
+        // The time away is counted once, in the next run too.
+        Assert.Equal(13, PhysicalSystem.instance.getPhysicalPoint());
+        TestGame.NewRun();
         Assert.Equal(13, PhysicalSystem.instance.getPhysicalPoint());
     }
 
@@ -107,6 +110,74 @@ public class LevelModeTests : IDisposable
         Assert.Equal(2, manager.getLevelStarNumer(1));
         Assert.Equal(2, manager.getAllStarNumbers());
         Assert.Equal(2, manager.getNextChanllegeLevel());
+    }
+
+    [Fact]
+    public void Progress_TheLastLevelIsSavedWithNoNextLevelToOpen()
+    {
+        ModelLevelManager manager = StartLevelMode();
+        manager.CurLevelID = manager.getLevelNumber();
+        ModelLevelCompleteManager.instance.UpdateMessage(3570, 3, false, true);
+
+        TestGame.NewRun();
+        Assert.Equal(3, StartLevelMode().getLevelStarNumer(110));
+    }
+
+    [Fact]
+    public void Progress_AnOlderSaveWithFewerLevelsKeepsEachLevelsStars()
+    {
+        // Saved when the game had two levels.
+        PlayerUtils.Save("complete_message", "1,2,200,1#2,0,0,1");
+        ModelLevelManager manager = StartLevelMode();
+        manager.CurLevelID = 2;
+        manager.gameOverAndGetReward(330);
+
+        // Each level's progress is saved under its own id, so the next load sorts it into place.
+        string saved = PlayerUtils.GetString("complete_message", "");
+        Assert.StartsWith("1,2,200,1#2,3,330,1#3,0,0,1#", saved);
+        Assert.EndsWith("#110,0,0,0", saved);
+        TestGame.NewRun();
+        manager = StartLevelMode();
+        Assert.Equal(new[] { 2, 3, 0 }, new[] { 1, 2, 3 }.Select(manager.getLevelStarNumer));
+    }
+
+    [Fact]
+    public void Progress_TheStarsOfThisRunCountTowardsTheNextLevelsNeed()
+    {
+        // Levels 1 to 18 hold 28 stars; level 20 needs 30.
+        string save = "";
+        for (int i = 1; i <= 18; i++)
+            save += i + "," + (i <= 10 ? 2 : 1) + ",0,1#";
+        PlayerUtils.Save("complete_message", save + "19,0,0,1");
+        ModelLevelManager manager = StartLevelMode();
+        manager.CurLevelID = 19;
+        manager.gameOverAndGetReward(560);
+
+        Assert.Equal(30, manager.getAllStarNumbers());
+        Assert.Equal(20, manager.getNextChanllegeLevel());
+    }
+
+    [Fact]
+    public void Failure_ARunWithNoStarsIsAFailedChallenge()
+    {
+        ModelLevelManager manager = StartLevelMode();
+        manager.CurLevelID = 1;
+        Assert.True(manager.isChallegeFail(50));
+        Assert.False(manager.isChallegeFail(300));
+    }
+
+    [Fact]
+    public void LevelConfig_LoadedAgainOnReEntry_ChaptersHoldAHundredLevels()
+    {
+        ModelLevelManager manager = StartLevelMode();
+        manager.Initialize();
+        manager.CurLevelID = 1;
+        Assert.Equal(LevelType.RunDistance, manager.getModelLevelGameMessage().levelType);
+
+        manager.CurLevelID = 100;
+        Assert.Equal(1, manager.GetNowChapter());
+        manager.CurLevelID = 101;
+        Assert.Equal(2, manager.GetNowChapter());
     }
 
     [Fact]

@@ -209,7 +209,7 @@ public class ModelLevelManager : MonoBehaviour {
     /// <returns></returns>
     public bool isChallegeFail(int resultNum) {
         int star = levelMessages[curLevelID - 1].getResultStarNum(resultNum);
-        return (star == levelMessages[curLevelID - 1].getStarCondition().Length);
+        return (star == 0);
     }
     /// <summary>
     /// 获奖统计统计
@@ -235,8 +235,9 @@ public class ModelLevelManager : MonoBehaviour {
         bool isTimeGame = levelMessages[curLevelID - 1].UILevelType == 3;
         // The next level opens only if stars > 0 and a next level exists.
         // levelMessages[curLevelID] is level curLevelID + 1. The star total must also meet that
-        // level's open_need_starNum. The total read here does not yet include this run.
-        bool openNext = starNum > 0 && curLevelID < getLevelNumber() && getAllStarNumbers() >= levelMessages[curLevelID].open_need_starNum;
+        // level's open_need_starNum. The stored total is not yet updated, so the stars this run adds
+        // to the level's best are counted on top.
+        bool openNext = starNum > 0 && curLevelID < getLevelNumber() && getAllStarNumbers() + Math.Max(0, starNum - getLevelStarNumer(curLevelID)) >= levelMessages[curLevelID].open_need_starNum;
         //星级统计
         ModelLevelCompleteManager.instance.UpdateMessage(resultNum, starNum, isTimeGame, openNext);
 
@@ -364,6 +365,7 @@ public class ModelLevelManager : MonoBehaviour {
         bool isSuccess = FileUtil.loadConfig<List<ModelLevelMessage>>(FILE_NAME, ref datas, OnCfgUpdateResult, false);
 
         levelMessages = new List<ModelLevelMessage>();
+        levelDirs.Clear();
         foreach (ModelLevelMessage mes in datas) {
             // The parsed reward and condition fields are NonSerialized. They stay unset until
             // analyzeData runs.
@@ -498,8 +500,8 @@ public class ModelLevelManager : MonoBehaviour {
     /// </summary>
     /// <returns></returns>
     public int GetBigLevelCount() {
-        // Chapters hold 100 levels. Example: 250 levels give 3 chapters, the last holding 50.
-        return levelMessages.Count / 100 + 1;
+        // Chapters hold 100 levels. Example: 250 levels give 3 chapters, the last holding 50; 200 give 2.
+        return (levelMessages.Count - 1) / 100 + 1;
     }
 
     public string GetBigLvelName(int i) {
@@ -507,8 +509,8 @@ public class ModelLevelManager : MonoBehaviour {
     }
 
     public int GetNowChapter() {
-        // Example: curLevelID 150 gives chapter 2.
-        return curLevelID / 100 + 1;
+        // Example: curLevelID 150 gives chapter 2, and 100 chapter 1.
+        return (curLevelID - 1) / 100 + 1;
     }
 
     public int GetChapterLevelNumber(int index) {
