@@ -161,6 +161,16 @@ public class ServicesTests : IDisposable
     }
 
     [Fact]
+    public void Story_ARowWhoseColumnsDoNotMatchIsNotShown()
+    {
+        StoryConfig row = new StoryConfig { levelID = 1, storyPosition = 2, storyContent = "a_b", storyIcon = "1", RoleName = "x", offset = "0", sounds = "0" };
+        StoryManager.instance.storys = new StoryClass[] { new StoryClass(row) };
+        ModelLevelManager.instance.CurLevelID = 1;
+        Assert.False(StoryManager.instance.IsShowStoryPanelBegin());
+        Assert.False(Shown(StoryPanel.Name));
+    }
+
+    [Fact]
     public void Story_ATapJustAfterALineIsTypedIsDropped_TheNextLineStillTypesOut()
     {
         ModelLevelManager.instance.CurLevelID = 1;

@@ -55,7 +55,8 @@ public class StoryManager : MonoBehaviour
         {
             if (storys[i].levelId == levelId)
             {
-                if (storys[i].storyPosition == position)
+                // A story whose config columns do not match has no lines and is not shown.
+                if (storys[i].storyPosition == position && storys[i].contentArry != null)
                 {
                     return storys[i];
                 }

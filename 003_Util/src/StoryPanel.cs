@@ -55,13 +55,6 @@ public class StoryPanel : MonoBehaviour
     {
         talkIndex = 0;
         thisStory = sc;
-        // A story whose config columns do not match has no lines: it ends at once.
-        if (thisStory.contentArry == null)
-        {
-            StoryManager.instance.DoCallBack();
-            UIManager.instance.HidePanel(StoryPanel.Name, true);
-            return;
-        }
         RefreshNextTalk();
         if (UI_ModelLevelGamePanel.instance != null)
         {
