@@ -203,6 +203,32 @@ public class LevelMapTests : IDisposable
     }
 
     [Fact]
+    public void BossMove_VisitsEachNodeOnItsWay_PlaysOnce()
+    {
+        SecondStart();
+        SettleLevel1(300);
+        ModelLevelManager.instance.CurLevelID = 2;
+        ModelLevelManager.instance.gameOverAndGetReward(330);
+
+        // Level 3 to play: boss 1 walks from node 3 over nodes 4 and 5 to node 6.
+        TestGame.Start();
+        Transform boss = Map.Find("LevelPanel/Bosses/boss1");
+        float minX = 0;
+        for (int i = 0; i < 60; i++)
+        {
+            FrameDriver.RunFrames(1);
+            minX = Mathf.Min(minX, boss.localPosition.x);
+        }
+        Assert.True(minX < -150, "node 4 was not visited");
+        Assert.Equal(new Vector3(200, 245, 0), boss.localPosition);
+
+        // Back on the map in the same run: the boss stands at node 6.
+        ModelLevel_Gamelevel.Show(false);
+        FrameDriver.RunFrames(1);
+        Assert.Equal(new Vector3(200, 245, 0), Map.Find("LevelPanel/Bosses/boss1").localPosition);
+    }
+
+    [Fact]
     public void MapButtons_ChapterPrevNext_CurrenciesAndClose()
     {
         SecondStart();

@@ -73,12 +73,12 @@ public class UIBossAction
                 // per player; on later levels it returns null.
                 if (oldLc != null && oldLc.levelId == levelId - 1)
                 {
-                    if (!IsBossAniPlay(oldLc.boosId, levelId))
+                    if (!IsBossAniPlay(boosId, levelId))
                     {
                         // acType is set on the shared config object, so the last call decides what
                         // it holds.
                         oldLc.acType = UIBossActionType.destroy;
-                        SetIsBossAniPlay(oldLc.boosId, levelId);
+                        SetIsBossAniPlay(boosId, levelId);
                         return oldLc;
                     }
                 }
@@ -104,13 +104,13 @@ public class UIBossAction
             {
                 // The move from the earlier slot to this level's slot plays once per boss and
                 // level; afterwards the boss simply stands at the new slot.
-                if (!IsBossAniPlay(oldLc.boosId, levelId))
+                if (!IsBossAniPlay(boosId, levelId))
                 {
                     oldLc.acType = UIBossActionType.move;
                     // targetId takes the current entry's slot, while the returned object is still
                     // the earlier entry.
                     oldLc.targetId = curLc.positionId;
-                    SetIsBossAniPlay(oldLc.boosId, levelId);
+                    SetIsBossAniPlay(boosId, levelId);
                     return oldLc;
                 }
                 else
@@ -129,9 +129,8 @@ public class UIBossAction
     /// </summary>
     public void SetIsBossAniPlay(int boosId, int levelId)
     {
-        // The key joins the ids with no separator, so boss 1 on level 23 and boss 12 on level 3
-        // share "IsSetIsBossAniPlay123".
-        PlayerUtils.Save("IsSetIsBossAniPlay" + boosId + levelId, 1);
+        // The ids are kept apart by "_", so boss 1 on level 23 and boss 12 on level 3 keep their own keys.
+        PlayerUtils.Save("IsSetIsBossAniPlay" + boosId + "_" + levelId, 1);
     }
 
     /// <summary>
@@ -139,7 +138,7 @@ public class UIBossAction
     /// </summary>
     public bool IsBossAniPlay(int boosId, int levelId)
     {
-        return PlayerUtils.GetInt("IsSetIsBossAniPlay" + boosId + levelId, 0) == 1;
+        return PlayerUtils.GetInt("IsSetIsBossAniPlay" + boosId + "_" + levelId, 0) == 1;
     }
 }
 

@@ -81,14 +81,12 @@ public class UIBossAvatarItem : MonoBehaviour
 
     IEnumerator BossMove(List<Vector2> positions)
     {
-        // Every tween starts in the same frame and each call restarts the component, so in effect
-        // only the last position is reached.
+        // Each waypoint is tweened to in turn, 0.5 s apiece, so every node on the way is visited.
         for (int i = 0; i < positions.Count; i++)
         {
             TweenPosition.Begin(this.gameObject, 0.5f, positions[i]);
+            yield return new WaitForSeconds(0.5f);
         }
-
-        yield return new WaitForSeconds(0.5f);
     }
 
     IEnumerator DestroyBoss()
