@@ -229,6 +229,22 @@ public class LevelMapTests : IDisposable
     }
 
     [Fact]
+    public void LevelList_ReopenedWhileItsItemsSlideIn_EachSlideCallsBackOnce()
+    {
+        SecondStart();
+        UIManager.instance.ShowPanel(UI_ModelLevelListPanel.Name);
+        FrameDriver.RunSeconds(0.3f);
+        UIManager.instance.HidePanel(UI_ModelLevelListPanel.Name);
+        UIManager.instance.ShowPanel(UI_ModelLevelListPanel.Name);
+        FrameDriver.RunSeconds(2);
+        foreach (UI_LevelItem item in UIManager.instance.GetPanel(UI_ModelLevelListPanel.Name).GetComponentsInChildren<UI_LevelItem>())
+        {
+            Assert.Equal(0f, item.transform.localPosition.x);
+            Assert.Single(item.GetComponent<TweenPosition>().onFinished);
+        }
+    }
+
+    [Fact]
     public void MapButtons_ChapterPrevNext_CurrenciesAndClose()
     {
         SecondStart();

@@ -117,8 +117,9 @@ public class UI_LevelItem : MonoBehaviour
     {
         this.callback = call;
         this.yOffset = yOffset;
-        // Started by name so it can be stopped by name; the item is hidden until the coroutine
-        // activates it.
+        // Started by name so it can be stopped by name; a hidden item is shown first, since a
+        // coroutine cannot start on an inactive object.
+        this.gameObject.SetActive(true);
         StartCoroutine("SlideIn", index);
     }
 
@@ -127,8 +128,9 @@ public class UI_LevelItem : MonoBehaviour
         yield return new WaitForSeconds(0.15f);
         TweenPosition tp = this.GetComponent<TweenPosition>();
         EventDelegate ed = new EventDelegate(this, "OnAnimaEnd");
-        // Adds a new delegate on every call, so replaying the slide adds another OnAnimaEnd
-        // callback.
+        // Replaces the delegate of an earlier call, so a replayed slide still calls OnAnimaEnd
+        // once.
+        tp.onFinished.Clear();
         tp.onFinished.Add(ed);
         // Slides in from 600 units right to x 0 at the given height; each index waits a further
         // 0.1 s, so index 3 starts 0.3 s later.
