@@ -143,9 +143,15 @@ public class LevelPlayTests : IDisposable
         Assert.Equal("40/100", Text("ModelLevelGamePanel/Time/Boss/Blood"));
         Assert.Equal(0.4f, Obj("ModelLevelGamePanel/Time/Boss/BloodSlider").GetComponent<UISlider>().value, 2);
 
+        // The boss killed (its bar drains faster), the level left; the next run's bar drains at its own pace again.
+        Manager.UpdateBossBlood(0, 100);
         TestGame.Tap("UIRoot/ModelLevelGamePanel/CloseButton");
         Assert.False(Shown("ModelLevelGamePanel"));
         Assert.True(Shown("Game_LevelPanel"));
+        Play(6);
+        Manager.UpdateBossBlood(40, 100);
+        FrameDriver.RunFrames(3);
+        Assert.Equal(0.4f + 0.6f * (float)Math.Pow(1 - 5f / 30, 3), Obj("ModelLevelGamePanel/Time/Boss/BloodSlider").GetComponent<UISlider>().value, 3);
     }
 
     [Fact]

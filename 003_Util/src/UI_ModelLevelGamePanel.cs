@@ -135,12 +135,13 @@ public class UI_ModelLevelGamePanel : MonoBehaviour
 
     /// <summary>
     /// The order matters: reset first so nowStar and the tweens are cleared, then fetch the next
-    /// target, then redraw.
+    /// target and its reward pop-up, then redraw.
     /// </summary>
     public void ChangeTarget()
     {
         ResetValue();
         message = ModelLevelManager.instance.getModelLevelGameMessage(true);
+        InitGetRewardTween();
         Flush();
     }
 
@@ -577,8 +578,7 @@ public class UI_ModelLevelGamePanel : MonoBehaviour
             }
             else
             {
-                // Unearned slots get the lit sprite here. Flush sets them back to empty.
-                stars[i].spriteName = "yx_xiaoxingxing";
+                stars[i].spriteName = "yx_kongxingdi";
             }
         }
         for (int a = 0; a < processSprite.Length; ++a)
@@ -605,6 +605,7 @@ public class UI_ModelLevelGamePanel : MonoBehaviour
         scorePoint.text = "0/1";
         StopAllCoroutines();
         bloodPercent = 1f;
+        bloodSpeed = 5f;
         ResetAnima();
     }
 
