@@ -197,7 +197,7 @@ public class LevelPlayTests : IDisposable
     }
 
     [Fact]
-    public void StarRewardTier_IsClaimedOnce()
+    public void StarRewardTier_IsClaimedOnce_TheStarsPopInEachTime()
     {
         Play(1);
         Manager.GameFinish(250);
@@ -209,6 +209,9 @@ public class LevelPlayTests : IDisposable
         int diamond = Count(ItemID.DIAMOND);
         Play(1);
         Manager.GameFinish(300);
+        // Shown a second time, the stars pop in again from their large start.
+        FrameDriver.RunFrames(3);
+        Assert.True(Obj("ModelLevelResultPanel/Stars/Star1").transform.localScale.x > 1.5f);
         FrameDriver.RunSeconds(3f);
         Assert.NotNull(Obj("ModelLevelResultPanel/StarRewards/Reward3/IsGet"));
         Assert.Equal(gold + 50, Count(ItemID.GOLD));

@@ -518,6 +518,7 @@ public class UI_ModelLevelResultPanel : MonoBehaviour
 
         for (int i = 0; i < message.starNumber; i++) {
 			starAndTarget[i].localScale = Vector3.zero;
+			starAndTarget[i].GetComponent<TweenScale>().ResetToBeginning();
 			starAndTarget[i].GetComponent<TweenScale>().PlayForward();
             yield return new WaitForSeconds(0.1f);
         }
