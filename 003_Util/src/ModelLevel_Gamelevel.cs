@@ -303,10 +303,10 @@ public class ModelLevel_Gamelevel : MonoBehaviour
         int firstInLevelIndex = levelManager.FirstLevelInChapter(chapterIndex);
         for (int i = 0; i < configs.Count; i++)
         {
-            // Only actions whose positionId falls from the chapter's first level up to
-            // firstInLevelIndex + counts are drawn. Actions outside that range belong to other
+            // Only actions whose positionId falls from the chapter's first level up to its last,
+            // firstInLevelIndex + counts - 1, are drawn. Actions outside that range belong to other
             // chapters.
-            if (configs[i].positionId > (firstInLevelIndex + counts) || configs[i].positionId < firstInLevelIndex)
+            if (configs[i].positionId >= (firstInLevelIndex + counts) || configs[i].positionId < firstInLevelIndex)
             {
                 continue;
             }
@@ -472,6 +472,7 @@ public class ModelLevel_Gamelevel : MonoBehaviour
         if(millSec < 0 || millSec > 3600000)
         {
             beginTime = System.DateTime.Now;
+            millSec = 0;
         }
         // This turns elapsed time into remaining time. An elapsed 90,500 ms leaves 3,509,500 ms,
         // shown as 58:29:50, where the last field is hundredths of a second.
@@ -669,11 +670,10 @@ public class ModelLevel_Gamelevel : MonoBehaviour
         {
             levelContainer = new List<GameObject>();
         }
-        // The list is replaced before the loop, so i starts at 0 and all counts objects are
-        // created again under mGrid.
+        // The list is extended, so the objects already under mGrid are reused and only the missing
+        // ones are created.
         if (levelContainer.Count < counts)
         {
-            levelContainer = new List<GameObject>();
             for (int i = levelContainer.Count; i < counts; i++)
             {
                 GameObject go;
