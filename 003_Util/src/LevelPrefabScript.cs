@@ -405,6 +405,10 @@ public class NewLevel : MonoBehaviour
         {
             angle2 = 0;
         }		
+        else if (end.y < start.y)
+        {
+            angle2 = 90;
+        }
         else
         {
             // This branch also covers the case where start and end are the same point.

@@ -73,10 +73,17 @@ public class ModelLevelPosition : MonoBehaviour
                 {
                     temp = tanValue;
                 }
+                else if (levelNodesPos[i + 1].y < levelNodesPos[i].y)
+                {
+                    temp = 90f;
+                }
+                else if (levelNodesPos[i + 1].y == levelNodesPos[i].y && levelNodesPos[i + 1].x < levelNodesPos[i].x)
+                {
+                    temp = 0f;
+                }
                 else
                 {
-                    // Covers vertical links and links that are flat going left; both get -90,
-                    // whatever the actual direction.
+                    // Covers links going straight up (and a node on top of the next).
                     temp = -90f;
                 }
                 tran.localEulerAngles = new Vector3(0f, 0f, temp);
