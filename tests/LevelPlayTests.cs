@@ -143,9 +143,15 @@ public class LevelPlayTests : IDisposable
         Assert.Equal("40/100", Text("ModelLevelGamePanel/Time/Boss/Blood"));
         Assert.Equal(0.4f, Obj("ModelLevelGamePanel/Time/Boss/BloodSlider").GetComponent<UISlider>().value, 2);
 
+        // The boss killed (its bar drains faster), the level left; the next run's bar drains at its own pace again.
+        Manager.UpdateBossBlood(0, 100);
         TestGame.Tap("UIRoot/ModelLevelGamePanel/CloseButton");
         Assert.False(Shown("ModelLevelGamePanel"));
         Assert.True(Shown("Game_LevelPanel"));
+        Play(6);
+        Manager.UpdateBossBlood(40, 100);
+        FrameDriver.RunFrames(3);
+        Assert.Equal(0.4f + 0.6f * (float)Math.Pow(1 - 5f / 30, 3), Obj("ModelLevelGamePanel/Time/Boss/BloodSlider").GetComponent<UISlider>().value, 3);
     }
 
     [Fact]
@@ -191,7 +197,7 @@ public class LevelPlayTests : IDisposable
     }
 
     [Fact]
-    public void StarRewardTier_IsClaimedOnce()
+    public void StarRewardTier_IsClaimedOnce_TheStarsPopInEachTime()
     {
         Play(1);
         Manager.GameFinish(250);
@@ -203,6 +209,9 @@ public class LevelPlayTests : IDisposable
         int diamond = Count(ItemID.DIAMOND);
         Play(1);
         Manager.GameFinish(300);
+        // Shown a second time, the stars pop in again from their large start.
+        FrameDriver.RunFrames(3);
+        Assert.True(Obj("ModelLevelResultPanel/Stars/Star1").transform.localScale.x > 1.5f);
         FrameDriver.RunSeconds(3f);
         Assert.NotNull(Obj("ModelLevelResultPanel/StarRewards/Reward3/IsGet"));
         Assert.Equal(gold + 50, Count(ItemID.GOLD));
