@@ -110,13 +110,13 @@ public class EnemyControlData : IDataSerializable
     dataSerializer.Serialize("dirType", ref this.dirType);
     // The array elements are records themselves, so the serializer gets a factory to create each
     // one when reading.
-    dataSerializer.Serialize<BossAttackRandomData>("bossAttackRandom", ref this.bossAttackRandom, (IDataSerializableFactory) DefaultDataSerializableFactory<BossAttackRandomData>.Instance);
-    dataSerializer.Serialize<BossAttackRandomData>("bossAngryRandom", ref this.bossAngryRandom, (IDataSerializableFactory) DefaultDataSerializableFactory<BossAttackRandomData>.Instance);
+    dataSerializer.Serialize<BossAttackRandomData>("bossAttackRandom", ref this.bossAttackRandom, DefaultDataSerializableFactory<BossAttackRandomData>.Instance);
+    dataSerializer.Serialize<BossAttackRandomData>("bossAngryRandom", ref this.bossAngryRandom, DefaultDataSerializableFactory<BossAttackRandomData>.Instance);
     dataSerializer.Serialize("npcPassType", ref this.npcPassType);
     dataSerializer.Serialize("lookPlayer", ref this.lookPlayer);
     dataSerializer.Serialize("keepDuration", ref this.keepDuration);
     dataSerializer.Serialize("keepDistance", ref this.keepDistance);
     dataSerializer.Serialize("keepSpeed", ref this.keepSpeed);
-    dataSerializer.Serialize<BossRewardData>("bossReward", ref this.bossReward, (IDataSerializableFactory) DefaultDataSerializableFactory<BossRewardData>.Instance);
+    dataSerializer.Serialize<BossRewardData>("bossReward", ref this.bossReward, DefaultDataSerializableFactory<BossRewardData>.Instance);
   }
 }

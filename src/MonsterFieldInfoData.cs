@@ -86,7 +86,7 @@ public class MonsterFieldInfoData : IDataSerializable
     dataSerializer.Serialize("attackDistance", ref this.attackDistance);
     // idleMoveInfo is a nested record, so the serializer needs a factory to create the
     // BaseMovePathInfoData instance when reading.
-    dataSerializer.Serialize<BaseMovePathInfoData>("idleMoveInfo", ref this.idleMoveInfo, (IDataSerializableFactory) DefaultDataSerializableFactory<BaseMovePathInfoData>.Instance);
+    dataSerializer.Serialize<BaseMovePathInfoData>("idleMoveInfo", ref this.idleMoveInfo, DefaultDataSerializableFactory<BaseMovePathInfoData>.Instance);
     dataSerializer.Serialize("showRate", ref this.showRate);
     dataSerializer.Serialize("isLookPlayer", ref this.isLookPlayer);
     dataSerializer.Serialize("hurtDistance", ref this.hurtDistance);

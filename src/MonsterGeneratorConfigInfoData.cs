@@ -33,6 +33,6 @@ public class MonsterGeneratorConfigInfoData : IDataSerializable
     dataSerializer.Serialize("isBossFight", ref this.isBossFight);
     // Generators are stored after all the scalar settings. Each element is created through the
     // factory when read.
-    dataSerializer.Serialize<MonsterGeneratorInfoData>("generators", ref this.generators, (IDataSerializableFactory) DefaultDataSerializableFactory<MonsterGeneratorInfoData>.Instance);
+    dataSerializer.Serialize<MonsterGeneratorInfoData>("generators", ref this.generators, DefaultDataSerializableFactory<MonsterGeneratorInfoData>.Instance);
   }
 }
