@@ -107,14 +107,14 @@ public class SegmentGeneratorEditorBehavior : DataSerializableBehavior
     if (show && sequence.chunks != null && sequence.chunks.Length > 0 && size > 0)
     {
       Gizmos.color = color;
-      for (int index = 0; index < sequence.chunks.Length; index++)
+      for (int trackIndex = 0; trackIndex < sequence.chunks.Length; trackIndex++)
       {
-        if (sequence.chunks[index] != null)
+        if (sequence.chunks[trackIndex] != null)
         {
           float sum = 0;
-          for (int index2 = 0; index2 < sequence.chunks[index].Length; index2++)
+          for (int chunkIndex = 0; chunkIndex < sequence.chunks[trackIndex].Length; chunkIndex++)
           {
-            TrackChunk chunk = sequence.chunks[index][index2];
+            TrackChunk chunk = sequence.chunks[trackIndex][chunkIndex];
             chunk.Init(TrackMaterialFactory.Instance.GetMaterial(chunk.trackType).WAYPOINT_INTERPOLATION_RESOLUTION, sequence.isForceVerticalY);
 
             // Returns from the whole method, not just this chunk, so one chunk with no
@@ -128,7 +128,7 @@ public class SegmentGeneratorEditorBehavior : DataSerializableBehavior
             // preview meshes are.
             Gizmos.matrix = Matrix4x4.TRS(transform.rotation * chunk.position + transform.position, transform.rotation * chunk.rotation, Vector3.one);
 
-            if (index2 == 0)
+            if (chunkIndex == 0)
             {
               TrackWaypoint wptA = chunk.interpolatedWaypoints[0];
               Gizmos.DrawLine(wptA.positionLeft, wptA.positionRight);
@@ -136,14 +136,14 @@ public class SegmentGeneratorEditorBehavior : DataSerializableBehavior
 
             // The index advances only in the else branch, so a span longer than size produces
             // several ticks before moving on.
-            for (int index3 = 0; index3 < chunk.interpolatedWaypoints.Length - 1; )
+            for (int waypointIndex = 0; waypointIndex < chunk.interpolatedWaypoints.Length - 1; )
             {
-              TrackWaypoint wptA = chunk.interpolatedWaypoints[index3];
-              float dist = Vector3.Distance(chunk.interpolatedWaypoints[index3].position, chunk.interpolatedWaypoints[index3 + 1].position);
+              TrackWaypoint wptA = chunk.interpolatedWaypoints[waypointIndex];
+              float dist = Vector3.Distance(chunk.interpolatedWaypoints[waypointIndex].position, chunk.interpolatedWaypoints[waypointIndex + 1].position);
 
-              if (index3 < chunk.interpolatedWaypoints.Length - 1)
+              if (waypointIndex < chunk.interpolatedWaypoints.Length - 1)
               {
-                TrackWaypoint wptB = chunk.interpolatedWaypoints[index3 + 1];
+                TrackWaypoint wptB = chunk.interpolatedWaypoints[waypointIndex + 1];
                 Gizmos.DrawLine(wptA.position, wptB.position);
               }
 
@@ -162,11 +162,11 @@ public class SegmentGeneratorEditorBehavior : DataSerializableBehavior
                 sum -= dist;
 
                 // increase chunk index
-                index3++;
+                waypointIndex++;
 
-                if (index3 < chunk.interpolatedWaypoints.Length - 1)
+                if (waypointIndex < chunk.interpolatedWaypoints.Length - 1)
                 {
-                  TrackWaypoint wptB = chunk.interpolatedWaypoints[index3 + 1];
+                  TrackWaypoint wptB = chunk.interpolatedWaypoints[waypointIndex + 1];
                   Gizmos.DrawLine(wptA.position, wptB.position);
                 }
               }
@@ -220,13 +220,13 @@ public class SegmentGeneratorEditorBehavior : DataSerializableBehavior
 
     // The mesh slot runs on across tracks, so every chunk of every track has its own meshes, kept
     // and refilled from frame to frame.
-    int index3 = 0;
-    for (int index = 0; index < numTracks; index++)
+    int meshIndex = 0;
+    for (int trackIndex = 0; trackIndex < numTracks; trackIndex++)
     {
-      if (meshBuilder[index] == null) meshBuilder[index] = new MeshBuilder();
-      if (roadMeshBuilder[index] == null) roadMeshBuilder[index] = new MeshBuilder();
+      if (meshBuilder[trackIndex] == null) meshBuilder[trackIndex] = new MeshBuilder();
+      if (roadMeshBuilder[trackIndex] == null) roadMeshBuilder[trackIndex] = new MeshBuilder();
 
-      if (roofMeshBuilder[index] == null) roofMeshBuilder[index] = new MeshBuilder();
+      if (roofMeshBuilder[trackIndex] == null) roofMeshBuilder[trackIndex] = new MeshBuilder();
 
       // Caps the preview at 32 chunks per track, so generators that never run out of chunks still
       // end.
@@ -241,7 +241,7 @@ public class SegmentGeneratorEditorBehavior : DataSerializableBehavior
       Quaternion prevRot = transform.rotation;
       // numChunks is checked after HasNextChunk, so the counter is only decremented while chunks
       // remain.
-      for (; segmentGenerator.HasNextChunk(index) && numChunks-- > 0; index3++)
+      for (; segmentGenerator.HasNextChunk(trackIndex) && numChunks-- > 0; meshIndex++)
       {
         // create chunk
         if (prevChunk != null)
@@ -253,7 +253,7 @@ public class SegmentGeneratorEditorBehavior : DataSerializableBehavior
           prevPos = wpt.position;
           prevRot = Quaternion.LookRotation(wpt.forward, Vector3.up);
         }
-        TrackChunk chunk = segmentGenerator.GetNextChunk(index);
+        TrackChunk chunk = segmentGenerator.GetNextChunk(trackIndex);
         // Returns from the whole method, so later tracks are not rebuilt this frame.
         if (chunk == null || !chunk.IsValid()) return;
         chunk.position = prevPos;
@@ -269,29 +269,29 @@ public class SegmentGeneratorEditorBehavior : DataSerializableBehavior
         }
         chunk.Init(TrackMaterialFactory.Instance.GetMaterial(chunk.trackType).WAYPOINT_INTERPOLATION_RESOLUTION, isForceVerticalY);
 
-        // Meshes are only ever added when index3 reaches the list end, so each chunk index gets
+        // Meshes are only ever added when meshIndex reaches the list end, so each chunk index gets
         // one mesh in every list. The lists are kept, so a new mesh is made only for a slot not
         // used before.
-        if (index3 == meshes.Count)
+        if (meshIndex == meshes.Count)
         {
           Mesh mesh = new Mesh();
           // HideAndDontSave keeps these preview meshes out of the scene file and hierarchy.
           mesh.hideFlags = HideFlags.HideAndDontSave;
           meshes.Add(mesh);
         }
-        if (index3 == roadMeshes.Count)
+        if (meshIndex == roadMeshes.Count)
         {
           Mesh mesh = new Mesh();
           mesh.hideFlags = HideFlags.HideAndDontSave;
           roadMeshes.Add(mesh);
         }
-        if (index3 == roofMeshes.Count)
+        if (meshIndex == roofMeshes.Count)
         {
           Mesh mesh = new Mesh();
           mesh.hideFlags = HideFlags.HideAndDontSave;
           roofMeshes.Add(mesh);
         }
-        TrackChunkEditorBehavior.DrawTrack(chunk, prevChunk, meshes[index3], meshBuilder[index], roadMeshes[index3], roadMeshBuilder[index], roofMeshes[index3], roofMeshBuilder[index]);
+        TrackChunkEditorBehavior.DrawTrack(chunk, prevChunk, meshes[meshIndex], meshBuilder[trackIndex], roadMeshes[meshIndex], roadMeshBuilder[trackIndex], roofMeshes[meshIndex], roofMeshBuilder[trackIndex]);
 
         prevChunk = chunk;
       }
