@@ -43,7 +43,7 @@ public class RoadBakingReceiver : MonoBehaviour
 			string roadName = build.name;
 			// Each child needs a "Builds" child with DataSerializableArrayBehavior, a
 			// RoadBakingTools component and a "model" child, or this throws.
-			DataSerializableProxyBehavior[] mul = build.Find ("Builds").GetComponent<DataSerializableArrayBehavior> ().GetSortedProxies ();
+			DataSerializableProxyBehavior[] proxies = build.Find ("Builds").GetComponent<DataSerializableArrayBehavior> ().GetSortedProxies ();
 			RoadBakingTools rb = build.GetComponent<RoadBakingTools> ();	//默认只有一个
 			if (!roadBakingDic.ContainsKey (roadName)) {
 				List<RoadBakingData> list = new List<RoadBakingData> ();
@@ -51,7 +51,7 @@ public class RoadBakingReceiver : MonoBehaviour
 				rbd.buildId = rb.buildId;
 				rbd.roadBakingData = GetRoadBakingData (build);
 				// rb.buildId must be a valid index into the sorted proxies.
-				rbd.buildBakingData = GetBuildBakingData (mul [rb.buildId].transform);
+				rbd.buildBakingData = GetBuildBakingData (proxies [rb.buildId].transform);
 				list.Add (rbd);
 				roadBakingDic [roadName] = list;
 			} else {
@@ -62,7 +62,7 @@ public class RoadBakingReceiver : MonoBehaviour
 					RoadBakingData rbd = new RoadBakingData ();
 					rbd.buildId = rb.buildId;
 					rbd.roadBakingData = GetRoadBakingData (build);
-					rbd.buildBakingData = GetBuildBakingData (mul [rb.buildId].transform);
+					rbd.buildBakingData = GetBuildBakingData (proxies [rb.buildId].transform);
 					list.Add (rbd);
 				} else {
 					Debug.LogError (roadName + "的第" + rb.buildId + "个装饰已存在，忽略");
