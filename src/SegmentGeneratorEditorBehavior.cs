@@ -161,7 +161,7 @@ public class SegmentGeneratorEditorBehavior : DataSerializableBehavior
                 // reduce remaining interval size
                 sum -= dist;
 
-                // increase chunk index
+                // increase waypoint index
                 waypointIndex++;
 
                 if (waypointIndex < chunk.interpolatedWaypoints.Length - 1)
