@@ -14,7 +14,7 @@ public class EndlessDropManager : MonoBehaviour
     EndLessDropConfig curDropConfig;
     EndLessDropConfig lastDropConfig;
 
-    Dictionary<int, int> getSpawns;
+    Dictionary<int, int> dropCounts;
 
     float lastEndTime;
 
@@ -66,10 +66,10 @@ public class EndlessDropManager : MonoBehaviour
             {
                 // A new section starts its counts from zero. A duplicate dropSpawnId in one
                 // section makes Add throw.
-                getSpawns = new Dictionary<int, int>();
+                dropCounts = new Dictionary<int, int>();
                 foreach (RangeCountItemConfig itemConfig in curDropConfig.dropItemConfigs)
                 {
-                    getSpawns.Add(itemConfig.dropSpawnId, 0);
+                    dropCounts.Add(itemConfig.dropSpawnId, 0);
                 }
 
                 lastDropConfig = curDropConfig;
@@ -80,7 +80,7 @@ public class EndlessDropManager : MonoBehaviour
             {
                 RangeCountItemConfig dropItemConfig = curDropConfig.dropItemConfigs[i];
 
-                int dropCount = getSpawns[dropItemConfig.dropSpawnId];
+                int dropCount = dropCounts[dropItemConfig.dropSpawnId];
                 float per = 0.0f;
                 // Chance per item: below minCount 0.1, rising to 0.2 after half the window. At or
                 // above minCount it is 0.05. maxCount is not read here.
@@ -99,12 +99,12 @@ public class EndlessDropManager : MonoBehaviour
 
                 // Items are tried in order and the first success returns, so earlier items get
                 // first chance and at most one id drops per call.
-                float rm = Random.Range(0f, 1f);
+                float roll = Random.Range(0f, 1f);
 
-                if (rm < per)
+                if (roll < per)
                 {
                     dropCount++;
-                    getSpawns[dropItemConfig.dropSpawnId] = dropCount;
+                    dropCounts[dropItemConfig.dropSpawnId] = dropCount;
                     return dropItemConfig.dropSpawnId;
                 }
             }
@@ -132,13 +132,13 @@ public class EndLessDropConfig
         {
             // Entries are "id_min_max", e.g. "12_1_3" gives id 12, min 1, max 3. Non-numeric parts
             // make int.Parse throw.
-            string[] tempArr = dropItems[i].Split('_');
-            if (tempArr.Length == 3)
+            string[] parts = dropItems[i].Split('_');
+            if (parts.Length == 3)
             {
                 RangeCountItemConfig config = new RangeCountItemConfig();
-                config.dropSpawnId = int.Parse(tempArr[0]);
-                config.minCount = int.Parse(tempArr[1]);
-                config.maxCount = int.Parse(tempArr[2]);
+                config.dropSpawnId = int.Parse(parts[0]);
+                config.minCount = int.Parse(parts[1]);
+                config.maxCount = int.Parse(parts[2]);
 
                 dropItemConfigs[i] = config;
             }
