@@ -2,7 +2,7 @@
  using System.Collections;
  
  public class Scroll : MonoBehaviour {
-     private Vector2 mouse;
+     private Vector2 touchStart;
 	 /// <summary>
 	 /// Dot limit: within about 45 degrees of vertical counts as up or down.
 	 /// </summary>
@@ -11,8 +11,8 @@
      private float length = 15f;
      private int touchCount = 0;
 	 private Touch touch;
-	 private float point = 0;
-	 private Vector2 v;
+	 private float dot = 0;
+	 private Vector2 touchPos;
 
 	/// <summary>
 	/// Returns 1 left, -1 right, -2 down, 2 up, else 0; one swipe per touch until release.
@@ -22,7 +22,7 @@
 		touchCount = Input.touchCount;
 		if (touchCount == 0)
 		{
-			mouse = Vector2.zero;
+			touchStart = Vector2.zero;
 			touchActive = true;
 			return 0;
 		}
@@ -33,37 +33,37 @@
 			{
 				touch = Input.GetTouch(0);
 				// First frame of a touch records the start; later frames judge the swipe.
-				if(mouse!=Vector2.zero){
-					v = touch.position;
+				if(touchStart!=Vector2.zero){
+					touchPos = touch.position;
 					//计算滑动夹角
-					point = Vector2.Dot(Vector3.up, (v - mouse).normalized);
+					dot = Vector2.Dot(Vector3.up, (touchPos - touchStart).normalized);
 					//水平滑动
-					if (point > -angleValue && point < angleValue) {
+					if (dot > -angleValue && dot < angleValue) {
 						//左
-						if (mouse.x - v.x >= length) {
+						if (touchStart.x - touchPos.x >= length) {
 							touchActive = false;
 							return 1;
 						}
 						//右
-						if (v.x - mouse.x >= length) {
+						if (touchPos.x - touchStart.x >= length) {
 							touchActive = false;
 							return -1;
 						}
 						
 						//垂直滑动
-					} else if (point <= -angleValue) { //下
-						if (mouse.y - v.y >= length) {
+					} else if (dot <= -angleValue) { //下
+						if (touchStart.y - touchPos.y >= length) {
 							touchActive = false;
 							return -2;
 						}
-					} else if (point > angleValue) { //上
-						if (v.y - mouse.y >= length) {
+					} else if (dot > angleValue) { //上
+						if (touchPos.y - touchStart.y >= length) {
 							touchActive = false;
 							return 2;
 						}
 					}
 				}else{
-					mouse = touch.position;
+					touchStart = touch.position;
 				}
 			}
 		}
@@ -76,7 +76,7 @@
 	{
 		touchActive = false;
 		yield return new WaitForSeconds(0.2f);
-		mouse = touch.position;
+		touchStart = touch.position;
 		touchActive = true;
 	}
 }
