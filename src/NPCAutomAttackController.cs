@@ -60,7 +60,7 @@ public class NPCAutomAttackController : MonoBehaviour
 
     private float turnAccSpeed = 2;
 
-    private Quaternion tempQ;
+    private Quaternion lookRotation;
 
     private int bullectIndex = 0;
 
@@ -187,12 +187,12 @@ public class NPCAutomAttackController : MonoBehaviour
 
     void TurnTo(Transform target)
     {
-        tempQ = Quaternion.LookRotation(target.position - gameObject.transform.position);
+        lookRotation = Quaternion.LookRotation(target.position - gameObject.transform.position);
 
 
         // Once the yaw is within 0.03 degrees either way (across the 0/360 wrap too), the speed
         // resets. Otherwise turnSpeed grows by turnAccSpeed every frame, for example 3, 5, 7.
-        if (Mathf.Abs(Mathf.DeltaAngle(gameObject.transform.rotation.eulerAngles.y, tempQ.eulerAngles.y)) < 0.03f)
+        if (Mathf.Abs(Mathf.DeltaAngle(gameObject.transform.rotation.eulerAngles.y, lookRotation.eulerAngles.y)) < 0.03f)
         {
             turnSpeed = STARTTURNSPEED;
         }
@@ -203,7 +203,7 @@ public class NPCAutomAttackController : MonoBehaviour
 
         // Only the yaw is followed, so the pet stays upright even when the target is above or
         // below it.
-        gameObject.transform.rotation = Quaternion.Slerp(gameObject.transform.rotation, Quaternion.Euler(0f, tempQ.eulerAngles.y, 0f), Time.deltaTime * turnSpeed);
+        gameObject.transform.rotation = Quaternion.Slerp(gameObject.transform.rotation, Quaternion.Euler(0f, lookRotation.eulerAngles.y, 0f), Time.deltaTime * turnSpeed);
     }
 
     void CreateBullet()
@@ -272,13 +272,13 @@ public class NPCAutomAttackController : MonoBehaviour
 
         // One special bullet is fired from each configured point, so the volley size equals
         // points.Length.
-        foreach (Transform p in petFireInfo.points)
+        foreach (Transform firePoint in petFireInfo.points)
         {
             bulletObj = SpawnManager.Instance.GetSpawnObjectByPrefab(specialBullect);
             bulletObj.SetActive(true);
             bulletObj.transform.parent = gameObject.transform.parent;
-            bulletObj.transform.position = p.position;
-            bulletObj.transform.rotation = p.rotation;
+            bulletObj.transform.position = firePoint.position;
+            bulletObj.transform.rotation = firePoint.rotation;
             NGUITools.SetLayer(bulletObj, 0);
             Bullet bullet = bulletObj.GetComponent<Bullet>();
             bullet.Init(target.transform.position, 0f);
@@ -291,8 +291,6 @@ public class NPCAutomAttackController : MonoBehaviour
     void SearchEnemy()
     {
         target = null;
-        Transform p = PlayerControl.Instance.GetNearestEnemyPositon();
-
-        target = p;
+        target = PlayerControl.Instance.GetNearestEnemyPositon();
     }
 }

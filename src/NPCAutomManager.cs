@@ -62,16 +62,16 @@ public class NPCAutomManager : MonoBehaviour
 
     void ClearRightAutom()
     {
-        foreach (Transform i in RightAutomPosition)
-            Destroy(i.gameObject);
+        foreach (Transform child in RightAutomPosition)
+            Destroy(child.gameObject);
 
         RightAutomObj = null;
     }
 
     void ClearLeftAutom()
     {
-        foreach (Transform i in LeftAutomPosition)
-            Destroy(i.gameObject);
+        foreach (Transform child in LeftAutomPosition)
+            Destroy(child.gameObject);
 
         LeftAutomObj = null;
     }
@@ -189,14 +189,14 @@ public class NPCAutomManager : MonoBehaviour
         camObj.transform.localEulerAngles = splitCamLocalRot;
         camObj.AddComponent<Camera>();
 
-        float val = 0;
+        float rectHeight = 0;
         yield return null;
         // The camera rect grows in height from 0 to about 1 over roughly one second, then holds
         // for three seconds before the camera is destroyed.
-        while (val <= 1)
+        while (rectHeight <= 1)
         {
-            val += Time.deltaTime;
-            camObj.GetComponent<Camera>().rect = new Rect(0, 0, LeftW, val);
+            rectHeight += Time.deltaTime;
+            camObj.GetComponent<Camera>().rect = new Rect(0, 0, LeftW, rectHeight);
             yield return new WaitForSeconds(Time.deltaTime);
         }
 
