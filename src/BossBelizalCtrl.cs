@@ -279,7 +279,7 @@ public class BossBelizalCtrl : MonoBehaviour
         attackCrossObjs = new GameObject[attckPoints.Length];
         for (int i = 0; i < attckPoints.Length; i++)
         {
-            GameObject attackCrossObj = (GameObject)Instantiate(APCrossPrefab);
+            GameObject attackCrossObj = Instantiate(APCrossPrefab);
             attackCrossObj.transform.parent = attckPoints[i];
             attackCrossObj.transform.localPosition = Vector3.zero;
             attackCrossObj.transform.localRotation=Quaternion.identity;
@@ -346,7 +346,7 @@ public class BossBelizalCtrl : MonoBehaviour
         CameraFollow.Instance.SetCompleteAnimID(completeCameraAnimID);
         LevelModelManager.Instance.showFinishCGAnim = false;
         int roleIndex = GameDataManager.getCurrentRoleIndex();
-        BossGolzaCGCtrl cgCtrl = ((GameObject)GameObject.Instantiate(FinishedCGPrefab[roleIndex])).GetComponent<BossGolzaCGCtrl>();
+        BossGolzaCGCtrl cgCtrl = GameObject.Instantiate(FinishedCGPrefab[roleIndex]).GetComponent<BossGolzaCGCtrl>();
         cgCtrl.Play(OnVictoryCGEnd);
      
     }

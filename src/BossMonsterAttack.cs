@@ -92,7 +92,7 @@ public class BossMonsterAttack : MonoBehaviour {
     {
         if (fireParticle != null)
         {
-            GameObject fire = (GameObject)Instantiate(fireParticle, self.position, self.rotation);
+            GameObject fire = Instantiate(fireParticle, self.position, self.rotation);
             // The muzzle flash follows the monster and is removed after 0.3 s.
             fire.transform.parent = transform;
             Destroy(fire, 0.3f);
