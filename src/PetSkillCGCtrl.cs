@@ -63,12 +63,12 @@ public class PetSkillCGCtrl : LevelCGCtrl
 
     void CreateParticle(ATMParticleConfig particleConfig)
     {
-        GameObject obj = (GameObject)Instantiate(particleConfig.effect_p, particleConfig.parent_t.position, particleConfig.effect_p.transform.rotation);
+        GameObject effect = Instantiate(particleConfig.effect_p, particleConfig.parent_t.position, particleConfig.effect_p.transform.rotation);
 
         // Followed effects move with their parent; others stay where they spawned.
         if(particleConfig.isFollow)
         {
-            obj.transform.parent= particleConfig.parent_t ;
+            effect.transform.parent= particleConfig.parent_t ;
         }
     }
 }
