@@ -115,10 +115,10 @@ public class BossGolzaMonsterCtrl : MonoBehaviour {
 
     float totalDamage;
 
-    public void AttackPlayer(float num)
+    public void AttackPlayer(float damageScale)
     {
-        // num scales per-minion damage, e.g. 3 × 1 = 3.
-        totalDamage = num * damage;
+        // damageScale scales per-minion damage, e.g. 3 × 1 = 3.
+        totalDamage = damageScale * damage;
 
         stats = GMonsterCtrl.攻击;
         apCross.gameObject.SetActive(false);

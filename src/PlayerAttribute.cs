@@ -17,11 +17,11 @@ public class PlayerAttribute
     {
         if (LTUIInterface.instance != null)
         {
-            RolePropertyValues v = LTUIInterface.instance.GetRolePropertyValue();
-            criticalRate = v.criticalRate;
-            criticalDamage = v.criticalDamage;
-            propTimeAdd = v.propTimeAdd;
-            attackForce = v.attackForce;
+            RolePropertyValues values = LTUIInterface.instance.GetRolePropertyValue();
+            criticalRate = values.criticalRate;
+            criticalDamage = values.criticalDamage;
+            propTimeAdd = values.propTimeAdd;
+            attackForce = values.attackForce;
         }
     }
 

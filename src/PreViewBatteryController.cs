@@ -15,7 +15,7 @@ public class PreViewBatteryController : MonoBehaviour {
 
     private Quaternion rotation;
 
-    private Vector3 tempQ;
+    private Vector3 aimDir;
 	// Use this for initialization
 	void Awake () {
         instance = this;
@@ -61,10 +61,10 @@ public class PreViewBatteryController : MonoBehaviour {
 			if(crossPosition.y>shipPosInScreen.y)
 			{
                
-				tempQ = crossPosition - shipPosInScreen;
+				aimDir = crossPosition - shipPosInScreen;
 				// Atan2(x, y) measures from screen-up: a click straight above gives 0°, straight
 				// right gives 90°, applied as a Y rotation.
-				bulletEmitter.gameObject.transform.localEulerAngles= new Vector3(0,Mathf.Atan2(tempQ.x,tempQ.y)*Mathf.Rad2Deg,0);
+				bulletEmitter.gameObject.transform.localEulerAngles= new Vector3(0,Mathf.Atan2(aimDir.x,aimDir.y)*Mathf.Rad2Deg,0);
 			}
 		}
 	}
