@@ -5,12 +5,12 @@ using UnityEngine;
 public class WaveObstacleAttribute
 {
     /// <summary>
-    /// Must run before Update, which reads Self and TempPos.
+    /// Must run before Update, which reads Self and StartPos.
     /// </summary>
     public void Init(Transform tr)
     {
         this.Self = tr;
-        this.TempPos = this.Self.localPosition;
+        this.StartPos = this.Self.localPosition;
     }
 
     public void Update()
@@ -18,14 +18,14 @@ public class WaveObstacleAttribute
         // Adding world x and z to time offsets the phase, so obstacles at different spots bob out
         // of step. The curve value is added to the starting local height, keeping x and z
         // unchanged.
-        this.Self.localPosition = new Vector3(this.Self.localPosition.x, this.WaterClip.Evaluate(Time.time + (this.Self.position.z + this.Self.position.x)) + this.TempPos.y, this.Self.localPosition.z);
+        this.Self.localPosition = new Vector3(this.Self.localPosition.x, this.WaterClip.Evaluate(Time.time + (this.Self.position.z + this.Self.position.x)) + this.StartPos.y, this.Self.localPosition.z);
     }
 
     public AnimationCurve WaterClip;
 
     public float swing = 0.5f;
 
-    private Vector3 TempPos;
+    private Vector3 StartPos;
 
     private Transform Self;
 
