@@ -37,7 +37,7 @@ public class SelectSceneControl : MonoBehaviour
 
     private Vector3 firstRoate;
 
-    private Transform rt;
+    private Transform cameraTrans;
 
     private float curShakeTs = 0;
 
@@ -165,12 +165,12 @@ public class SelectSceneControl : MonoBehaviour
     void Awake ()
     {
         instance = this;
-        rt = camera.transform;
+        cameraTrans = camera.transform;
         m_lock = true;
         // The camera's first local pose is the rest pose: ShowSelectScene snaps back to it and the
         // state 3 return lerps to it.
-        firstPosition = rt.localPosition;
-        firstRoate = rt.localEulerAngles;
+        firstPosition = cameraTrans.localPosition;
+        firstRoate = cameraTrans.localEulerAngles;
         if (levelUpEffect)
             levelUpEffect.SetActive(false);
         // Starts with the selection scene hidden in role view.
@@ -202,8 +202,8 @@ public class SelectSceneControl : MonoBehaviour
         isSceneActive = isShow;
         if (isShow)
         {
-            rt.localPosition = firstPosition;
-            rt.localRotation = Quaternion.Euler(firstRoate);
+            cameraTrans.localPosition = firstPosition;
+            cameraTrans.localRotation = Quaternion.Euler(firstRoate);
             CameraFollow.Instance.cam.enabled = false;
             isJustShow = true;
             m_ts = 0F;
@@ -299,8 +299,8 @@ public class SelectSceneControl : MonoBehaviour
         curState = 1;
         curCameraMoveTime = 0;
         isWhiteScreen = false;
-        startCameraPos = rt.position;
-        startCameraRot = rt.rotation;
+        startCameraPos = cameraTrans.position;
+        startCameraRot = cameraTrans.rotation;
     }
 
     void LateUpdate()
@@ -347,8 +347,8 @@ public class SelectSceneControl : MonoBehaviour
             if(curCameraMoveTime < backToCoverCameraMoveTime)
             {
                 curCameraMoveTime = Mathf.Clamp(curCameraMoveTime + Time.deltaTime, 0, backToCoverCameraMoveTime);
-                rt.position = Vector3.Lerp(startCameraPos, backToCoverCameraPoint.position, curCameraMoveTime / backToCoverCameraMoveTime);
-                rt.rotation = Quaternion.Lerp(startCameraRot, backToCoverCameraPoint.rotation, curCameraMoveTime / backToCoverCameraMoveTime);
+                cameraTrans.position = Vector3.Lerp(startCameraPos, backToCoverCameraPoint.position, curCameraMoveTime / backToCoverCameraMoveTime);
+                cameraTrans.rotation = Quaternion.Lerp(startCameraRot, backToCoverCameraPoint.rotation, curCameraMoveTime / backToCoverCameraMoveTime);
                 // isWhiteScreen keeps the white screen to one call per move. The check sits inside
                 // the move branch, so whitScreenBackToCoverTime must not exceed
                 // backToCoverCameraMoveTime, or BackCoverScene is never called.
@@ -387,8 +387,8 @@ public class SelectSceneControl : MonoBehaviour
             startSpeed = Mathf.Sqrt(-2f * gravity * (height + maxPlayerJumpHeight));
             curTime = 0;
             curCameraMoveTime = 0;
-            startCameraPos = rt.position;
-            startCameraRot = rt.rotation;
+            startCameraPos = cameraTrans.position;
+            startCameraRot = cameraTrans.rotation;
             targetPlayerPos.y = startPlayerPoint.position.y;
             PlayerControl.Instance.characterModelCtrl.transform.position = startPlayerPoint.position;
             PlayerControl.Instance.characterModelCtrl.transform.rotation = startPlayerPoint.rotation;
@@ -405,13 +405,13 @@ public class SelectSceneControl : MonoBehaviour
                     curCameraMoveTime = Mathf.Clamp(curCameraMoveTime + Time.deltaTime, 0, startCameraMoveTime);
                     if (type == CameraType.MechaCamera)
                     {
-                        rt.position = Vector3.Lerp(startCameraPos, mechaCameraPoint.position, curCameraMoveTime / startCameraMoveTime);
-                        rt.rotation = Quaternion.Lerp(startCameraRot, mechaCameraPoint.rotation, curCameraMoveTime / startCameraMoveTime);
+                        cameraTrans.position = Vector3.Lerp(startCameraPos, mechaCameraPoint.position, curCameraMoveTime / startCameraMoveTime);
+                        cameraTrans.rotation = Quaternion.Lerp(startCameraRot, mechaCameraPoint.rotation, curCameraMoveTime / startCameraMoveTime);
                     }
                     else
                     {
-                        rt.position = Vector3.Lerp(startCameraPos, prepareMechaCameraPoint.position, curCameraMoveTime / startCameraMoveTime);
-                        rt.rotation = Quaternion.Lerp(startCameraRot, prepareMechaCameraPoint.rotation, curCameraMoveTime / startCameraMoveTime);
+                        cameraTrans.position = Vector3.Lerp(startCameraPos, prepareMechaCameraPoint.position, curCameraMoveTime / startCameraMoveTime);
+                        cameraTrans.rotation = Quaternion.Lerp(startCameraRot, prepareMechaCameraPoint.rotation, curCameraMoveTime / startCameraMoveTime);
                     }
                 }
                 if(curTime < totalTime)
@@ -431,8 +431,8 @@ public class SelectSceneControl : MonoBehaviour
                         // Landing hands over to state 1 with a fresh camera move from the current
                         // pose. OnBack and OnPressed wait for that move to finish.
                         curState = 1;
-                        startCameraPos = rt.position;
-                        startCameraRot = rt.rotation;
+                        startCameraPos = cameraTrans.position;
+                        startCameraRot = cameraTrans.rotation;
                         curCameraMoveTime = 0;
                     }
                 }
@@ -445,13 +445,13 @@ public class SelectSceneControl : MonoBehaviour
                     curCameraMoveTime = Mathf.Clamp(curCameraMoveTime + Time.deltaTime, 0, carToMechaCameraMoveTime);
                     if (type == CameraType.MechaCamera)
                     {
-                        rt.position = Vector3.Lerp(startCameraPos, mechaCameraPoint.position, curCameraMoveTime / carToMechaCameraMoveTime);
-                        rt.rotation = Quaternion.Lerp(startCameraRot, mechaCameraPoint.rotation, curCameraMoveTime / carToMechaCameraMoveTime);
+                        cameraTrans.position = Vector3.Lerp(startCameraPos, mechaCameraPoint.position, curCameraMoveTime / carToMechaCameraMoveTime);
+                        cameraTrans.rotation = Quaternion.Lerp(startCameraRot, mechaCameraPoint.rotation, curCameraMoveTime / carToMechaCameraMoveTime);
                     }
                     else
                     {
-                        rt.position = Vector3.Lerp(startCameraPos, prepareMechaCameraPoint.position, curCameraMoveTime / carToMechaCameraMoveTime);
-                        rt.rotation = Quaternion.Lerp(startCameraRot, prepareMechaCameraPoint.rotation, curCameraMoveTime / carToMechaCameraMoveTime);
+                        cameraTrans.position = Vector3.Lerp(startCameraPos, prepareMechaCameraPoint.position, curCameraMoveTime / carToMechaCameraMoveTime);
+                        cameraTrans.rotation = Quaternion.Lerp(startCameraRot, prepareMechaCameraPoint.rotation, curCameraMoveTime / carToMechaCameraMoveTime);
                     }
                 }
             }
@@ -463,13 +463,13 @@ public class SelectSceneControl : MonoBehaviour
                     curCameraMoveTime = Mathf.Clamp(curCameraMoveTime + Time.deltaTime, 0, carToMechaCameraMoveTime);
                     if (type == CameraType.MechaCamera)
                     {
-                        rt.position = Vector3.Lerp(startCameraPos, carCameraPoint.position, curCameraMoveTime / carToMechaCameraMoveTime);
-                        rt.rotation = Quaternion.Lerp(startCameraRot, carCameraPoint.rotation, curCameraMoveTime / carToMechaCameraMoveTime);
+                        cameraTrans.position = Vector3.Lerp(startCameraPos, carCameraPoint.position, curCameraMoveTime / carToMechaCameraMoveTime);
+                        cameraTrans.rotation = Quaternion.Lerp(startCameraRot, carCameraPoint.rotation, curCameraMoveTime / carToMechaCameraMoveTime);
                     }
                     else
                     {
-                        rt.position = Vector3.Lerp(startCameraPos, prepareCarCameraPoint.position, curCameraMoveTime / carToMechaCameraMoveTime);
-                        rt.rotation = Quaternion.Lerp(startCameraRot, prepareCarCameraPoint.rotation, curCameraMoveTime / carToMechaCameraMoveTime);
+                        cameraTrans.position = Vector3.Lerp(startCameraPos, prepareCarCameraPoint.position, curCameraMoveTime / carToMechaCameraMoveTime);
+                        cameraTrans.rotation = Quaternion.Lerp(startCameraRot, prepareCarCameraPoint.rotation, curCameraMoveTime / carToMechaCameraMoveTime);
                     }
                 }
             }
@@ -483,8 +483,8 @@ public class SelectSceneControl : MonoBehaviour
                     if(curCameraMoveTime < startCameraMoveTime + 0.1f)
                     {
                         curCameraMoveTime = Mathf.Clamp(curCameraMoveTime + Time.deltaTime, 0, startCameraMoveTime + 0.1f);
-                        rt.localPosition = Vector3.Lerp(startCameraPos, firstPosition, curCameraMoveTime / startCameraMoveTime);
-                        rt.localRotation = Quaternion.Lerp(startCameraRot, Quaternion.Euler(firstRoate), curCameraMoveTime / startCameraMoveTime);
+                        cameraTrans.localPosition = Vector3.Lerp(startCameraPos, firstPosition, curCameraMoveTime / startCameraMoveTime);
+                        cameraTrans.localRotation = Quaternion.Lerp(startCameraRot, Quaternion.Euler(firstRoate), curCameraMoveTime / startCameraMoveTime);
                     }
                     if(curTime < totalTime)
                     {
@@ -516,8 +516,8 @@ public class SelectSceneControl : MonoBehaviour
                         curCameraMoveTime = Mathf.Clamp(curCameraMoveTime + Time.deltaTime, 0, endCameraMoveTime);
                         // startCameraPos and startCameraRot were captured in local space by
                         // OnBack, matching firstPosition.
-                        rt.localPosition = Vector3.Lerp(startCameraPos, firstPosition, curCameraMoveTime / endCameraMoveTime);
-                        rt.localRotation = Quaternion.Lerp(startCameraRot, Quaternion.Euler(firstRoate), curCameraMoveTime / endCameraMoveTime);
+                        cameraTrans.localPosition = Vector3.Lerp(startCameraPos, firstPosition, curCameraMoveTime / endCameraMoveTime);
+                        cameraTrans.localRotation = Quaternion.Lerp(startCameraRot, Quaternion.Euler(firstRoate), curCameraMoveTime / endCameraMoveTime);
                         PlayerControl.Instance.characterModelCtrl.transform.position = Vector3.Lerp(targetPlayerPos, endPlayerPoint.position, curCameraMoveTime / endCameraMoveTime);
                         PlayerControl.Instance.characterModelCtrl.transform.rotation = Quaternion.Lerp(targetPlayerRot, endPlayerPoint.rotation, curCameraMoveTime / endCameraMoveTime);
                         if (curCameraMoveTime == endCameraMoveTime)
@@ -544,8 +544,8 @@ public class SelectSceneControl : MonoBehaviour
                 if(curCameraMoveTime < enterGameCameraMoveTime)
                 {
                     curCameraMoveTime = Mathf.Clamp(curCameraMoveTime + Time.deltaTime, 0, enterGameCameraMoveTime);
-                    rt.position = Vector3.Lerp(startCameraPos, enterGameCameraPoint.position, curCameraMoveTime / enterGameCameraMoveTime);
-                    rt.rotation = Quaternion.Lerp(startCameraRot, enterGameCameraPoint.rotation, curCameraMoveTime / enterGameCameraMoveTime);
+                    cameraTrans.position = Vector3.Lerp(startCameraPos, enterGameCameraPoint.position, curCameraMoveTime / enterGameCameraMoveTime);
+                    cameraTrans.rotation = Quaternion.Lerp(startCameraRot, enterGameCameraPoint.rotation, curCameraMoveTime / enterGameCameraMoveTime);
                     // The same once-only white screen as the cover move. whiteScreenStartTime must
                     // not exceed enterGameCameraMoveTime.
                     if (!isWhiteScreen && curCameraMoveTime >= whiteScreenStartTime)
@@ -561,8 +561,8 @@ public class SelectSceneControl : MonoBehaviour
                 if(curCameraMoveTime < enterTaskCameraMoveTime)
                 {
                     curCameraMoveTime = Mathf.Clamp(curCameraMoveTime + Time.deltaTime, 0, enterTaskCameraMoveTime);
-                    rt.position = Vector3.Lerp(startCameraPos, enterTaskCameraPoint.position, curCameraMoveTime / enterTaskCameraMoveTime);
-                    rt.rotation = Quaternion.Lerp(startCameraRot, enterTaskCameraPoint.rotation, curCameraMoveTime / enterTaskCameraMoveTime);
+                    cameraTrans.position = Vector3.Lerp(startCameraPos, enterTaskCameraPoint.position, curCameraMoveTime / enterTaskCameraMoveTime);
+                    cameraTrans.rotation = Quaternion.Lerp(startCameraRot, enterTaskCameraPoint.rotation, curCameraMoveTime / enterTaskCameraMoveTime);
                 }
                 // Fades the shadow from 1 toward 0 while moving into task view.
                 if(curShadowFadeTime < shadowFadeTime)
@@ -579,8 +579,8 @@ public class SelectSceneControl : MonoBehaviour
                 if(curCameraMoveTime > 0)
                 {
                     curCameraMoveTime = Mathf.Clamp(curCameraMoveTime - Time.deltaTime, 0, enterTaskCameraMoveTime);
-                    rt.position = Vector3.Lerp(startCameraPos, enterTaskCameraPoint.position, curCameraMoveTime / enterTaskCameraMoveTime);
-                    rt.rotation = Quaternion.Lerp(startCameraRot, enterTaskCameraPoint.rotation, curCameraMoveTime / enterTaskCameraMoveTime);
+                    cameraTrans.position = Vector3.Lerp(startCameraPos, enterTaskCameraPoint.position, curCameraMoveTime / enterTaskCameraMoveTime);
+                    cameraTrans.rotation = Quaternion.Lerp(startCameraRot, enterTaskCameraPoint.rotation, curCameraMoveTime / enterTaskCameraMoveTime);
                     if(curCameraMoveTime <= 0)
                     {
                         // curCameraMoveTime is now 0, so state 1 or 2 replays its move before
@@ -640,8 +640,8 @@ public class SelectSceneControl : MonoBehaviour
                 curTime = 0;
                 curCameraMoveTime = 0;
                 OnBackEvent = callback;
-                startCameraPos = rt.localPosition;
-                startCameraRot = rt.localRotation;
+                startCameraPos = cameraTrans.localPosition;
+                startCameraRot = cameraTrans.localRotation;
                 PlayerControl.Instance.characterModelCtrl.aniControl.Play("CarOpenning");
                 PlayerControl.Instance.characterModelCtrl.aniControl.UpdateAnimator(0);
                 totalTime = PlayerControl.Instance.characterModelCtrl.aniControl.animator.GetCurrentAnimatorStateInfo(0).length;
@@ -669,8 +669,8 @@ public class SelectSceneControl : MonoBehaviour
                 // Toggles between 1 and 2, switching between the mecha and car poses.
                 curState = 3 - curState;
                 curCameraMoveTime = 0;
-                startCameraPos = rt.position;
-                startCameraRot = rt.rotation;
+                startCameraPos = cameraTrans.position;
+                startCameraRot = cameraTrans.rotation;
                 if (curState == 1)
                     PlayAnim("CarToPerson");
                 else
@@ -702,8 +702,8 @@ public class SelectSceneControl : MonoBehaviour
         curState = 5;
         curCameraMoveTime = 0;
         curShadowFadeTime = 0;
-        startCameraPos = rt.position;
-        startCameraRot = rt.rotation;
+        startCameraPos = cameraTrans.position;
+        startCameraRot = cameraTrans.rotation;
         SpawnManager.Instance.SetAssignmentActive(true);
         SpawnManager.Instance.SetTaskProgressActive(true);
     }
@@ -746,8 +746,8 @@ public class SelectSceneControl : MonoBehaviour
         // Re-armed so this move shows the white screen once.
         isWhiteScreen = false;
         curCameraMoveTime = 0;
-        startCameraPos = rt.position;
-        startCameraRot = rt.rotation;
+        startCameraPos = cameraTrans.position;
+        startCameraRot = cameraTrans.rotation;
         SpawnManager.Instance.SetAssignmentActive(false);
         SpawnManager.Instance.SetTaskProgressActive(true);
     }
