@@ -25,20 +25,20 @@ public class G_Data
 
 	public List<G_Data> list;
 
-	private int FLAG;
+	private int offset;
 
     public G_Data()
 	{
 		// Integer Random.Range excludes the upper bound, giving 124 to 878. It is set before
 		// Reset, which writes through the offset.
-		FLAG = Random.Range(124, 879);
+		offset = Random.Range(124, 879);
 
 		Reset();
 	}
 
 	public void Reset()
 	{
-		// With FLAG 200, the raw field becomes 200 and reads back as 0.
+		// With offset 200, the raw field becomes 200 and reads back as 0.
 		Ival=0;
 		Fval=0;
 		sVal="";
@@ -62,17 +62,17 @@ public class G_Data
 	}
 
 	/// <summary>
-	/// With FLAG 300, storing 5 keeps 305, and reading subtracts 300 back to 5.
+	/// With offset 300, storing 5 keeps 305, and reading subtracts 300 back to 5.
 	/// </summary>
 	private int Ival
 	{
 		get
 		{
-			return iVal - FLAG; 
+			return iVal - offset; 
 		}
 		set
 		{ 
-			iVal = value + FLAG; 
+			iVal = value + offset; 
 		}
 	}
 
@@ -83,11 +83,11 @@ public class G_Data
 	{
 		get
 		{ 
-			return fVal - FLAG; 
+			return fVal - offset; 
 		}
 		set
 		{ 
-			fVal = value + FLAG;
+			fVal = value + offset;
 		}
 	}
 
