@@ -57,8 +57,8 @@ public class GameDataManager
             resetTypes.Add(G_DataType.Rider_ID);
             resetTypes.Add(G_DataType.Snow_Board_Index);
 
-            int cou = resetTypes.Count;
-            for (int i = 0; i < cou; ++i)
+            int count = resetTypes.Count;
+            for (int i = 0; i < count; ++i)
             {
                 setVal(resetTypes[i], -1);
             }
@@ -75,7 +75,7 @@ public class GameDataManager
     /// </summary>
     public static int getActivityId()
     {
-        int headId = 0;
+        int activityId = 0;
         DateTime now = DateTime.Now;
         int month = now.Month;
         int day =now.Day;
@@ -84,20 +84,20 @@ public class GameDataManager
         {
         case 10:
             if (day >= 31)
-                headId = 1;
+                activityId = 1;
             break;
         case 11:
             if(day <= 6)
-                headId = 1;
+                activityId = 1;
             break;
         case 12:
             if (day >= 19 && day <= 31)
-                headId = 2;
+                activityId = 2;
             break;
         default:
             break;
         }
-        return headId;
+        return activityId;
     }
 
 	static bool hasEvent(G_DataType type)
@@ -108,12 +108,12 @@ public class GameDataManager
     private static void loadConfig()
     {
         // 151 slots, for values 0 to 150.
-        int cou = (int)G_DataType.Shop_Remain_Cycle + 1;
+        int slotCount = (int)G_DataType.Shop_Remain_Cycle + 1;
 
         mData = new G_DataInfo();
-        mData.data = new G_Data[cou];
+        mData.data = new G_Data[slotCount];
 
-        for (int i = 0; i < cou; ++i)
+        for (int i = 0; i < slotCount; ++i)
         {
             mData.data[i] = new G_Data();
         }
@@ -232,8 +232,8 @@ public class GameDataManager
 		{
 			if (index >= vo.list.Count)
 			{
-				int cou = vo.list.Count;
-				for (; cou <= index; ++cou)
+				int count = vo.list.Count;
+				for (; count <= index; ++count)
 				{
 					vo.list.Add(new G_Data());
 				}
@@ -254,8 +254,8 @@ public class GameDataManager
 		{
 			if (index >= vo.list.Count)
 			{
-				int cou = vo.list.Count;
-				for (; cou <= index; ++cou)
+				int count = vo.list.Count;
+				for (; count <= index; ++count)
 				{
 					vo.list.Add(new G_Data());
 				}
@@ -344,8 +344,8 @@ public class GameDataManager
 		if (!costItems.ContainsKey((int)id))
 		{
 			// The first use of an id clones the item with count 0; every call then adds nums.
-			Item it = ItemManager.instance.CloneItem((int)id, 0);
-			costItems.Add((int)id, it);
+			Item item = ItemManager.instance.CloneItem((int)id, 0);
+			costItems.Add((int)id, item);
 		}
         costItems[(int)id].Count += nums;
 	}
