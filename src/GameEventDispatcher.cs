@@ -27,17 +27,15 @@ public class GameEventDispatcher
 				for (int i=0; i<count; i++) {
 					if (i >= list.Count)
 						break;
-					OnGameEvent _event = list [i];
-					if (_event != null)
-						_event (sender, evt);
+					OnGameEvent listener = list [i];
+					if (listener != null)
+						listener (sender, evt);
 				}
 			}
 		} finally {
 			if (!nested && cacheRemove.Count > 0) {
 				foreach (var info in cacheRemove) {
 					if (events.ContainsKey (info.Key))
-						events [info.Key].Remove (info.Value);
-					if (events.ContainsKey(info.Key))
 						events [info.Key].Remove (info.Value);
 				}
 				cacheRemove.Clear ();
