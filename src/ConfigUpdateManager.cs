@@ -246,8 +246,8 @@ public class ConfigUpdateManager : MonoBehaviour
 						}
 					} else {
 						//如果版本相同，文件不存在则重新下载
-						bool isF = isExternalFileExist (item);
-						if (!isF) {
+						bool exists = isExternalFileExist (item);
+						if (!exists) {
 							Log.d("file not exist and download it");
 							item.localVer = 0;
 							StartCoroutine (updateConfig (item));
@@ -379,7 +379,7 @@ public class ConfigUpdateManager : MonoBehaviour
 	{
 		IEnumerator<int> ite = mGroups.Keys.GetEnumerator ();
 		UpdeteGroup group;
-		UpdateItem tmp;
+		UpdateItem groupItem;
 		List<int> updated = new List<int> ();
 
 		bool hasTheFile = false; //组里是否存在处理的文件
@@ -391,15 +391,15 @@ public class ConfigUpdateManager : MonoBehaviour
 				count = group.groupIds.Count; 
 				int index = 0;
 				while (index < count) {
-					tmp = mUpdateItems [group.groupIds [index]];
-					if (tmp.id == item.id) {
+					groupItem = mUpdateItems [group.groupIds [index]];
+					if (groupItem.id == item.id) {
 						hasTheFile = true;
 					}
-					if (tmp.downloadVer == tmp.version) {
-						Log.e ("该文件已经更新 -- " + tmp.fileName);
+					if (groupItem.downloadVer == groupItem.version) {
+						Log.e ("该文件已经更新 -- " + groupItem.fileName);
 						index ++;
 					} else {
-						Log.e ("有关联文件没有下载完成 -- " + tmp.fileName);
+						Log.e ("有关联文件没有下载完成 -- " + groupItem.fileName);
 						break;
 					}
 				}
@@ -414,8 +414,8 @@ public class ConfigUpdateManager : MonoBehaviour
 			group = mGroups[updated[i]];
 			int itemCount = group.groupIds.Count;
 			for (int j =0; j < itemCount; j++) {
-				tmp = mUpdateItems [group.groupIds [j]];
-				TryReloadConfig(tmp);
+				groupItem = mUpdateItems [group.groupIds [j]];
+				TryReloadConfig(groupItem);
 			}
 		}
 
