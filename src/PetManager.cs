@@ -6,11 +6,11 @@ using UnityEngine;
 public class PetFood
 {
     // id为ItemID-71
-    public int m_FoodId { get { return m_ItemId - 71; } }
     /// <summary>
     /// m_FoodId is derived from m_ItemId, so with the default ItemId 71 the food id is 0, and item
     /// 72 gives food 1.
     /// </summary>
+    public int m_FoodId { get { return m_ItemId - 71; } }
     public int m_Exp = 100;
     public string m_priceLess = "10_12";
     public string m_priceMore = "50_13";
