@@ -159,7 +159,7 @@ public class ModelLevel_Gamelevel : MonoBehaviour
         {
             countGap = lastGap;
         }
-        tmp = StatardTimeGap * 60 - countGap;
+        remainSeconds = StatardTimeGap * 60 - countGap;
 
         this.lastTime = lastTime;
 
@@ -186,7 +186,7 @@ public class ModelLevel_Gamelevel : MonoBehaviour
     DateTime lastTime;
     double countGap;
     System.TimeSpan ts;
-    double tmp;
+    double remainSeconds;
     private void OnEnable()
     {
         levelManager = ModelLevelManager.instance;
@@ -478,10 +478,10 @@ public class ModelLevel_Gamelevel : MonoBehaviour
         // shown as 58:29:50, where the last field is hundredths of a second.
         millSec = 3600000 - millSec;
         int min = millSec / 60000;
-        int sen = millSec / 1000 % 60;
+        int sec = millSec / 1000 % 60;
         int mil = (millSec % 1000 / 10);
 
-        timeLabel.text = min.ToString("D2") + ":" + sen.ToString("D2") + ":" + mil.ToString("D2");
+        timeLabel.text = min.ToString("D2") + ":" + sec.ToString("D2") + ":" + mil.ToString("D2");
 
 
     }
@@ -513,8 +513,7 @@ public class ModelLevel_Gamelevel : MonoBehaviour
     {
         AddDiamondLabel.text = ItemManager.instance.GetItem(ItemID.DIAMOND).Count.ToString();
         AddCoinLabel.text = ItemManager.instance.GetItem(ItemID.GOLD).Count.ToString();
-        int en = ItemManager.instance.GetItem(ItemID.ENERGY).Count;
-        AddEnargyLabel.text = "x" + en.ToString();
+        AddEnargyLabel.text = "x" + ItemManager.instance.GetItem(ItemID.ENERGY).Count.ToString();
     }
 
     void OnTime()
@@ -529,9 +528,9 @@ public class ModelLevel_Gamelevel : MonoBehaviour
             // PhysicalSystem alone adds the recovered points, on its own clock; the map shows its
             // count and the time to its next point.
             isShowTime = levelManager.getPhysicalNumber() < levelManager.getMaxPhysicalNumber();
-            tmp = levelManager.getRemainTimeForRecoverPhysicalInt();
-            // The label shows minutes:seconds. For example, tmp = 200 gives "03:20".
-            EnargyCountDownLabel.text = ((int)(tmp / 60)).ToString("D2") + ":" + ((int)(tmp % 60)).ToString("D2");
+            remainSeconds = levelManager.getRemainTimeForRecoverPhysicalInt();
+            // The label shows minutes:seconds. For example, remainSeconds = 200 gives "03:20".
+            EnargyCountDownLabel.text = ((int)(remainSeconds / 60)).ToString("D2") + ":" + ((int)(remainSeconds % 60)).ToString("D2");
         }
 
     }
@@ -554,12 +553,12 @@ public class ModelLevel_Gamelevel : MonoBehaviour
         ModelLevelUIController.ModelLevelImpl.ShowEquipGifUI();
     }
 
-    public void setGameType(int ttype)
+    public void setGameType(int type)
     {
-        if (GameType == ttype)
+        if (GameType == type)
             return;
         PreGameType = GameType;
-        GameType = ttype;
+        GameType = type;
     }
     public int getGameType()
     {
@@ -788,20 +787,20 @@ public class ModelLevel_Gamelevel : MonoBehaviour
 
     private void CreateSpecilaLevel()
     {
-        List<SpecialLevelConfig> specialC = levelManager.GetSpecialLevels(chapterIndex);
+        List<SpecialLevelConfig> specialConfigs = levelManager.GetSpecialLevels(chapterIndex);
 
         int firstSpecialId = levelManager.FirstSpecialLevelInChapter(chapterIndex);
 
-        if (specialsContainer.Count < specialC.Count)
+        if (specialsContainer.Count < specialConfigs.Count)
         {
             int origin = specialsContainer.Count;
-            for (int i = origin; i < specialC.Count; i++)
+            for (int i = origin; i < specialConfigs.Count; i++)
             {
                 GameObject specialGo = NGUITools.AddChild(this.specialLevelContainer, this.specialLevel);
 
                 specialsContainer.Add(specialGo);
 
-                int openLevelId = specialC[i].openLevelId;
+                int openLevelId = specialConfigs[i].openLevelId;
                 // LastSpecialIndex keeps the highest openLevelId that has already shown the
                 // opening effect, so each special level plays it only once.
                 if (openLevelId > ModelLevelManager.instance.LastSpecialIndex)
@@ -814,23 +813,23 @@ public class ModelLevel_Gamelevel : MonoBehaviour
 
         for (int i = 0; i < specialsContainer.Count; i++)
         {
-            GameObject specialGo2 = specialsContainer[i];
-            if (i >= specialC.Count)
+            GameObject specialGo = specialsContainer[i];
+            if (i >= specialConfigs.Count)
             {
-                specialGo2.SetActive(false);
+                specialGo.SetActive(false);
                 continue;
 
             }
-            else if (i < specialC.Count)
+            else if (i < specialConfigs.Count)
             {
-                specialGo2.SetActive(true);
+                specialGo.SetActive(true);
             }
 
-            specialGo2.name = "" + specialC[i].id;
+            specialGo.name = "" + specialConfigs[i].id;
             // Special positions are indexed globally. The chapter's first special id offsets the
             // local index i.
             Vector3 tempV = levelPos.specialPos[i + firstSpecialId];
-            specialGo2.transform.localPosition = new Vector3(tempV.x, tempV.y - yDistance, 0f);
+            specialGo.transform.localPosition = new Vector3(tempV.x, tempV.y - yDistance, 0f);
         }
     }
 
@@ -881,14 +880,14 @@ public class ModelLevel_Gamelevel : MonoBehaviour
     /// <returns></returns>
     public bool hasNoticeForLevel(int level)
     {
-        int j = -1;
+        int notice = -1;
 
         // The stored value must be an encoded integer greater than 0 to count. A missing key or
         // unparsable text gives false.
-        string _j = MD5Code.Decode(PlayerPrefs.GetString(("n_level_" + level), MD5Code.Decode("-1")));
-        int.TryParse(_j, out j);
+        string storedText = MD5Code.Decode(PlayerPrefs.GetString(("n_level_" + level), MD5Code.Decode("-1")));
+        int.TryParse(storedText, out notice);
 
-        return j > 0;
+        return notice > 0;
     }
 
     public void NoteForLevel(int level)
@@ -921,9 +920,9 @@ public class ModelLevel_Gamelevel : MonoBehaviour
                 AddDiamondLabel.text = ItemManager.instance.GetItem(itemId).Count.ToString();
                 break;
             case ItemID.ENERGY:
-                int num = ItemManager.instance.GetItem(ItemID.ENERGY).Count;
-                AddEnargyLabel.text = "x" + num.ToString();
-                if (num < PhysicalSystem.instance.getPhysicalLimit())
+                int energy = ItemManager.instance.GetItem(ItemID.ENERGY).Count;
+                AddEnargyLabel.text = "x" + energy.ToString();
+                if (energy < PhysicalSystem.instance.getPhysicalLimit())
                 {
                     EnargyCountDownLabel.gameObject.SetActive(true);
                     // The countdown restarts from zero only when it was idle. A running countdown
