@@ -232,7 +232,7 @@ public class ModelLevelManager : MonoBehaviour {
             }
         }
        
-        bool isTimeGame = levelMessages[curLevelID - 1].UILevelType == 3;
+        bool isTimeGame = levelMessages[curLevelID - 1].UILevelType == (int)UIModeType.TimeLimit;
         // The next level opens only if stars > 0 and a next level exists.
         // levelMessages[curLevelID] is level curLevelID + 1. The star total must also meet that
         // level's open_need_starNum. The stored total is not yet updated, so the stars this run adds
@@ -285,8 +285,7 @@ public class ModelLevelManager : MonoBehaviour {
     /// </summary>
     /// <returns></returns>
     public int getAllStarNumbers() {
-        int result = ModelLevelCompleteManager.instance.GetAllStarNumber();
-        return result;
+        return ModelLevelCompleteManager.instance.GetAllStarNumber();
     }
 
     /// <summary>
@@ -415,8 +414,7 @@ public class ModelLevelManager : MonoBehaviour {
     /// <param name="level"></param>
     /// <returns></returns>
     public int getLevelStarNumer(int level) {
-        int result = ModelLevelCompleteManager.instance.GetStarNum(level);
-        return result;
+        return ModelLevelCompleteManager.instance.GetStarNum(level);
     }
     /// <summary>
     /// 根据物品列表获取礼物
@@ -460,15 +458,15 @@ public class ModelLevelManager : MonoBehaviour {
     /// <returns></returns>
     public bool IsCurLevelDegreeBuyed(int level = -1) {
         // -1 means the current level.
-        int l;
+        int levelId;
         if (level == -1) {
-            l = curLevelID;
+            levelId = curLevelID;
         } else {
-            l = level;
+            levelId = level;
         }
         // Any nonzero stored degree counts as bought. GetCurLevelDegree reads the same key.
-        int t = PlayerUtils.GetInt("IsCurLevelDegreeBuyed" + l, 0);
-        if (t == 0) {
+        int degree = PlayerUtils.GetInt("IsCurLevelDegreeBuyed" + levelId, 0);
+        if (degree == 0) {
             return false;
         }
         return true;
@@ -484,8 +482,8 @@ public class ModelLevelManager : MonoBehaviour {
     public void BuyCurLvelDegree(int degree) {
         // Saved before dispatching, so listeners read the new degree.
         PlayerUtils.Save("IsCurLevelDegreeBuyed" + curLevelID, degree);
-        UI_LevelDegreeBuyEvent mess = new UI_LevelDegreeBuyEvent(curLevelID);
-        GameEventDispatcher.dispatcherEvent("UI_LevelDegreeBuyEvent", mess);
+        UI_LevelDegreeBuyEvent buyEvent = new UI_LevelDegreeBuyEvent(curLevelID);
+        GameEventDispatcher.dispatcherEvent("UI_LevelDegreeBuyEvent", buyEvent);
     }
 
 
@@ -544,14 +542,14 @@ public class ModelLevelManager : MonoBehaviour {
     /// <returns></returns>
     public int FirstSpecialLevelInChapter(int index) {
         int firstLevel = FirstLevelInChapter(index);
-        int num = 0;
+        int count = 0;
         // Returns the number of special stations opening before the chapter's first level, not an
         // ID.
         for (int i = 0; i < specialLevelMessage.Count;i++) {
             if (specialLevelMessage[i].openLevelId < firstLevel)
-                num++;
+                count++;
         }
-        return num;
+        return count;
 
     }
 
