@@ -123,30 +123,30 @@ public class ModelLevelMessage : IComparable
         _Gift_Package_Reward = ModelLevelUtil.ChangeStringToItems(Gift_Package_Reward_Str);
         // '#'-separated integers, for example "100#200#300". int.Parse throws on an empty or
         // non-numeric part.
-        string[] s = Star_Condition_Str.Split('#');
-        _Star_Condition = new int[s.Length];
+        string[] parts = Star_Condition_Str.Split('#');
+        _Star_Condition = new int[parts.Length];
         for (int i = 0; i < _Star_Condition.Length; i++) {
-            _Star_Condition[i] = int.Parse(s[i]);
+            _Star_Condition[i] = int.Parse(parts[i]);
         }
 
          // Comma-separated target ids, parsed the same way.
-         s= levelTargetID.Split(',');
-        targetIdArry = new int[s.Length];
-        for (int i = 0; i < s.Length; i++) {
-            targetIdArry[i] = int.Parse(s[i]);
+         parts= levelTargetID.Split(',');
+        targetIdArry = new int[parts.Length];
+        for (int i = 0; i < parts.Length; i++) {
+            targetIdArry[i] = int.Parse(parts[i]);
         }
 
         List<Item> items = ModelLevelUtil.ChangeStringToItems(level_reward_items_Str);
-        List<int> probaility = ModelLevelUtil.ChangeStringToIntList(level_reward_probability_Str);
+        List<int> probabilities = ModelLevelUtil.ChangeStringToIntList(level_reward_probability_Str);
         _Level_Reward = new Dictionary<Item, int>();
         // Items and probabilities pair by index. The probability list needs at least as many
         // entries as the item list.
         for (int i = 0; i < items.Count; i++) {
-            _Level_Reward.Add(items[i], probaility[i]);
+            _Level_Reward.Add(items[i], probabilities[i]);
         }
 
         // Time games (UILevelType 3) end at minNumber. Others end at the last star threshold.
-        numberOfCoundGameOver = UILevelType == 3 ? minNumber : _Star_Condition[_Star_Condition.Length - 1];
+        numberOfCoundGameOver = UILevelType == (int)UIModeType.TimeLimit ? minNumber : _Star_Condition[_Star_Condition.Length - 1];
 
     }
     /// <summary>
@@ -211,7 +211,7 @@ public class ModelLevelMessage : IComparable
         if (score <= 0) {
             return 0;
         }
-        if (UILevelType == 3) {
+        if (UILevelType == (int)UIModeType.TimeLimit) {
             //计时类游戏
             for (int i = _Star_Condition.Length; i > 0; i--) {
                 if (score <= _Star_Condition[i - 1]) {
