@@ -17,8 +17,8 @@ public class StoryItem : MonoBehaviour
 
         // For the value "0", the icon and the name both come from the item at this data index, so
         // item must not be null.
-        int index = GameDataManager.getVali((G_DataType)101, false);
-        Item item = ItemManager.instance.GetItem(index);
+        int roleId = GameDataManager.getVali(G_DataType.Role, false);
+        Item item = ItemManager.instance.GetItem(roleId);
         tps = gameObject.GetComponents<TweenPosition>();
         if (tc.iconSprite == "0")
         {

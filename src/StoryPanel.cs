@@ -90,7 +90,7 @@ public class StoryPanel : MonoBehaviour
         }
     }
 
-    void ShowTalkLabel(string con,int soundId=0)
+    void ShowTalkLabel(string content,int soundId=0)
     {
         // Incremented before typing starts, so ShowTalk reads the sound for this line at conIndex
         // - 1.
@@ -99,26 +99,26 @@ public class StoryPanel : MonoBehaviour
         endSprite2.gameObject.SetActive(false);
         talkLabel.text = "";
         talkLabel2.text = "";
-        talkString = con;
+        talkString = content;
         StartCoroutine("ShowTalk");
     }
 
     IEnumerator ShowTalk()
     {
         char[] labelArry = talkString.ToCharArray();
-        bool isStory1;
+        bool isLeft;
         // Even entries speak on the left label and odd ones on the right, matching the portrait
         // sides used in ShowNextRole.
         if (talkIndex % 2 == 0)
         {
-            isStory1 = true;
+            isLeft = true;
         }
         else
         {
-            isStory1 = false;
+            isLeft = false;
         }
-        name1.SetActive(isStory1);
-        name2.SetActive(!isStory1);
+        name1.SetActive(isLeft);
+        name2.SetActive(!isLeft);
         string[] soundStr = thisStory.contentArry[talkIndex].soundArry;
         int id = 0;
         // Lines that have no matching sound entry log an error and play sound id 0.
@@ -132,9 +132,9 @@ public class StoryPanel : MonoBehaviour
         }
         yield return new WaitForSeconds(labelWaitTime);
         ModelLevelUIController.ModelLevelImpl.PlayStorySound(id);
-        for (int lCount = 0; lCount < labelArry.Length; lCount++)
+        for (int charIndex = 0; charIndex < labelArry.Length; charIndex++)
         {
-            if (isStory1)
+            if (isLeft)
             {
                 if (isBreak)
                 {
@@ -144,7 +144,7 @@ public class StoryPanel : MonoBehaviour
                 }
                 else
                 {
-                    talkLabel.text += labelArry[lCount];
+                    talkLabel.text += labelArry[charIndex];
                 }
             }
             else
@@ -157,13 +157,13 @@ public class StoryPanel : MonoBehaviour
                 }
                 else
                 {
-                    talkLabel2.text += labelArry[lCount];
+                    talkLabel2.text += labelArry[charIndex];
                 }
             }
             yield return new WaitForSeconds(waitTime);
         }
-        endSprite.gameObject.SetActive(isStory1);
-        endSprite2.gameObject.SetActive(!isStory1);
+        endSprite.gameObject.SetActive(isLeft);
+        endSprite2.gameObject.SetActive(!isLeft);
         yield return new WaitForSeconds(0.1f);
         // The short delay after typing keeps one tap from skipping the text and advancing in the
         // same frame. A tap in it is dropped, so the next line still types out.
