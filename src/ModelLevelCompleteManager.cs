@@ -91,9 +91,9 @@ public class ModelLevelCompleteManager
 		openLevel();
 	}
 	
-	public void  OnItemCountChangeEvent(object sender, GameEvent evet)
+	public void  OnItemCountChangeEvent(object sender, GameEvent evt)
 	{
-		ItemCountChangeEvent itemEvt = (ItemCountChangeEvent) evet;
+		ItemCountChangeEvent itemEvt = (ItemCountChangeEvent) evt;
 		if (itemEvt.itemId == ItemID.LEVEL_OPEN)
 			openLevel();
 	}
@@ -119,9 +119,9 @@ public class ModelLevelCompleteManager
 			
 			///避免关卡修数量导致老用户出现bug
 			string content = PlayerUtils.GetString(COMPLETE_MESSAGE, "");
-			string[] mess = content.Split('#');
-			foreach (string e in mess) {
-				completeMessages.Add(new ModelLevelCompleteMessage(e));
+			string[] entries = content.Split('#');
+			foreach (string entry in entries) {
+				completeMessages.Add(new ModelLevelCompleteMessage(entry));
 			}
 			// Saved data is padded with locked entries up to the current stage count, so adding
 			// stages does not break older saves.
@@ -131,12 +131,12 @@ public class ModelLevelCompleteManager
 		} else {
 			// On a fresh save only stage 1 can be challenged.
 			for (int i = 1; i <= ModelLevelManager.instance.getLevelNumber(); i++) {
-				ModelLevelCompleteMessage mess;
+				ModelLevelCompleteMessage message;
 				if (i == 1)
-					mess = new ModelLevelCompleteMessage(i, true);
+					message = new ModelLevelCompleteMessage(i, true);
 				else
-					mess = new ModelLevelCompleteMessage(i, false);
-				completeMessages.Add(mess);
+					message = new ModelLevelCompleteMessage(i, false);
+				completeMessages.Add(message);
 			}
 		}
 		completeMessages.Sort();

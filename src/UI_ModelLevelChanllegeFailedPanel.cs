@@ -81,11 +81,11 @@ public class UI_ModelLevelChanllegeFailedPanel : MonoBehaviour {
         GameEventDispatcher.removeListener("ItemUpgradeEvent", OnItemCountChangeEvent);
     }
 
-    public void OnItemCountChangeEvent(object sender, GameEvent evet) {
+    public void OnItemCountChangeEvent(object sender, GameEvent evt) {
         int id = GameDataManager.getCurrentRoleId();
         Item currentItem = ItemManager.instance.GetItem(id);
 
-        ItemUpgradeEvent info = (ItemUpgradeEvent)evet;
+        ItemUpgradeEvent info = (ItemUpgradeEvent)evt;
         if ((int)(info.itemId) == currentItem.itemId)
         {
         }
