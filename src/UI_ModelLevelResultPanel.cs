@@ -526,8 +526,7 @@ public class UI_ModelLevelResultPanel : MonoBehaviour
 		float vipTime = 0.1f * rewardGrid.childCount;
 		yield return new WaitForSeconds(vipTime);
 		yield return StartCoroutine(showItemsTween(vipRewardGrid));
-		float t = 0.1f * vipRewardGrid.childCount;
-        yield return new WaitForSeconds(t);
+        yield return new WaitForSeconds(0.1f * vipRewardGrid.childCount);
         yield return StartCoroutine(PlayIsGetTween(true));
 
 		// Set only at the end of the sequence. A VIP panel rebuild that happens while the sequence
@@ -615,9 +614,9 @@ public class UI_ModelLevelResultPanel : MonoBehaviour
         // Events that arrive while the panel is hidden are ignored.
         if (!gameObject.activeSelf)
             return;
-        ItemCountChangeEvent taskEvt = (ItemCountChangeEvent)evt;
+        ItemCountChangeEvent itemEvt = (ItemCountChangeEvent)evt;
         // Item 950 also refreshes the experience bar, as well as the upgrade count.
-        if ((int)taskEvt.itemId == 950) {
+        if ((int)itemEvt.itemId == 950) {
             RefreshSlider();
             RefreshUpgradeCount();
         } else {
