@@ -41,11 +41,11 @@ public class ModelLevelPosition : MonoBehaviour
             }
             else
             {
-                Transform tran = lparent.GetChild(i).Find("Sprite");
+                Transform lineSprite = lparent.GetChild(i).Find("Sprite");
                 // The sprite length equals the distance between the nodes, and its height is fixed
                 // at 16.
-                float dis = Vector2.Distance(levelNodesPos[i], levelNodesPos[i + 1]);
-                tran.GetComponent<UISprite>().SetDimensions((int)dis, 16);
+                float distance = Vector2.Distance(levelNodesPos[i], levelNodesPos[i + 1]);
+                lineSprite.GetComponent<UISprite>().SetDimensions((int)distance, 16);
 
 
 
@@ -54,39 +54,39 @@ public class ModelLevelPosition : MonoBehaviour
                 float tanValue = Mathf.Atan((levelNodesPos[i+1].y - levelNodesPos[i].y) / (levelNodesPos[i+1].x - levelNodesPos[i].x));
                 //转换为角度
                 tanValue = tanValue / Mathf.PI * 180;
-                float temp = 0;
+                float angle = 0;
                 // Atan only covers -90 to 90, so each quadrant is corrected here. For example, a
                 // next node at (+1, +1) gives 45, then -(180 - 45) = -135.
                 if (levelNodesPos[i + 1].y >= levelNodesPos[i].y && levelNodesPos[i + 1].x > levelNodesPos[i].x)
                 {
-                    temp = -(180 - tanValue);
+                    angle = -(180 - tanValue);
                 }
                 else if (levelNodesPos[i + 1].y > levelNodesPos[i].y && levelNodesPos[i + 1].x < levelNodesPos[i].x)
                 {
-                    temp = tanValue;
+                    angle = tanValue;
                 }
                 else if (levelNodesPos[i + 1].y < levelNodesPos[i].y && levelNodesPos[i + 1].x > levelNodesPos[i].x)
                 {
-                    temp = 180 + tanValue;
+                    angle = 180 + tanValue;
                 }
                 else if (levelNodesPos[i + 1].y < levelNodesPos[i].y && levelNodesPos[i + 1].x < levelNodesPos[i].x)
                 {
-                    temp = tanValue;
+                    angle = tanValue;
                 }
                 else if (levelNodesPos[i + 1].y < levelNodesPos[i].y)
                 {
-                    temp = 90f;
+                    angle = 90f;
                 }
                 else if (levelNodesPos[i + 1].y == levelNodesPos[i].y && levelNodesPos[i + 1].x < levelNodesPos[i].x)
                 {
-                    temp = 0f;
+                    angle = 0f;
                 }
                 else
                 {
                     // Covers links going straight up (and a node on top of the next).
-                    temp = -90f;
+                    angle = -90f;
                 }
-                tran.localEulerAngles = new Vector3(0f, 0f, temp);
+                lineSprite.localEulerAngles = new Vector3(0f, 0f, angle);
             }
         }
     }
