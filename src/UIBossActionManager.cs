@@ -45,13 +45,13 @@ public class UIBossActionManager : MonoBehaviour
     /// <summary>
     /// 根据id获取动作执行顺序表
     /// </summary>
-    /// <param name="booID">boss的id</param>
+    /// <param name="bossId">boss的id</param>
     /// <returns></returns>
-    public UIBossAction GetBossAction(int booID)
+    public UIBossAction GetBossAction(int bossId)
     {
         foreach (UIBossAction config in bossConfigs)
         {
-            if (config.boosId == booID)
+            if (config.boosId == bossId)
             {
                 return config;
             }
@@ -66,25 +66,25 @@ public class UIBossActionManager : MonoBehaviour
     /// <returns></returns>
     public List<levelActionConfig> GetBossActions(int levelId)
     {
-        List<levelActionConfig> ation = new List<levelActionConfig>();
+        List<levelActionConfig> actions = new List<levelActionConfig>();
         // Each boss contributes at most one entry for the level, and bosses with nothing to show
         // for it are skipped.
         for (int i = 0; i < bossConfigs.Count; i++)
         {
-            levelActionConfig la = bossConfigs[i].GetLvelConfig(levelId);
-            if (la != null)
+            levelActionConfig levelAction = bossConfigs[i].GetLvelConfig(levelId);
+            if (levelAction != null)
             {
                 // boosId and spriteName are copied onto the returned entry because the per-level
                 // entry does not carry them itself.
-                la.boosId = bossConfigs[i].boosId;
-                la.spriteName = bossConfigs[i].spriteName;
-                ation.Add(la);
+                levelAction.boosId = bossConfigs[i].boosId;
+                levelAction.spriteName = bossConfigs[i].spriteName;
+                actions.Add(levelAction);
             }
         }
 
         // Sorted by positionId so callers get slots in map order, e.g. positions 3,1,2 come back
         // as 1,2,3.
-        return ation.OrderBy(s => s.positionId).ToList();
+        return actions.OrderBy(s => s.positionId).ToList();
     }
 
     [ContextMenu("修改boss动画配置文件")]
@@ -109,11 +109,11 @@ public class UIBossActionManager : MonoBehaviour
         // Writes four sample entries where level n uses action n at position n, for n from 1 to 4.
         for (int i = 0; i < 4; i++)
         {
-            levelActionConfig la = new levelActionConfig();
-            la.actionId = i + 1;
-            la.levelId = i + 1;
-            la.positionId = i + 1;
-            config.Add(la);
+            levelActionConfig levelAction = new levelActionConfig();
+            levelAction.actionId = i + 1;
+            levelAction.levelId = i + 1;
+            levelAction.positionId = i + 1;
+            config.Add(levelAction);
         }
 
         FileUtil.writeConfigToFile<List<levelActionConfig>>("BossActionLevelConfig", config, false);
