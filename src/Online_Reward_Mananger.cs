@@ -103,8 +103,7 @@ public class Online_Reward_Mananger : MonoBehaviour
 
     public bool GetCanGetReward()
     {
-        var seconds = GetDistanceTime();
-        return seconds <= 0;
+        return GetDistanceTime() <= 0;
     }
 
     private int GetDistanceTime()
@@ -112,14 +111,14 @@ public class Online_Reward_Mananger : MonoBehaviour
         int getTimes = PlayerUtils.GetInt(GetTime()) + 1; //下一次领取次数
         // Wait in minutes for the next claim; claims past the last tier keep using the last tier's
         // wait.
-        int PeopleTime = getTimes < rewardDatas.Count ? rewardDatas[getTimes - 1].time : rewardDatas[rewardDatas.Count - 1].time;
+        int waitMinutes = getTimes < rewardDatas.Count ? rewardDatas[getTimes - 1].time : rewardDatas[rewardDatas.Count - 1].time;
         String timeKey = LastGetTime();
         // With no claim saved today, the last time defaults to zero ticks, so the first reward of
         // each day is ready at once.
         DateTime lastTime = new DateTime(long.Parse(PlayerUtils.GetString(timeKey, new DateTime().Ticks + "")));
         // Remaining seconds, negative once overdue. Example: a 5-minute tier claimed 200 seconds
         // ago leaves 300 - 200 = 100.
-        return PeopleTime * 60 - (int)((DateTime.Now - lastTime).TotalSeconds);
+        return waitMinutes * 60 - (int)((DateTime.Now - lastTime).TotalSeconds);
     }
     public static string getToday()
     {
