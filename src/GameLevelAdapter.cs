@@ -20,7 +20,7 @@ public abstract class ListAdapter
     protected ListAdapter() { }
 }
 /// <summary>
-/// Binds level messages to list items. scripts caches the UI_LevelItem for each view slot; tmps
+/// Binds level messages to list items. scripts caches the UI_LevelItem for each view slot; boundItems
 /// maps a data index to the item last bound to it, so getGameObejct returns null for indexes never
 /// bound.
 /// </summary>
@@ -28,8 +28,8 @@ public class GameLevelAdapter : ListAdapter
 {
     public List<ModelLevelSimpleMessage> messages;
     Dictionary<int, UI_LevelItem> scripts = new Dictionary<int, UI_LevelItem>();
-    Dictionary<int, UI_LevelItem> tmps = new Dictionary<int, UI_LevelItem>();
-    UI_LevelItem temp;
+    Dictionary<int, UI_LevelItem> boundItems = new Dictionary<int, UI_LevelItem>();
+    UI_LevelItem levelItem;
     CustomGrid mGrid;
     int animaCount = 0;
     bool isInit = false;
@@ -43,37 +43,37 @@ public class GameLevelAdapter : ListAdapter
     {
         if (scripts.ContainsKey(viewIndex))
         {
-            temp = scripts[viewIndex];
+            levelItem = scripts[viewIndex];
         }
         else
         {
-            temp = obj.GetComponent<UI_LevelItem>();
-            scripts.Add(viewIndex, temp);
+            levelItem = obj.GetComponent<UI_LevelItem>();
+            scripts.Add(viewIndex, levelItem);
         }
 
-        if (tmps.ContainsKey(index))
+        if (boundItems.ContainsKey(index))
         {
-            tmps[index] = temp;
+            boundItems[index] = levelItem;
         }
         else
         {
-            tmps.Add(index, temp);
+            boundItems.Add(index, levelItem);
         }
 
         // Until every started intro animation has called back, each bind plays the animation and
         // counts it; after that the item's TweenPosition is disabled so rebinding does not animate
         // it.
-        if (temp != null)
+        if (levelItem != null)
         {
-            temp.bindMessage(messages[index]);
+            levelItem.bindMessage(messages[index]);
             if (!isInitFinish())
             {
                 animaCount++;
-                temp.PlayAnima(viewIndex, obj.transform.localPosition.y, onAnimaEvent);
+                levelItem.PlayAnima(viewIndex, obj.transform.localPosition.y, onAnimaEvent);
             }
             else 
             {
-                temp.GetComponent<TweenPosition>().enabled = false;
+                levelItem.GetComponent<TweenPosition>().enabled = false;
             }
         }
     }
@@ -89,9 +89,9 @@ public class GameLevelAdapter : ListAdapter
     }
     public override GameObject getGameObejct(int index)
     {
-        if (tmps.ContainsKey(index))
+        if (boundItems.ContainsKey(index))
         {
-            return tmps[index].gameObject;
+            return boundItems[index].gameObject;
         }
         return null;
     }
