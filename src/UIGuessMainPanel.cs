@@ -151,11 +151,11 @@ public class UIGuessMainPanel : MonoBehaviour
 
         // One comma-separated integer per star, compared against a 0 to 99 draw. An empty entry
         // makes int.Parse throw.
-        string[] temp = m_UIGuessMgr.guessConfigList[guessConfigId].chances.Split(',');
+        string[] chanceTexts = m_UIGuessMgr.guessConfigList[guessConfigId].chances.Split(',');
         guesschanceList = new List<int>();
-        for (int i = 0; i < temp.Length; i++)
+        for (int i = 0; i < chanceTexts.Length; i++)
         {
-            guesschanceList.Add(int.Parse(temp[i]));
+            guesschanceList.Add(int.Parse(chanceTexts[i]));
         }//读取每个小格子上出现成功的机率
 
         CreateFiveStars(guesschanceList.Count,fivestarsDir);//根据成功的机率列表以及选择的布局方向创建小五星
@@ -211,13 +211,13 @@ public class UIGuessMainPanel : MonoBehaviour
         // too large.
         if (m_RewardInfo.RewardItem.preferredWidth > rewarditemshowimgsize)
         {
-            float temp = ((float)rewarditemshowimgsize) / ((float)m_RewardInfo.RewardItem.preferredWidth);
-            m_RewardInfo.RewardItem.transform.localScale = new Vector3(temp, m_RewardInfo.RewardItem.transform.localScale.y, m_RewardInfo.RewardItem.transform.localScale.z);
+            float fitScale = ((float)rewarditemshowimgsize) / m_RewardInfo.RewardItem.preferredWidth;
+            m_RewardInfo.RewardItem.transform.localScale = new Vector3(fitScale, m_RewardInfo.RewardItem.transform.localScale.y, m_RewardInfo.RewardItem.transform.localScale.z);
         }
         if (m_RewardInfo.RewardItem.preferredHeight > rewarditemshowimgsize)
         {
-            float temp = ((float)rewarditemshowimgsize) / ((float)m_RewardInfo.RewardItem.preferredHeight);
-            m_RewardInfo.RewardItem.transform.localScale = new Vector3(m_RewardInfo.RewardItem.transform.localScale.x, temp, m_RewardInfo.RewardItem.transform.localScale.z);
+            float fitScale = ((float)rewarditemshowimgsize) / m_RewardInfo.RewardItem.preferredHeight;
+            m_RewardInfo.RewardItem.transform.localScale = new Vector3(m_RewardInfo.RewardItem.transform.localScale.x, fitScale, m_RewardInfo.RewardItem.transform.localScale.z);
         }
         m_RewardInfo.RewardItem.GetComponent<Image>().color=new Color(1,1,1,1);
     }
@@ -290,10 +290,10 @@ public class UIGuessMainPanel : MonoBehaviour
     {
         for (int i = 0; i < guesschanceList.Count; i++)
         {
-            Transform t_temp = fivestarObj.transform.Find("FiveStar_" + i);//描述当前遍列到的五角星对象
+            Transform star = fivestarObj.transform.Find("FiveStar_" + i);//描述当前遍列到的五角星对象
 
-            GameObject yellowfivestar = t_temp.Find("YellowFiveStar").gameObject;//五角星上小黄星的对象
-            GameObject blackfivestar = t_temp.Find("BlackFiveStar").gameObject;//五角星上小黑星的对象
+            GameObject yellowfivestar = star.Find("YellowFiveStar").gameObject;//五角星上小黄星的对象
+            GameObject blackfivestar = star.Find("BlackFiveStar").gameObject;//五角星上小黑星的对象
             // Stars below clevel show yellow; at level 2, stars 0 and 1 are lit.
             if (i >= clevel)
             {
@@ -321,8 +321,8 @@ public class UIGuessMainPanel : MonoBehaviour
         {
             // A loss recorded at the current level brings the pay-to-continue alert back on start,
             // so leaving after a loss does not skip it.
-            string temp = PlayerUtils.GetString("GuessManager." + guessConfigId + "." + curlevel, "-1");
-            if (temp.Equals("Lose"))
+            string loseRecord = PlayerUtils.GetString("GuessManager." + guessConfigId + "." + curlevel, "-1");
+            if (loseRecord.Equals("Lose"))
             {
                 ShowAlertPanelObj("Lose");
             }
@@ -339,14 +339,14 @@ public class UIGuessMainPanel : MonoBehaviour
     IEnumerator DoClickHitwave()
     {
         // The effect is removed once the particle system's duration has passed.
-        GameObject hitwave = (GameObject)(Instantiate(Resources.Load("Hitwave1", typeof(ParticleSystem))) as ParticleSystem).gameObject;
+        GameObject hitwave = (Instantiate(Resources.Load("Hitwave1", typeof(ParticleSystem))) as ParticleSystem).gameObject;
         hitwave.transform.parent = this.gameObject.transform;
         hitwave.transform.localScale = Vector3.one;
         hitwave.transform.localPosition = Vector3.zero;
         //将世界坐标系转换为UI中的坐标系
         Vector2 hitpoint = Vector3.zero;
-        Vector2 dwd = new Vector3(hitpoint.x - (float)Screen.width / 2, hitpoint.y - (float)Screen.height / 2);
-        Vector2 hitpointinui = new Vector2(dwd.x / ((float)Screen.width), dwd.y / ((float)Screen.height));
+        Vector2 centerOffset = new Vector3(hitpoint.x - (float)Screen.width / 2, hitpoint.y - (float)Screen.height / 2);
+        Vector2 hitpointinui = new Vector2(centerOffset.x / ((float)Screen.width), centerOffset.y / ((float)Screen.height));
 
         yield return new WaitForSeconds(hitwave.GetComponent<ParticleSystem>().duration);
 
@@ -645,7 +645,7 @@ public class UIGuessMainPanel : MonoBehaviour
 
 
         int size = m_UIGuessMgr.curcompetition_version_guessconfigList.Count;
-        List<int> temp = new List<int>();
+        List<int> candidates = new List<int>();
         for (int i = 0; i < size; i++)
         {
             if (m_UIGuessMgr.curcompetition_version_guessconfigList[i].id == curbasicrefreshid)
@@ -655,16 +655,16 @@ public class UIGuessMainPanel : MonoBehaviour
                 ItemManager.instance.GetItem((ItemID)m_UIGuessMgr.curcompetition_version_guessconfigList[i].rewarditem_id).Count > 0)
                 continue;
 
-            temp.Add(i);
+            candidates.Add(i);
         }
-        if (temp.Count == 0)
+        if (candidates.Count == 0)
         {//没有当前刷新后的卡片包含新的奖励物品
-            temp.Add(m_UIGuessMgr.curcompetition_version_guessconfigList.FindIndex(c => c.id == curbasicrefreshid));
+            candidates.Add(m_UIGuessMgr.curcompetition_version_guessconfigList.FindIndex(c => c.id == curbasicrefreshid));
         }
-        int randtemp = Random.Range(0, temp.Count);
+        int pick = Random.Range(0, candidates.Count);
         // Stores the chosen config id under this competition version, then reloads the manager and
         // rebuilds the panel from its guessCfgId.
-        PlayerUtils.Save("GuessCompetitionVersion." + m_UIGuessMgr.curCompetition_version, "" + m_UIGuessMgr.curcompetition_version_guessconfigList[temp[randtemp]].id);
+        PlayerUtils.Save("GuessCompetitionVersion." + m_UIGuessMgr.curCompetition_version, "" + m_UIGuessMgr.curcompetition_version_guessconfigList[candidates[pick]].id);
 
         m_UIGuessMgr.init(m_UIGuessMgr.curCompetition_version);
 
@@ -748,13 +748,13 @@ public class UIGuessMainPanel : MonoBehaviour
         // the alert stays open and the game stays paused.
         if (m_AlertPanel.SecondLine_Lose.SecondLine_LoseObj.activeSelf)
         {
-            int cid = m_UIGuessMgr.guessConfigList[guessConfigId].continue_itemid;
-            int cit = m_UIGuessMgr.guessConfigList[guessConfigId].coutinue_itemnum;
-            if (ItemManager.instance.GetItem((ItemID)cid).Count < cit)
+            int continueItemId = m_UIGuessMgr.guessConfigList[guessConfigId].continue_itemid;
+            int continueItemNum = m_UIGuessMgr.guessConfigList[guessConfigId].coutinue_itemnum;
+            if (ItemManager.instance.GetItem((ItemID)continueItemId).Count < continueItemNum)
             {
                 return;
             }
-            ItemManager.instance.UseItem((ItemID)cid, cit);
+            ItemManager.instance.UseItem((ItemID)continueItemId, continueItemNum);
             PlayerUtils.Save("GuessManager." + guessConfigId + "." + curlevel, "");//已付费继续，清除失败记录
             RefreshTopInfo();
         }
@@ -833,13 +833,13 @@ public class UIGuessMainPanel : MonoBehaviour
             // Weighted pick over gBroadCastConfigList. With chances 10, 30 and 60 and a draw of
             // 25, the running sums 10 and then 40 select index 1. If no running sum exceeds the
             // draw, index 0 is kept.
-            float randtemp = Random.Range(0, m_UIGuessMgr.allchance);
-            float allchance = 0;
+            float draw = Random.Range(0, m_UIGuessMgr.allchance);
+            float chanceSum = 0;
             int curindex = 0;
             for (int i = 0; i < m_UIGuessMgr.gBroadCastConfigList.Count; i++)
             {
-                allchance += m_UIGuessMgr.gBroadCastConfigList[i].chance;
-                if (randtemp < allchance)
+                chanceSum += m_UIGuessMgr.gBroadCastConfigList[i].chance;
+                if (draw < chanceSum)
                 {
                     curindex = i;
                     break;
@@ -851,8 +851,8 @@ public class UIGuessMainPanel : MonoBehaviour
             string content1 = "玩家："+"*******"+id;
             // The phrase is drawn uniformly and separately from the item, so it can come from a
             // different entry than the item name and count.
-            int ccc=Random.Range(0,m_UIGuessMgr.gBroadCastConfigList.Count);
-            string content2=m_UIGuessMgr.gBroadCastConfigList[ccc].desc;
+            int descIndex=Random.Range(0,m_UIGuessMgr.gBroadCastConfigList.Count);
+            string content2=m_UIGuessMgr.gBroadCastConfigList[descIndex].desc;
             string content=content1+content2+m_UIGuessMgr.gBroadCastConfigList[curindex].itemname+"x"+m_UIGuessMgr.gBroadCastConfigList[curindex].itemnum+"!";
             broadcastInfos.Enqueue(content);
 
