@@ -242,7 +242,7 @@ public class AssignmentSceneUI : MonoBehaviour
         }
     }
 
-    List<TaskConfig> cityTemp;
+    List<TaskConfig> pendingCities;
 
     /// <summary>
     /// Copies the day's missions so FindCity can remove them as it reveals them. An empty list ends
@@ -251,27 +251,26 @@ public class AssignmentSceneUI : MonoBehaviour
     void ShowCityPoint()
     {
         dots.gameObject.SetActive(true);
-        cityTemp = new List<TaskConfig>();
+        pendingCities = new List<TaskConfig>();
 
-        List<TaskConfig> mission = TaskManger.instance.DayMissions();
-        for (int i = 0; i < mission.Count; i++)
+        List<TaskConfig> missions = TaskManger.instance.DayMissions();
+        for (int i = 0; i < missions.Count; i++)
         {
-            TaskConfig temp = mission[i];
-            cityTemp.Add(temp);
+            pendingCities.Add(missions[i]);
         }
-        if (cityTemp.Count == 0) return;
+        if (pendingCities.Count == 0) return;
         FindCity();
     }
 
     /// <summary>
-    /// Reveals cityTemp[0], then calls itself from the tween callback, so cities appear one after
+    /// Reveals pendingCities[0], then calls itself from the tween callback, so cities appear one after
     /// another. With defaults each takes 1.5 + 0.5 = 2 s. Needs a child of dots named after each
     /// city, holding "locationtext" (with an Outline) and "SpecialEffect".
     /// </summary>
     void FindCity()
     {
 
-        Transform city = dots.FindChildByName(cityTemp[0].city);
+        Transform city = dots.FindChildByName(pendingCities[0].city);
 
         // Scale is zeroed before activation so the point grows from nothing instead of showing
         // full size for a frame.
@@ -280,11 +279,11 @@ public class AssignmentSceneUI : MonoBehaviour
 
         // State 1 marks a completed task: its label is replaced and drawn yellow with a brown
         // outline.
-        var cityName = cityTemp[0].state == 1 ? "已完成" : cityTemp[0].city;
+        var cityName = pendingCities[0].state == 1 ? "已完成" : pendingCities[0].city;
 
         Text text = city.FindChildByName("locationtext").GetComponent<Text>();
         Transform trfEffect = city.FindChildByName("SpecialEffect");
-        if (cityTemp[0].state == 1)
+        if (pendingCities[0].state == 1)
         {
             text.color = new Color(255 / 255.0f, 253 / 255.0f, 54 / 255.0f);
 
@@ -295,7 +294,7 @@ public class AssignmentSceneUI : MonoBehaviour
             text.color = Color.white;
         }
         // Only the current mission's city shows the effect.
-        trfEffect.gameObject.SetActive(cityTemp[0].city == TaskManger.instance.GetMission().city);
+        trfEffect.gameObject.SetActive(pendingCities[0].city == TaskManger.instance.GetMission().city);
         text.text = cityName;
 
         int run = m_introRun;
@@ -307,8 +306,8 @@ public class AssignmentSceneUI : MonoBehaviour
         seq.AppendCallback(() =>
         {
             if (run != m_introRun) return;
-            cityTemp.RemoveAt(0);
-            if (cityTemp.Count == 0)
+            pendingCities.RemoveAt(0);
+            if (pendingCities.Count == 0)
             {
                 // Invoked by name, so renaming ShowCityCallBack breaks this call. It waits
                 // arrowWaitTime after the last city has popped.
@@ -336,21 +335,21 @@ public class AssignmentSceneUI : MonoBehaviour
 
         TaskConfig mission = TaskManger.instance.GetMission();
         Debug.LogError(mission.city);
-        Transform mission1 = dots.FindChildByName(mission.city);
-        Vector3 image = mission1.localPosition;
+        Transform cityPoint = dots.FindChildByName(mission.city);
+        Vector3 cityPos = cityPoint.localPosition;
 
-        float distance = Vector3.Distance(logo.localPosition, image);
+        float distance = Vector3.Distance(logo.localPosition, cityPos);
 
-        Debug.LogError(image + "___" + logo.localPosition);
+        Debug.LogError(cityPos + "___" + logo.localPosition);
 
-        float dot = Vector3.Dot(image - logo.localPosition, Vector3.up);
+        float dot = Vector3.Dot(cityPos - logo.localPosition, Vector3.up);
 
-        int deltaRight = (logo.localPosition.x > image.x) ? 1 : -1;
+        int deltaRight = (logo.localPosition.x > cityPos.x) ? 1 : -1;
 
         // Acos of the cosine between the logo-to-city vector and up gives 0..180 degrees, signed
         // by side. Example: a city directly right of the logo gives dot 0, so 90, and logo.x <
         // city.x makes it -90.
-        float angle = Mathf.Acos(dot / distance) * 180 / 3.1415927f * deltaRight;
+        float angle = Mathf.Acos(dot / distance) * 180 / Mathf.PI * deltaRight;
 
         Debug.LogError(angle);
 
@@ -359,10 +358,10 @@ public class AssignmentSceneUI : MonoBehaviour
         arrowImage.transform.localPosition = logo.localPosition;
         arrowImage.gameObject.SetActive(true);
         var meshImage = arrowImage.GetComponent<MeshImageCurve>();
-        Transform target = mission1;
+        Transform target = cityPoint;
         // Run once the arrow reaches the city. The map zoom starts next frame while the arrow
         // fades out and menghui darkens to alpha 100/255 in parallel.
-        System.Action shwocitycallback = () =>
+        System.Action showCityCallback = () =>
           {
               m_sceneState = SceneType.ShowCity;
               Sequence seq = DOTween.Sequence();
@@ -377,7 +376,7 @@ public class AssignmentSceneUI : MonoBehaviour
               });
           };
 
-        meshImage.ShowEffect(target, shwocitycallback);
+        meshImage.ShowEffect(target, showCityCallback);
         cityId = mission.taskId;
     }
 
@@ -517,16 +516,16 @@ public class AssignmentSceneUI : MonoBehaviour
     void DoScaleCity()
     {
         TaskConfig mission = TaskManger.instance.GetMission();
-        Transform s = dots.FindChildByName(mission.city);
+        Transform cityPoint = dots.FindChildByName(mission.city);
 
-        if (s == null)
+        if (cityPoint == null)
         {
             Debug.LogError("Scale City Not Found !!!!");
             return;
         }
-        s.gameObject.SetActive(true);
+        cityPoint.gameObject.SetActive(true);
 
-        Vector3 cityPos = s.localPosition;
+        Vector3 cityPos = cityPoint.localPosition;
 
         // Converts the city point from dots space to cityPic space through world space, so the
         // photos start exactly on the dot even though they have a different parent.
@@ -542,10 +541,10 @@ public class AssignmentSceneUI : MonoBehaviour
         // Includes inactive children. If cityPic itself had an Image, it would come first and
         // shift every index.
         images = cityPic.GetComponentsInChildren<Image>(true);
-        Vector3 v1 = images[0].transform.localPosition;
-        Vector3 v2 = images[1].transform.localPosition;
+        Vector3 firstPicPos = images[0].transform.localPosition;
+        Vector3 secondPicPos = images[1].transform.localPosition;
         m_noticePos = images[2].transform.localPosition;
-        Vector3 v3 = m_noticePos == Vector3.zero ? images[2].transform.localPosition : m_noticePos;
+        Vector3 thirdPicPos = m_noticePos == Vector3.zero ? images[2].transform.localPosition : m_noticePos;
 
         for (int i = 0; i < 3; i++)
         {
@@ -556,11 +555,11 @@ public class AssignmentSceneUI : MonoBehaviour
         // defaults that is 3 × 1 s, followed by picWaitTime.
         int run = m_introRun;
         Sequence seq = DOTween.Sequence();
-        Tweener seq0 = images[0].transform.DOLocalMove(v1, pictureTime);
+        Tweener seq0 = images[0].transform.DOLocalMove(firstPicPos, pictureTime);
         Tweener seq2 = images[0].transform.DOScale(Vector3.one, pictureTime);
-        Tweener seq3 = images[1].transform.DOLocalMove(v2, pictureTime);
+        Tweener seq3 = images[1].transform.DOLocalMove(secondPicPos, pictureTime);
         Tweener seq5 = images[1].transform.DOScale(Vector3.one, pictureTime);
-        Tweener seq6 = images[2].transform.DOLocalMove(v3, pictureTime);
+        Tweener seq6 = images[2].transform.DOLocalMove(thirdPicPos, pictureTime);
         Tweener seq8 = images[2].transform.DOScale(Vector3.one, pictureTime);
         seq.Append(seq0);
         seq.Join(seq2);
