@@ -135,7 +135,7 @@ public class BackpackManager : IManager
             // The cached list is rebuilt after each config load, or when its count differs from the
             // table's count.
             if (_IData == null || _IData.Count != m_dictBackPack.Count)
-                _IData = m_dictBackPack.Values.Select(temp => temp as IPayData).ToList();
+                _IData = m_dictBackPack.Values.Select(cfg => cfg as IPayData).ToList();
             return _IData;
         }
     }
