@@ -14,14 +14,14 @@ public class UI_CommonPushPanel : MonoBehaviour
 	public Transform rolePos, cardPos, weaponPos,petPos,spritePetPos,roleWeaponPos;
 	GameObject pushModel;
 	WeaponDriver weaponDriver;
-	RolePropertyPrefab rpp;
+	RolePropertyPrefab propertyPrefab;
 	PushCardUI cardModel;
 	PetAnimsCtrl petAni;
 	SkeletonAnimation skeAni;
 	//文字描述
 	public UILabel PushDesLabel;
 	public PriceItem pushPrce;
-	int pushPricericeId;
+	int pushPriceId;
 	public UILabel priceNum;
 	public UISprite priceIcon;
 	public UILabel btnLabel;
@@ -201,13 +201,13 @@ public class UI_CommonPushPanel : MonoBehaviour
 	/// purchase label. A cash price also replaces the description with what is being bought.
 	/// </summary>
 	void validateUI(){
-		bool validater=ModelLevelUIController.ModelLevelImpl.ShowValidateUI();
+		bool showValidate=ModelLevelUIController.ModelLevelImpl.ShowValidateUI();
 		int priceID=GetPriceID();
 		PayPrice price=null;
 		// A price id of 0 or below means there is no config, so no lookup is made.
 		if(priceID>0)
        	price=PayTools.GetPrice(priceID);
-		if(validater){
+		if(showValidate){
 			if(price != null)
 			{
 				btnLabel.text=(price.payType==PayType.Cash)?(price.payNum+"元购买"):"购买";
@@ -241,20 +241,20 @@ public class UI_CommonPushPanel : MonoBehaviour
 						// VIP level 0 or below offers the first tier, level 1 the second, and
 						// anything higher the third.
 						int vipLevel = VipManager.instance.getVipLevel();
-						string _desc = "";
+						string vipTier = "";
 						if(vipLevel <= 0)
 						{
-							_desc = "黄金";
+							vipTier = "黄金";
 						}
 						else if(vipLevel == 1)
 						{
-							_desc = "白金";
+							vipTier = "白金";
 						}
 						else
 						{
-							_desc = "钻石";
+							vipTier = "钻石";
 						}
-						PushDesLabel.text=_desc+ItemManager.instance.GetItem(pushItemId).name;
+						PushDesLabel.text=vipTier+ItemManager.instance.GetItem(pushItemId).name;
 						break;
 					case PushType.roleProperty://属性升级
 						PushDesLabel.text="升级人物";
@@ -277,7 +277,7 @@ public class UI_CommonPushPanel : MonoBehaviour
 	/// </summary>
 	public void RefreshPrice()
 	{
-		pushPricericeId = GetPriceID();
+		pushPriceId = GetPriceID();
 		//对于升级关卡来说几乎是不会有价格的，但是需要知道项目ID
 		if (pushMessage.pushType == PushType.levelDgeree ||pushMessage.pushType==PushType.vipUpgrade ) {
 			pushPrce.gameObject.SetActive(false);
@@ -288,8 +288,8 @@ public class UI_CommonPushPanel : MonoBehaviour
 			pushPrce.gameObject.SetActive(true);
 		}
 		
-		if (pushPricericeId > -1) {
-			PayPrice priceconfig = PayTools.GetPrice(pushPricericeId);
+		if (pushPriceId > -1) {
+			PayPrice priceconfig = PayTools.GetPrice(pushPriceId);
 			pushPrce.Refresh(priceconfig);
 		} else {
 			Item priceItem = RolePropertyManager.instance.GetRoleProperty(roleId).GetRoleProperty(pushItemId).GetPriceItem();
@@ -446,9 +446,9 @@ public class UI_CommonPushPanel : MonoBehaviour
 	{
 
 		pushModel = RolePropertyManager.instance.GetRolePropertyPrefab(cardPos);
-		rpp = pushModel.GetComponent<RolePropertyPrefab>();
-		rpp.propertyId = pushMessage.itemIdOrDegree;
-		rpp.Init(GameDataManager.getCurrentRoleId(), rpp.propertyId,mPagePos);
+		propertyPrefab = pushModel.GetComponent<RolePropertyPrefab>();
+		propertyPrefab.propertyId = pushMessage.itemIdOrDegree;
+		propertyPrefab.Init(GameDataManager.getCurrentRoleId(), propertyPrefab.propertyId,mPagePos);
 
 		propertyRoleModel=RoleManager.instance.getRoleModel(GameDataManager.getCurrentRoleId());
 		propertyRoleModel.transform.parent=rolePos;
@@ -482,10 +482,10 @@ public class UI_CommonPushPanel : MonoBehaviour
 	{
 		switch (pushMessage.pushType) {
 		case PushType.buyRole:
-			PayTools.BuyItem(pushItemId, pushPricericeId, 1,mPagePos,OnBuyRoleResult);
+			PayTools.BuyItem(pushItemId, pushPriceId, 1,mPagePos,OnBuyRoleResult);
 			break;
 		case PushType.buyEquipment:
-			PayTools.BuyItem(pushItemId, pushPricericeId, 1,mPagePos,null);
+			PayTools.BuyItem(pushItemId, pushPriceId, 1,mPagePos,null);
 			break;
 		case PushType.upgradeRole:
 		{	
@@ -499,7 +499,7 @@ public class UI_CommonPushPanel : MonoBehaviour
 			else
 			{
 				LogSender.SaveIntentPayInfo(PayReason.role_qiangHua,pushItemId, 5, -1,mPagePos,"");
-				PayTools.UpgradeMaxLevel(pushItemId , 5, pushPricericeId, UpgradeMaxResult);//升级到5级
+				PayTools.UpgradeMaxLevel(pushItemId , 5, pushPriceId, UpgradeMaxResult);//升级到5级
 			}
 			break;
 		}
@@ -510,7 +510,7 @@ public class UI_CommonPushPanel : MonoBehaviour
 			}
 			else {
 				LogSender.SaveIntentPayInfo(PayReason.role_qiangHua, pushItemId, 5, -1, mPagePos, "");
-				PayTools.UpgradeMaxLevel(pushItemId,5, pushPricericeId, null);
+				PayTools.UpgradeMaxLevel(pushItemId,5, pushPriceId, null);
 			}
 			break;
 		case PushType.upgradeWeapon:
@@ -519,7 +519,7 @@ public class UI_CommonPushPanel : MonoBehaviour
 			                                         );
 			break;
 		case PushType.buyPet:
-			PayTools.BuyItem(pushItemId, pushPricericeId, 1,mPagePos);
+			PayTools.BuyItem(pushItemId, pushPriceId, 1,mPagePos);
 			break;
 		case PushType.upgradePet:
 		{
@@ -542,7 +542,7 @@ public class UI_CommonPushPanel : MonoBehaviour
 			break;
 		case PushType.levelDgeree:
 			LogSender.SaveIntentPayInfo(PayReason.tiaoguan,1011, 1, -1,mPagePos,"");
-			PayPrice price = PayTools.GetPrice(pushPricericeId);
+			PayPrice price = PayTools.GetPrice(pushPriceId);
 			// Stage degree offers accept only Gold-type prices. If the currency runs short, a
 			// currency purchase starts, and on success LessCurrencyResult calls this method again
 			// to retry.
@@ -563,7 +563,7 @@ public class UI_CommonPushPanel : MonoBehaviour
 			RolePropertyManager.instance.UpgradeProperty (roleId, pushItemId,mPagePos);
 			break;
 		case PushType.buyRoleWeapon:
-			PayTools.BuyItem(pushItemId, pushPricericeId, 1,mPagePos);
+			PayTools.BuyItem(pushItemId, pushPriceId, 1,mPagePos);
 			break;
 		case PushType.upgradeRoleWeapon:
 			if (!RoleWeaponManager.instance.CurWeaponCanEvo(pushItemId)) {
@@ -643,7 +643,7 @@ public class UI_CommonPushPanel : MonoBehaviour
 		if (itemId == pushItemId) {
 			// 803 is treated as the VIP item. Once no VIP level is left, the card shows as
 			// obtained and the panel is not rebuilt.
-			if (pushItemId == 803)		//VIP
+			if (pushItemId == (int)ItemID.VipId)		//VIP
 			{
 				if(!VipManager.instance.hasNextLevel())
 				{
@@ -686,22 +686,22 @@ public class UI_CommonPushPanel : MonoBehaviour
 		//不现实就恩能不刷新
 		if (!gameObject.activeSelf)
 			return;
-		UI_RolePropertyUpgradeEvent rpue=(UI_RolePropertyUpgradeEvent)evt;
-		if (rpue.propertyId == pushItemId) {		
+		UI_RolePropertyUpgradeEvent upgradeEvt=(UI_RolePropertyUpgradeEvent)evt;
+		if (upgradeEvt.propertyId == pushItemId) {		
 			RefreshPrice();
 			RefreshBtnAndLabel();
-			rpp.Init(GameDataManager.getCurrentRoleId(),rpp.propertyId,mPagePos);
-			RolePropertyConfig rpcfg = RolePropertyManager.instance.GetRoleProperty(roleId);
-			float addValue = rpcfg.GetPropertyAdd(pushItemId);
-			string name = rpcfg.GetPropertyName(pushItemId);
+			propertyPrefab.Init(GameDataManager.getCurrentRoleId(),propertyPrefab.propertyId,mPagePos);
+			RolePropertyConfig propertyConfig = RolePropertyManager.instance.GetRoleProperty(roleId);
+			float addValue = propertyConfig.GetPropertyAdd(pushItemId);
+			string name = propertyConfig.GetPropertyName(pushItemId);
 			string value;
 			// Property 0 shows the raw value and property 2 shows a percentage. The rest show
 			// per-mille as a percent with one decimal, e.g. 0.005 → "5" → "05" → "0.5%", and 0.123
 			// → "12.3%".
-			if (rpue.propertyId == 0) {
+			if (upgradeEvt.propertyId == 0) {
 				value = addValue.ToString();
 			}
-			else if (rpue.propertyId == 2) {
+			else if (upgradeEvt.propertyId == 2) {
 				value = ((int)(addValue * 100 + 0.01)).ToString() + "%";
 			}
 			else {
@@ -763,8 +763,8 @@ public class UI_CommonPushPanel : MonoBehaviour
 		if (!gameObject.active)
 			return;
 		if (pushMessage.pushType == PushType.levelDgeree) {
-			UI_LevelDegreeBuyEvent lvlevt = (UI_LevelDegreeBuyEvent)evt;
-			if (lvlevt.levelId == ModelLevelManager.instance.CurLevelID) {
+			UI_LevelDegreeBuyEvent degreeEvt = (UI_LevelDegreeBuyEvent)evt;
+			if (degreeEvt.levelId == ModelLevelManager.instance.CurLevelID) {
 				buyButton.SetActive(false);
 				cardModel.ShowIsGet();
 				cardModel.ShowCardBuy();
