@@ -180,7 +180,7 @@ public class NewLevel : MonoBehaviour
                     newLevelEffect.SetActive(true);
                 else
                 {
-                    newLevelEffect = NGUITools.AddChild(this.gameObject, (GameObject)newLevelEffectPrefab);
+                    newLevelEffect = NGUITools.AddChild(this.gameObject, newLevelEffectPrefab);
                 }
             }
 
@@ -233,7 +233,7 @@ public class NewLevel : MonoBehaviour
             BossEffect.SetActive(true);
         else
         {
-            BossEffect = NGUITools.AddChild(base.gameObject, (GameObject)BossEffectPrefab);
+            BossEffect = NGUITools.AddChild(base.gameObject, BossEffectPrefab);
         }
         if (newLevelEffect != null)
             newLevelEffect.SetActive(false);
@@ -258,7 +258,7 @@ public class NewLevel : MonoBehaviour
                 newLevelEffect.SetActive(true);
             else
             {
-                newLevelEffect = NGUITools.AddChild(this.gameObject, (GameObject)newLevelEffectPrefab);
+                newLevelEffect = NGUITools.AddChild(this.gameObject, newLevelEffectPrefab);
             }
         }
     }
@@ -269,7 +269,7 @@ public class NewLevel : MonoBehaviour
     {
         // Each call adds a new finger object. Only the latest one is kept in spFinger and hidden
         // by RefreshLevel.
-        spFinger = NGUITools.AddChild(base.gameObject, (GameObject)fingerPrefab);
+        spFinger = NGUITools.AddChild(base.gameObject, fingerPrefab);
         spFinger.gameObject.transform.localPosition = new Vector3(47, -41, 0);
     }
 
@@ -306,7 +306,7 @@ public class NewLevel : MonoBehaviour
                     BossEffect.SetActive(true);
                 else
                 {
-                    BossEffect = NGUITools.AddChild(base.gameObject, (GameObject)BossEffectPrefab);
+                    BossEffect = NGUITools.AddChild(base.gameObject, BossEffectPrefab);
                 }
             }
             else
@@ -315,7 +315,7 @@ public class NewLevel : MonoBehaviour
                     newLevelEffect.SetActive(true);
                 else
                 {
-                    newLevelEffect = NGUITools.AddChild(base.gameObject, (GameObject)newLevelEffectPrefab);
+                    newLevelEffect = NGUITools.AddChild(base.gameObject, newLevelEffectPrefab);
                 }
             }
         }
@@ -468,12 +468,12 @@ public class NewLevel : MonoBehaviour
         dot_effect = new List<UISprite>();
         for (int i = 0; i <= n; ++i)
         {
-            GameObject go = NGUITools.AddChild(effectContainer.gameObject, Dot_Prefab);
-            go.transform.localEulerAngles = Vector3.zero;
-            go.transform.localScale = Vector3.one;
-            go.transform.localPosition = new Vector3(-(line.width - 50*i), 0, 0);
-            go.GetComponent<UISprite>().depth = 0;
-            dot_effect.Add(go.GetComponent<UISprite>());
+            GameObject dot = NGUITools.AddChild(effectContainer.gameObject, Dot_Prefab);
+            dot.transform.localEulerAngles = Vector3.zero;
+            dot.transform.localScale = Vector3.one;
+            dot.transform.localPosition = new Vector3(-(line.width - 50*i), 0, 0);
+            dot.GetComponent<UISprite>().depth = 0;
+            dot_effect.Add(dot.GetComponent<UISprite>());
         }
 
         if (checkHasSpecialLevel())
@@ -526,10 +526,10 @@ public class NewLevel : MonoBehaviour
 		else
 		{
 
-	        ModelLevelSimpleMessage ml = ModelLevelManager.instance.getModelLevelSimpleMessage(levelId);
+	        ModelLevelSimpleMessage levelSimple = ModelLevelManager.instance.getModelLevelSimpleMessage(levelId);
 	        // A gift on a level that is not open only shows the gift. Otherwise the tap selects
 	        // the level and opens the details panel with its data.
-	        if (levelGift.gameObject.activeSelf && !ml.isOpen)
+	        if (levelGift.gameObject.activeSelf && !levelSimple.isOpen)
 	        {
 	            this.ShowGift(false, levelGift.transform, true);
 	        }
@@ -571,12 +571,12 @@ public class NewLevel : MonoBehaviour
         }
         else if (panel != null && panel.clipping != UIDrawCall.Clipping.None)
         {
-            UIScrollView dragupdate = panel.GetComponent<UIScrollView>();
+            UIScrollView scrollView = panel.GetComponent<UIScrollView>();
             // This is the panel offset that brings this level to the panel's origin. Axes the
             // scroll view can't move keep their current value.
             Vector3 pos = -panel.cachedTransform.InverseTransformPoint(base.transform.position);
-            if (!dragupdate.canMoveHorizontally) pos.x = panel.cachedTransform.localPosition.x;
-            if (!dragupdate.canMoveVertically) pos.y = panel.cachedTransform.localPosition.y;
+            if (!scrollView.canMoveHorizontally) pos.x = panel.cachedTransform.localPosition.x;
+            if (!scrollView.canMoveVertically) pos.y = panel.cachedTransform.localPosition.y;
             // A 10-unit downward offset is applied before springing the panel into place.
             pos = new Vector3(pos.x, pos.y - 10, pos.z);
             SpringPanel.Begin(panel.cachedGameObject, pos, 6);
@@ -597,10 +597,10 @@ public class NewLevel : MonoBehaviour
         }
         else if (panel != null && panel.clipping != UIDrawCall.Clipping.None)
         {
-            UIScrollView dragupdate = panel.GetComponent<UIScrollView>();
+            UIScrollView scrollView = panel.GetComponent<UIScrollView>();
             Vector3 pos = -panel.cachedTransform.InverseTransformPoint(base.transform.position);
-            if (!dragupdate.canMoveHorizontally) pos.x = panel.cachedTransform.localPosition.x;
-            if (!dragupdate.canMoveVertically) pos.y = panel.cachedTransform.localPosition.y;
+            if (!scrollView.canMoveHorizontally) pos.x = panel.cachedTransform.localPosition.x;
+            if (!scrollView.canMoveVertically) pos.y = panel.cachedTransform.localPosition.y;
             pos = new Vector3(pos.x, pos.y - 10, pos.z);
             SpringPanel.Begin(panel.cachedGameObject, pos, 6);
 
@@ -617,7 +617,7 @@ public class NewLevel : MonoBehaviour
             openNewLevelEffect.SetActive(true);
         else
         {
-            openNewLevelEffect = NGUITools.AddChild(this.gameObject, (GameObject)openNewEffectPrefab);
+            openNewLevelEffect = NGUITools.AddChild(this.gameObject, openNewEffectPrefab);
         }
     }
 }
@@ -706,13 +706,13 @@ public class OnLineRewardShopUI : MonoBehaviour
             // The reward state is marked as collected before the items are added. The page is then
             // rebuilt from the manager's new data.
             olManager.SetRewardState();
-            string str = "";
+            string rewardText = "";
             foreach (Item item in freeRewards)
             {
                 ItemManager.instance.AddItem(item.itemId, item.Count);
-                str += item.name + "x" + item.Count + "\n";
+                rewardText += item.name + "x" + item.Count + "\n";
             }
-            UIManager.instance.showAlertTip(str);
+            UIManager.instance.showAlertTip(rewardText);
             RefreshPage();
         }
     }
@@ -733,13 +733,13 @@ public class OnLineRewardShopUI : MonoBehaviour
         // started, and on success LackOfCurrency runs this method again to spend and grant.
         if (ItemManager.instance.UseItem(buyPrice.itemId, buyPrice.payNum))
         {
-            string str = "";
+            string rewardText = "";
             foreach (Item item in payRewards)
             {
                 ItemManager.instance.AddItem(item.itemId, item.Count);
-                str += item.name + "x" + item.Count + "\n";
+                rewardText += item.name + "x" + item.Count + "\n";
             }
-            UIManager.instance.showAlertTip(str);
+            UIManager.instance.showAlertTip(rewardText);
             RefreshPage();
         }
         else
@@ -794,15 +794,15 @@ public class OnLineRewardShopUI : MonoBehaviour
         // produces no items.
         for (int i = 0, len = freeRewards.Count; i < len; i++)
         {
-            GameObject obj = GameObject.Instantiate(rewardItem) as GameObject;
-            obj.transform.parent = freeTransform;
+            GameObject rewardObj = GameObject.Instantiate(rewardItem);
+            rewardObj.transform.parent = freeTransform;
             // Items sit in a row along x, itemSnap units apart. With the default that is 0, 120,
             // 240 and so on.
-            obj.transform.localPosition = new Vector3(i * itemSnap, 0, 0);
-            obj.transform.localScale = Vector3.one;
-            OnlineRewardItem item = obj.GetComponent<OnlineRewardItem>();
+            rewardObj.transform.localPosition = new Vector3(i * itemSnap, 0, 0);
+            rewardObj.transform.localScale = Vector3.one;
+            OnlineRewardItem item = rewardObj.GetComponent<OnlineRewardItem>();
             item.Refresh(freeRewards[i]);
-            freeContainer.Add(obj);
+            freeContainer.Add(rewardObj);
             
         }
     }
@@ -818,13 +818,13 @@ public class OnLineRewardShopUI : MonoBehaviour
         }
         for (int i = 0, len = payRewards.Count; i < len; i++)
         {
-            GameObject obj = GameObject.Instantiate(rewardItem) as GameObject;
-            obj.transform.parent = payTransform;
-            obj.transform.localPosition = new Vector3(i * itemSnap, 0, 0);
-            obj.transform.localScale = Vector3.one;
-            OnlineRewardItem item = obj.GetComponent<OnlineRewardItem>();
+            GameObject rewardObj = GameObject.Instantiate(rewardItem);
+            rewardObj.transform.parent = payTransform;
+            rewardObj.transform.localPosition = new Vector3(i * itemSnap, 0, 0);
+            rewardObj.transform.localScale = Vector3.one;
+            OnlineRewardItem item = rewardObj.GetComponent<OnlineRewardItem>();
             item.Refresh(payRewards[i]);
-            payContainer.Add(obj);
+            payContainer.Add(rewardObj);
         }
 
         currency.Refresh(buyPrice);
@@ -872,14 +872,14 @@ public class OnlineRewardData
         onlineRewards = new List<List<string>>();
         // Groups are split on '#' and entries on ','. Each entry is expected to be "itemId_count".
         // anaylseData must run before getRewards.
-        foreach (string str in rewards.Split('#'))
+        foreach (string group in rewards.Split('#'))
         {
-            List<string> list = new List<string>();
-            foreach (string item in str.Split(','))
+            List<string> entries = new List<string>();
+            foreach (string entry in group.Split(','))
             {
-                list.Add(item);
+                entries.Add(entry);
             }
-            onlineRewards.Add(list);
+            onlineRewards.Add(entries);
         }
     }
 
@@ -892,14 +892,14 @@ public class OnlineRewardData
     {
         // The index picks a group from rewards, and an index with no group throws. An entry
         // without '_' or with a non-numeric part also throws.
-        List<string> str = onlineRewards[index];
+        List<string> group = onlineRewards[index];
 
         List<Item> items = new List<Item>();
-        foreach (string one in str)
+        foreach (string entry in group)
         {
-            string[] array = one.Split('_');
-            int itemId = int.Parse(array[0]);
-            int count = int.Parse(array[1]);
+            string[] parts = entry.Split('_');
+            int itemId = int.Parse(parts[0]);
+            int count = int.Parse(parts[1]);
             Item item = ItemManager.instance.CloneItem(itemId, count);
             items.Add(item);
         }
