@@ -12,7 +12,7 @@ public class UI_ModelLevelGamePanel : MonoBehaviour
     private int nowStar = 0;
 
     //last whole point value for which a reward tween was shown
-    private int tempNumber = 0;
+    private int lastRewardPoint = 0;
 
     //It applies only in infinite levels and controls whether or not to show getreward, if there is a prize
     private bool shouldShowGetTween = false;
@@ -91,7 +91,7 @@ public class UI_ModelLevelGamePanel : MonoBehaviour
 
     private int limitTime;
 
-    private float tmpDistance;
+    private float remainDistance;
 
     public ModelLevelGameMessage message;
 
@@ -337,12 +337,12 @@ public class UI_ModelLevelGamePanel : MonoBehaviour
         // slides away once all stars are earned.
         if (ModelLevelManager.instance.getModelLevelMessage().levelType == 4)
         {
-            tmpDistance = message.starConditions[message.starConditions.Length - 1] - (int)point;
-            if (tmpDistance < 0)
+            remainDistance = message.starConditions[message.starConditions.Length - 1] - (int)point;
+            if (remainDistance < 0)
             {
-                tmpDistance = 0;
+                remainDistance = 0;
             }
-            labTargetRemain.text = tmpDistance + message.unit;
+            labTargetRemain.text = remainDistance + message.unit;
             if (nowStar >= message.starConditions.Length)
             {
                 leftTargetPanel.GetComponent<TweenPosition>().PlayReverse();
@@ -411,7 +411,7 @@ public class UI_ModelLevelGamePanel : MonoBehaviour
     /// </summary>
     public void GameDead(int point)
     {
-        bool b = !ModelLevelManager.instance.isChallegeFail(point);
+        bool passed = !ModelLevelManager.instance.isChallegeFail(point);
         ChallengeFailedResultMessage data = ModelLevelManager.instance.challengeFailed(point);
         ModelLevelUIController.ModelLevelImpl.ShowResurrectUI();
         ModelLevelUIController.ModelLevelImpl.SetResurrectMessage(data);
@@ -586,7 +586,7 @@ public class UI_ModelLevelGamePanel : MonoBehaviour
             processSprite[a].width = 0;
         }
         modelTypeBac.SetActive(true);
-        tempNumber = 0;
+        lastRewardPoint = 0;
         shouldShowGetTween = false;
         firstEnterGamePlay = true;
         modelType.gameObject.UIResetActive(false);
@@ -769,14 +769,14 @@ public class UI_ModelLevelGamePanel : MonoBehaviour
     /// </summary>
     private void PlayGetRewardTween(float point)
     {
-        if (shouldShowGetTween && (int)point > tempNumber)
+        if (shouldShowGetTween && (int)point > lastRewardPoint)
         {
-            tempNumber = (int)point;
-            GameObject temp = NGUITools.AddChild(gameObject, getRewardInGameItem.gameObject);
-            temp.transform.localPosition = new Vector3(0f, -250f, 0f);
-            TweenPosition tween = temp.GetComponent<TweenPosition>();
+            lastRewardPoint = (int)point;
+            GameObject rewardPopup = NGUITools.AddChild(gameObject, getRewardInGameItem.gameObject);
+            rewardPopup.transform.localPosition = new Vector3(0f, -250f, 0f);
+            TweenPosition tween = rewardPopup.GetComponent<TweenPosition>();
             tween.ResetToBeginning();
-            temp.SetActive(true);
+            rewardPopup.SetActive(true);
             tween.PlayForward();
         }
     }
@@ -784,9 +784,9 @@ public class UI_ModelLevelGamePanel : MonoBehaviour
     /// <summary>
     /// Invoked when a cloned pop-up finishes. It destroys that clone and pulses the model icon.
     /// </summary>
-    public void GetRewardTweenFinish(GameObject temp)
+    public void GetRewardTweenFinish(GameObject rewardPopup)
     {
-        GameObject.Destroy(temp);
+        GameObject.Destroy(rewardPopup);
         StartCoroutine(modelTypeTween());
     }
 
