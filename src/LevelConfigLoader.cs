@@ -82,13 +82,13 @@ public class ModelLevelUtil
     {
         List<Item> itemList = new List<Item>();
         // Null input throws, and an empty string gives one empty entry that then fails to parse.
-        String[] gifScaneString = str.Split(',');
-        foreach (String s in gifScaneString)
+        String[] entries = str.Split(',');
+        foreach (String entry in entries)
         {
-            String[] gifString = s.Split('_');
+            String[] parts = entry.Split('_');
             // Each entry must be "id_count"; a missing part throws IndexOutOfRangeException and a
             // non-number throws FormatException.
-            Item item = ItemManager.instance.CloneItem(int.Parse(gifString[0]), int.Parse(gifString[1]));
+            Item item = ItemManager.instance.CloneItem(int.Parse(parts[0]), int.Parse(parts[1]));
             itemList.Add(item);
         }
 
@@ -104,13 +104,13 @@ public class ModelLevelUtil
     {
         // Groups split on '#' and items within a group on ','; e.g. "1_2,3_4#5_6" gives two lists
         // holding two items and one item.
-        String[] formatStr = str.Split('#');
+        String[] groups = str.Split('#');
 
-        List<Item>[] itemList = new List<Item>[formatStr.Length];
+        List<Item>[] itemList = new List<Item>[groups.Length];
 
-        for (int i = 0; i < formatStr.Length; i++)
+        for (int i = 0; i < groups.Length; i++)
         {
-            itemList[i] = ChangeStringToItems(formatStr[i]);
+            itemList[i] = ChangeStringToItems(groups[i]);
         }
         return itemList;
     }
@@ -123,26 +123,26 @@ public class ModelLevelUtil
     /// <returns></returns>
     public static List<int> ChangeStringToIntList(String str)
     {
-        var display_Sort = str.Split(',');
-        var display_list = new List<int>();
+        var parts = str.Split(',');
+        var values = new List<int>();
 
-        foreach (var element in display_Sort)
+        foreach (var element in parts)
         {
-            display_list.Add(Int32.Parse(element));
+            values.Add(Int32.Parse(element));
         }
-        return display_list;
+        return values;
     }
 
     /// <summary>
     /// 静态类方法，用来处理随机概率触发
     /// </summary>
-    /// <param name="i"></param>
+    /// <param name="percent"></param>
     /// <returns></returns>
-    public static Boolean Probability(Int32 i)
+    public static Boolean Probability(Int32 percent)
     {
-        // Next(0,100) yields 0..99, so i percent succeeds i times in 100: i of 0 or less never does,
-        // i of 100 or more always does. One generator serves every call.
-        return (i > random.Next(0,100)?true:false);
+        // Next(0,100) yields 0..99, so a percent succeeds that many times in 100: 0 or less never does,
+        // 100 or more always does. One generator serves every call.
+        return (percent > random.Next(0,100)?true:false);
     }
 
     static Random random = new Random();
@@ -154,10 +154,10 @@ public class ModelLevelUtil
     /// <returns></returns>
     public static DateTime GetNowTime()
     {
-        DateTime t1 = DateTime.Now; 
+        DateTime now = DateTime.Now; 
         // Rebuilding from the parts drops sub-second ticks, so two calls within the same second
         // compare equal.
-        return new DateTime(t1.Year, t1.Month, t1.Day, t1.Hour, t1.Minute, t1.Second);
+        return new DateTime(now.Year, now.Month, now.Day, now.Hour, now.Minute, now.Second);
     }
 
     public static Int32 countStringLength(String s, Int32 size)   
