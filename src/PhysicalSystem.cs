@@ -142,8 +142,8 @@ public class PhysicalSystem
         if (isPermanent()) {
             return;
         }
-        DateTime Now = ModelLevelUtil.GetNowTime();
-        int second = (int)(Now - Last_Change_Time).TotalSeconds;
+        DateTime now = ModelLevelUtil.GetNowTime();
+        int elapsed = (int)(now - Last_Change_Time).TotalSeconds;
         // At or over the limit, the count is set back to the limit through a negative AddItem and
         // the timer restarts.
         if(physicalPoint.Count >= getPhysicalLimit()) {
@@ -151,30 +151,30 @@ public class PhysicalSystem
             remainTime = Recover_Interval;
         }
         //防止对于服务器时间和本地时间差异最后导致意外情况
-        if(second < 0) {
+        if(elapsed < 0) {
            
         }
         //足够回复体力
-        else if(second >= remainTime) {
+        else if(elapsed >= remainTime) {
             // Example: remainTime 100 with 700 s elapsed adds 600/300 + 1 = 3 points and leaves
             // remainTime 300.
-            second -=remainTime ;
-            ItemManager.instance.AddItem(ItemID.Physical_Point,(second / Recover_Interval) + 1);
-            remainTime = Recover_Interval - (second % Recover_Interval);
+            elapsed -=remainTime ;
+            ItemManager.instance.AddItem(ItemID.Physical_Point,(elapsed / Recover_Interval) + 1);
+            remainTime = Recover_Interval - (elapsed % Recover_Interval);
             if (physicalPoint.Count >= getPhysicalLimit()) {
                 ItemManager.instance.AddItem(ItemID.Physical_Point, getPhysicalLimit() - physicalPoint.Count);
                 remainTime = Recover_Interval;
             }
             // The credited points are saved at once, so the time they cover is saved with them.
-            Last_Change_Time = Now;
+            Last_Change_Time = now;
             Save();
         }
         //不足以回复体力
         else {
-            remainTime -= second;
+            remainTime -= elapsed;
         }
         // Advanced on every call, so elapsed time is never counted twice.
-        Last_Change_Time = Now;
+        Last_Change_Time = now;
 
     }
     /// <summary>
@@ -197,8 +197,8 @@ public class PhysicalSystem
         physicalPoint = ItemManager.instance.GetItem(ItemID.Physical_Point);
         
         if (PlayerUtils.HasKey(Permanent_Physical)) {
-            int p = PlayerUtils.GetInt(Permanent_Physical,0);
-            if (p == 1) {
+            int permanent = PlayerUtils.GetInt(Permanent_Physical,0);
+            if (permanent == 1) {
                 isPermanentPhysical = true;
                 // When permanent, Read returns here. remainTime and Last_Change_Time are not
                 // loaded.
@@ -212,8 +212,8 @@ public class PhysicalSystem
 
         if (PlayerUtils.HasKey(Save_LastChange)) {
             remainTime = PlayerUtils.GetInt(Save_Remain, 0);
-            string str = PlayerUtils.GetString(Save_LastChange, "");
-            Last_Change_Time = new DateTime(long.Parse(str));
+            string ticks = PlayerUtils.GetString(Save_LastChange, "");
+            Last_Change_Time = new DateTime(long.Parse(ticks));
         }
         else {
             // With no saved time, stamina starts full and is saved at once.
