@@ -45,10 +45,10 @@ public class SpecialLevel : MonoBehaviour
             levelName.text = "欧克瑟的宝藏";
             levelSprite.spriteName = "special_2";
         }
-        string str = PlayerUtils.GetString(EndTime + data.levelId, "0");
+        string savedEndTime = PlayerUtils.GetString(EndTime + data.levelId, "0");
         // "0" is the default when no expiry was saved, so only the first appearance plays the
         // entrance effect and starts a fresh countdown of data.time minutes.
-        if (str == "0")
+        if (savedEndTime == "0")
         {
             if (xPosition >= 0)
             {
@@ -66,7 +66,7 @@ public class SpecialLevel : MonoBehaviour
         else
         {
             Invoke("TrueShow", 0.1f);
-            endTime = new DateTime(Int64.Parse(str));
+            endTime = new DateTime(Int64.Parse(savedEndTime));
         }
         // Stored as DateTime ticks so the same expiry is restored next session; on a restore this
         // rewrites the value it just read.
@@ -89,10 +89,9 @@ public class SpecialLevel : MonoBehaviour
         {
             if (DateTime.Now < endTime)
             {
-                TimeSpan t = (endTime - DateTime.Now);
-                int remainTime = (int)t.TotalSeconds;
+                int seconds = (int)(endTime - DateTime.Now).TotalSeconds;
                 // Minutes are not wrapped into hours: 3700 seconds shows as 61:40.
-                this.remainTime.text = (remainTime / 60).ToString("D2") + ":" + (remainTime % 60).ToString("D2") + "后消失";
+                this.remainTime.text = (seconds / 60).ToString("D2") + ":" + (seconds % 60).ToString("D2") + "后消失";
             } 
             else
             {
