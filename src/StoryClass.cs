@@ -12,19 +12,19 @@ public class StoryClass
     /// All five config strings must split into the same number of entries; on any mismatch an error
     /// is logged and contentArry stays null.
     /// </summary>
-    public StoryClass(StoryConfig sc)
+    public StoryClass(StoryConfig config)
     {
-        this.levelId = sc.levelID;
-        this.storyPosition = sc.storyPosition;
+        this.levelId = config.levelID;
+        this.storyPosition = config.storyPosition;
         // Content, offsets and sounds separate entries with '_', while icons and role names use
         // ','.
-        string[] strs = sc.storyContent.Split('_');
-        string[] icons = sc.storyIcon.Split(',');
-        string[] roleNames = sc.RoleName.Split(',');
-        string[] offsets = sc.offset.Split('_');
-        string[] sounds = sc.sounds.Split('_');
+        string[] contents = config.storyContent.Split('_');
+        string[] icons = config.storyIcon.Split(',');
+        string[] roleNames = config.RoleName.Split(',');
+        string[] offsets = config.offset.Split('_');
+        string[] sounds = config.sounds.Split('_');
         // The checks run pairwise, so only the first mismatching column gets reported.
-        if (strs.Length == icons.Length)
+        if (contents.Length == icons.Length)
         {
             if (offsets.Length == icons.Length)
             {
@@ -35,7 +35,7 @@ public class StoryClass
                         contentArry = new TalkContent[offsets.Length];
                         for (int i = 0; i < offsets.Length; i++)
                         {
-                            contentArry[i] = new TalkContent(strs[i], icons[i], offsets[i], sounds[i],roleNames[i]);
+                            contentArry[i] = new TalkContent(contents[i], icons[i], offsets[i], sounds[i],roleNames[i]);
                         }
                     }
                     else
@@ -87,16 +87,16 @@ public class TalkContent
     /// Within one entry, '#' separates the lines shown one after another, and the sound ids paired
     /// with them by position.
     /// </summary>
-    public TalkContent(string con, string ic, string off, string sou,string roleName)
+    public TalkContent(string content, string icon, string offset, string sounds,string roleName)
     {
-        this.content = con;
-        this.contentArr = con.Split('#');
+        this.content = content;
+        this.contentArr = content.Split('#');
 
-        this.iconSprite = ic;
+        this.iconSprite = icon;
 
         // Parse throws on a non-numeric offset, which stops the whole story from loading.
-        this.offset = float.Parse(off);
-        this.soundArry = sou.Split('#');
+        this.offset = float.Parse(offset);
+        this.soundArry = sounds.Split('#');
         this.soundId = int.Parse(soundArry[0]);
 
         this.RoleName = roleName;
