@@ -17,11 +17,11 @@ public static class Extensions {
 	//对于界面的通用调用函数
     public static void AddItemToGrid(this Transform t, GameObject prefab, List<Item> items, bool isZero) {
         foreach (var item in items) {
-            GameObject obj = Object.Instantiate(prefab, Vector3.zero, Quaternion.identity) as GameObject;
-            obj.GetComponent<UISprite>().spriteName = item.spriteName;
-            obj.transform.Find("Number").GetComponent<UILabel>().text = "X" + item.Count;
-            obj.transform.parent = t;
-            obj.transform.localScale = isZero ?  Vector3.zero : Vector3.one;
+            GameObject itemObj = Object.Instantiate(prefab, Vector3.zero, Quaternion.identity);
+            itemObj.GetComponent<UISprite>().spriteName = item.spriteName;
+            itemObj.transform.Find("Number").GetComponent<UILabel>().text = "X" + item.Count;
+            itemObj.transform.parent = t;
+            itemObj.transform.localScale = isZero ?  Vector3.zero : Vector3.one;
         }
     }
 
@@ -30,23 +30,23 @@ public static class Extensions {
     public static void AddItemToGridSetPosition(this Transform t, GameObject prefab, List<Item> items, bool isZero,float distance) {
         for(int i=0; i<items.Count; i++) {
             Item item = items[i];
-            GameObject obj = Object.Instantiate(prefab, Vector3.zero, Quaternion.identity) as GameObject;
-            obj.GetComponent<UISprite>().spriteName = item.spriteName;
-            obj.transform.Find("Number").GetComponent<UILabel>().text = "X" + item.Count;
-            obj.transform.parent = t;
+            GameObject itemObj = Object.Instantiate(prefab, Vector3.zero, Quaternion.identity);
+            itemObj.GetComponent<UISprite>().spriteName = item.spriteName;
+            itemObj.transform.Find("Number").GetComponent<UILabel>().text = "X" + item.Count;
+            itemObj.transform.parent = t;
             // Lays items in a row from the parent origin: with distance 80, items sit at x = 0,
             // 80, 160.
-            obj.transform.localPosition = new Vector3(i * distance, 0);
-            obj.transform.localScale = isZero ? Vector3.zero : Vector3.one;
+            itemObj.transform.localPosition = new Vector3(i * distance, 0);
+            itemObj.transform.localScale = isZero ? Vector3.zero : Vector3.one;
         }
     }
 	//通用方法， 给panel面板增加 需要显示的 物品
     public static void AddItemToGrid(this Transform t, GameObject prefab, List<string> items) {
         foreach (var item in items) {
-            GameObject obj = Object.Instantiate(prefab, Vector3.zero, Quaternion.identity) as GameObject;
-            obj.GetComponent<UISprite>().spriteName = item;
-            obj.transform.parent = t;
-            obj.transform.localScale = Vector3.one; 
+            GameObject itemObj = Object.Instantiate(prefab, Vector3.zero, Quaternion.identity);
+            itemObj.GetComponent<UISprite>().spriteName = item;
+            itemObj.transform.parent = t;
+            itemObj.transform.localScale = Vector3.one; 
 
         }
     }
