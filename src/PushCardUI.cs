@@ -50,8 +50,8 @@ public class PushCardUI : MonoBehaviour
                 roles[1].gameObject.SetActive(true);
             }
         }
-        PayPrice pp = PayTools.GetPrice(priceId);
-        currency.Refresh(pp);
+        PayPrice price = PayTools.GetPrice(priceId);
+        currency.Refresh(price);
 
         roleSprite.MakePixelPerfect();
     }

@@ -28,9 +28,9 @@ public class UI_CurrencyPanel : MonoBehaviour {
     /// <summary>
     /// Only gold and diamond changes trigger a refresh; other item events are ignored.
     /// </summary>
-    public void OnItemCountChangeEvent(object sender, GameEvent evet) {
-        ItemCountChangeEvent ies = (ItemCountChangeEvent)evet;
-        if ((ItemID.GOLD == ies.itemId) || (ItemID.DIAMOND == ies.itemId)) {
+    public void OnItemCountChangeEvent(object sender, GameEvent evt) {
+        ItemCountChangeEvent countEvt = (ItemCountChangeEvent)evt;
+        if ((ItemID.GOLD == countEvt.itemId) || (ItemID.DIAMOND == countEvt.itemId)) {
             RefreshCurrency();
         }
     }
