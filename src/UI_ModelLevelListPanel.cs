@@ -17,7 +17,7 @@ public class UI_ModelLevelListPanel : MonoBehaviour {
     public Transform SymbolPosition;
     public GameObject drag;
     private RaycastHit hit;
-    private Camera ca;
+    private Camera sceneCamera;
 
     public void OnEnable() {
         // Reload the level list on each show; the adapter shares this list, so a clear-and-fill
@@ -40,7 +40,7 @@ public class UI_ModelLevelListPanel : MonoBehaviour {
         mGrid.SetAdapter(mAdapter);
         drag.SetActive(false);
         drag.SetActive(true);
-        ca = GameObject.Find("SceneCamera1").GetComponent<Camera>();
+        sceneCamera = GameObject.Find("SceneCamera1").GetComponent<Camera>();
     }
 
 
@@ -73,13 +73,13 @@ public class UI_ModelLevelListPanel : MonoBehaviour {
     private void CreateSymbol() {
         for (int i = 0; i < messages.Count; i++) {
 
-            GameObject Symbol = Instantiate(Level_Symbol_Prefab) as GameObject;
-            LevelSymbolItem script = Symbol.GetComponent<LevelSymbolItem>();
-            InitSymbolTransform(Symbol);
+            GameObject symbol = Instantiate(Level_Symbol_Prefab);
+            LevelSymbolItem script = symbol.GetComponent<LevelSymbolItem>();
+            InitSymbolTransform(symbol);
             // Symbols climb 7 units per level and sway 4 units by sine; with i = 1, x ≈ 3.46 and y
             // = 7, and the pattern repeats every six levels.
-            Symbol.transform.localPosition = new Vector3(4 * Mathf.Sin(i * Mathf.PI / 3), i * 7, 0);
-            Symbol.name = "level" + messages[i].id;
+            symbol.transform.localPosition = new Vector3(4 * Mathf.Sin(i * Mathf.PI / 3), i * 7, 0);
+            symbol.name = "level" + messages[i].id;
             if (script != null) {
                 script.bindMessage(messages[i]);
             } else
