@@ -41,7 +41,7 @@ public class UI_ModelLevelShowPanel : MonoBehaviour
 
     void OpenGift()
     {
-        ModelLevelUIController.ModelLevelImpl.PushPage(8);
+        ModelLevelUIController.ModelLevelImpl.PushPage((int)PushPagePos.关卡开始界面);
     }
 
     void OnClose()
@@ -98,14 +98,14 @@ public class UI_ModelLevelShowPanel : MonoBehaviour
             // starTargets.Length entries.
             starTargets[i].GetComponent<UISprite>().spriteName = i < message.starNumber ? "guanqia_star1" : "guanqia_star2";
             //给每一颗星设置完成条件处的信息
-            string starstr = string.Empty;
+            string rewardText = string.Empty;
             foreach (Item item in message.Star_Reward[i])
             {
                 // Count and name are joined with no space, and a space follows each item. Counts
                 // 10 and 5 give "10<name> 5<name> ".
-                starstr = starstr + item.Count + item.name+" ";
+                rewardText = rewardText + item.Count + item.name+" ";
             }
-            starRewards[i].Find("RewardList").GetComponent<UILabel>().text = starstr;
+            starRewards[i].Find("RewardList").GetComponent<UILabel>().text = rewardText;
             if (i < message.starNumber)
             {
                 starRewards[i].Find("IsGet").gameObject.SetActive(true);
@@ -244,8 +244,8 @@ public class UI_ModelLevelShowPanel : MonoBehaviour
         {
             return;
         }
-        var e = ((ItemCountChangeEvent)evt);
-        if ((int)e.itemId == 950)
+        var countEvt = ((ItemCountChangeEvent)evt);
+        if ((int)countEvt.itemId == 950)
         {
             RefreshUpgradeCount();
         }
