@@ -49,20 +49,20 @@ public class UIBossAvatarItem : MonoBehaviour
     /// <summary>
     /// 刷新boss动画
     /// </summary>
-    /// <param name="ua"></param>
+    /// <param name="action"></param>
     /// <param name="moveTrans"></param>
-    public void RefreshBossAni(levelActionConfig ua, List<Vector2> moveTrans)
+    public void RefreshBossAni(levelActionConfig action, List<Vector2> moveTrans)
     {
-        boosSprite.spriteName = ua.spriteName;
+        boosSprite.spriteName = action.spriteName;
         boosSprite.MakePixelPerfect();
-        if (ua.acType == UIBossActionType.move)
+        if (action.acType == UIBossActionType.move)
         {
             //播放boss移动动画
             StartCoroutine("BossMove", moveTrans);
 
 
         }
-        else if (ua.acType == UIBossActionType.destroy)
+        else if (action.acType == UIBossActionType.destroy)
         {
             //播放boss消失动画
             StartCoroutine("DestroyBoss");
@@ -70,12 +70,12 @@ public class UIBossAvatarItem : MonoBehaviour
 
         // The scale tween plays the first time a boss is shown for this player and is recorded
         // straight after, so it never repeats.
-        if (GetIsBossFirstScale(ua.boosId))
+        if (GetIsBossFirstScale(action.boosId))
         {
             TweenScale tweenScale = this.gameObject.GetComponent<TweenScale>();
             tweenScale.ResetToBeginning();
             tweenScale.PlayForward();
-            SetIsBossFirstScale(ua.boosId);
+            SetIsBossFirstScale(action.boosId);
         }
     }
 
