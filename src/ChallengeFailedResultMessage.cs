@@ -16,8 +16,8 @@ public class ChallengeFailedResultMessage
 
     #region 构造函数
     public ChallengeFailedResultMessage(ModelLevelMessage message, int resultNum) {
-        // UILevelType 3 always uses star index 0, whatever the result.
-        starNumber = (message.UILevelType == 3) ? 0: message.getResultStarNum(resultNum) ;
+        // A time-limit level always uses star index 0, whatever the result.
+        starNumber = (message.UILevelType == (int)UIModeType.TimeLimit) ? 0: message.getResultStarNum(resultNum) ;
         // Difference from the threshold for that star index; for example a threshold of 50 and a
         // result of 30 gives 20.
         remainNeedToComplete = message.getStarCondition()[starNumber] - resultNum;
